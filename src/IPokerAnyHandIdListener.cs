@@ -1,0 +1,7 @@
+/// <summary>
+/// The hand id is a string, matching the Ludo and Rummy versions.
+/// </summary>
+public interface IPokerAnyHandIdListener
+{
+    void OnAnyHandId(PokerEntity entity, string value);
+}

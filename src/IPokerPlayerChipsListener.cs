@@ -1,0 +1,7 @@
+/// <summary>
+/// Chips are float, while Poker bets arrive as int.
+/// </summary>
+public interface IPokerPlayerChipsListener
+{
+    void OnPlayerChips(PokerEntity entity, float value);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The boot amount is float for Rummy, matching Ludo and Tournament.
+/// </summary>
+public interface IRummyAnyRoomBootListener
+{
+    void OnAnyRoomBoot(RummyEntity entity, float value);
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using Entitas;
+using Entitas.Unity;
+using Sfs2X;
+using Sfs2X.Requests;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+using Sfs2X.Entities.Variables;
+public class LeaveRoomSystem : ReactiveSystem<NetworkEntity>
+{
+    readonly Contexts _contexts;
+    public LeaveRoomSystem(Contexts contexts) : base(contexts.network)
+    {
+        _contexts = contexts;
+    }
+    protected override void Execute(List<NetworkEntity> entities)
+    {
+        entities.ForEach((entity) =>
+        {
+            var sfx = _contexts.network.connection.value;
+            // Sends one leave request per non-lobby room, but each targets the last joined room.
+            sfx.JoinedRooms.FindAll((x) => x.Name != "The Lobby").ForEach((x) =>
+            {
+               sfx.Send(new LeaveRoomRequest(sfx.LastJoinedRoom));
+            });
+
+            if (VoiceChatManager.instance != null)
+            {
+                VoiceChatManager.instance.LeaveChannel();
+            }
+
+           
+            
+            // Clears the local user's variables so stale values do not carry into the next scene.
+            sfx.MySelf.GetVariables().ForEach((x) =>
+            {
+                sfx.MySelf.SetVariable((new SFSUserVariable(x.Name, null)));
+            });
+             // Requires sceneToLoad to be set before the LeaveRoomCommand entity is created.
+             SceneManager.LoadScene(_contexts.network.sceneToLoad.value);
+        });
+    }
+
+    protected override bool Filter(NetworkEntity entity)
+    {
+        return entity.isLeaveRoomCommand;
+    }
+    
+    protected override ICollector<NetworkEntity> GetTrigger(IContext<NetworkEntity> context)
+    {
+        return context.CreateCollector(NetworkMatcher.LeaveRoomCommand);
+    }
+}

@@ -1,0 +1,123 @@
+using ProfessionalUiKit;
+using Proyecto26;
+using Shared.Core;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PhoneNumberUpdateDialog : MonoBehaviour
+{
+    public static PhoneNumberUpdateDialog Instance;
+
+    public GameObject edit_icon_profile;
+    public InputField _phoneNumberText;
+    public Text txtsignupinfo;
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    string PhoneNumber = "";
+    public void onSubmit()
+    {
+        if (string.IsNullOrEmpty(_phoneNumberText.text) || _phoneNumberText.text.Length < 10)
+        {
+            txtsignupinfo.text = "Please check the entered data";
+            return;
+        }
+
+        edit_icon_profile.SetActive(false);
+        PhoneNumber = "+91 " + _phoneNumberText.text;
+
+        Loading.Instance.Show();
+
+        var connection = Contexts.sharedInstance.network.connectionConfigs.value;
+
+        var hr = new RequestHelper
+        {
+            Uri = connection.apiUrl + "check_number",
+            SimpleForm = new Dictionary<string, string>()
+            {
+                { "token", GameDefaults.AUTH_KEY },
+                { "number", _phoneNumberText.text }
+            },
+            EnableDebug = true
+        };
+
+        RestClient.Post<BaseResponse<string>>(hr)
+        .Then((BaseResponse<string> response) =>
+        {
+
+            Loading.Instance.Hide();
+
+            if (response.status == 1)
+            {
+                Loading.Instance.Show();
+                LinkWothFirebase();
+            }
+            else
+            {
+                AlertDialog.Instance.Show("Alert", response.message, () =>
+                {
+                    return;
+                });
+            }
+        })
+        .Catch(err => {
+            Debug.LogError(err.Message);
+        });
+    }
+
+    void LinkWothFirebase()
+    {
+        Singleton<AuthManager>.Instance.VerifyPhoneNumber(PhoneNumber);
+    }
+
+    public void LinkDone()
+    {
+        Loading.Instance.Show();
+
+        var connection = Contexts.sharedInstance.network.connectionConfigs.value;
+
+        var hr = new RequestHelper
+        {
+            Uri = connection.apiUrl + "number_update",
+            SimpleForm = new Dictionary<string, string>()
+            {
+                { "token", GameDefaults.AUTH_KEY },
+                { "number", _phoneNumberText.text }
+            },
+            EnableDebug = true
+        };
+
+        RestClient.Post<BaseResponse<string>>(hr)
+        .Then((BaseResponse<string> response) =>
+        {
+            NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.SyncProfileReload, room: RoomType.TheLobby.GetName());
+
+            Loading.Instance.Hide();
+
+            if (response.status == 1)
+            {
+                AlertDialog.Instance.Show("Success", response.message, () =>
+                {
+                    return;
+                });
+                _phoneNumberText.text = "";
+                gameObject.SetActive(false);
+            }
+            else
+            {
+                AlertDialog.Instance.Show("Alert", response.message, () =>
+                {
+                    return;
+                });
+            }
+        })
+        .Catch(err => {
+            Debug.LogError(err.Message);
+        });
+    }
+}
