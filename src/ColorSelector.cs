@@ -1,5 +1,4 @@
 using System;
-using BansheeGz.BGSpline.Components;
 using Ludo.Data;
 using TMPro;
 using UnityEngine;

@@ -33,5 +33,6 @@ public enum SoundType
 
     FourRun, SixRun, Out,
     GamePlayBackground,
-    NoBall, WideBall
+    NoBall, WideBall,
+    GameWon, GameLost, Win, Lose
 }

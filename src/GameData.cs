@@ -55,7 +55,7 @@ public static class GameData
         EntryFee = 0;
     }
 
-    public static void PlayWithFriend(string privateCode, int playerCount, int selectedEntryAmount, string gameType)
+    public static void PlayWithFriend(string privateCode, int playerCount, int selectedEntryAmount, string gameType = "")
     {
         Reset();
         PrivateRoom = true;

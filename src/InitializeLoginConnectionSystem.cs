@@ -4,7 +4,6 @@ using Sfs2X;
 using Sfs2X.Requests;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using LorriRix.Utils;
 
 public class InitializeLoginConnectionSystem : IInitializeSystem
 {

@@ -15,7 +15,7 @@ public class Loading : MonoBehaviour
         Instance = this;
     }
 
-    public void Show(string message)
+    public void Show(string message = "")
     {
         panel.SetActive(true);
         messageText.text = message;

@@ -1,4 +1,3 @@
-using Core.Network.System;
 using UnityEngine;
 
 public class LoginController : MonoBehaviour

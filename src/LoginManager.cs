@@ -1,4 +1,3 @@
-using Core.Network.Connection;
 using Firebase.Extensions;
 using Proyecto26;
 using RSG;

@@ -1,4 +1,3 @@
-using Cricket.Ludo;
 using UnityEngine;
 
 public class LudoCricketSoundManager : Singleton<LudoCricketSoundManager>

@@ -1,6 +1,5 @@
 using Firebase.Extensions;
 using Sfs2X.Entities.Data;
-using Spring;
 using UnityEngine;
 
 public class NetworkEntityService

@@ -1,6 +1,4 @@
-using ProfessionalUiKit;
 using Proyecto26;
-using Shared.Core;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -95,7 +93,7 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
         RestClient.Post<BaseResponse<string>>(hr)
         .Then((BaseResponse<string> response) =>
         {
-            NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.SyncProfileReload, room: RoomType.TheLobby.GetName());
+            NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.SyncProfileReload, roomName: RoomType.TheLobby.GetName());
 
             Loading.Instance.Hide();
 

@@ -1,4 +1,3 @@
-using NativeShareNamespace;
 using Sfs2X.Entities.Data;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,6 +4,6 @@ public class ProfileDetailDialog : MonoBehaviour
 {
     private void OnEnable()
     {
-        NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.SyncProfileReload, room: RoomType.TheLobby.GetName());
+        NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.SyncProfileReload, roomName: RoomType.TheLobby.GetName());
     }
 }

@@ -88,7 +88,7 @@ public class RummyUIPlayWithFriends : MonoBehaviour
                 if (response.status == 1)
                 { 
                    JoinOwnRoomUI.SetActive(true);
-                   JoinOwnRoomDialog.Instance.SetData(response.data);
+                   JoinOwnRoomDialog.Instance.SetRummyData(response.data);
                 }
                 else
                 { 

@@ -1,4 +1,3 @@
-using Core.Network;
 using Ludo.Data;
 using Proyecto26;
 using System;

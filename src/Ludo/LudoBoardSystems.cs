@@ -1,5 +1,4 @@
 using Entitas;
-using Sources.Systems.Ludo;
 using UnityEngine;
 using UnityEngine.UIElements;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Sources.Systems.Ludo;
 using TMPro;
 using UnityEngine;
 

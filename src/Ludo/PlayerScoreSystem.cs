@@ -52,41 +52,41 @@ namespace Ludo
                     Singleton<LudoCricketSoundManager>.Instance.Play(SoundType.Out);
                     playerView.skeletonAnimation.gameObject.SetActive(true);
                     // Index 2 is the same animation asset used for a plain out.
-                    playerView.AddAnimation(playerView.animationReferenceAssets[2]);
+                    playerView.AddAnimation(playerView.animationReferenceAssets[2], false);
                     playerView.StartPlayerScoreAnimation("LBW OUT");
                 }
                 else if (isLBWPosition && !isLBW)
                 {
                     playerView.skeletonAnimation.gameObject.SetActive(true);
-                    playerView.AddAnimation(playerView.animationReferenceAssets[1]);
+                    playerView.AddAnimation(playerView.animationReferenceAssets[1], false);
                     playerView.StartPlayerScoreAnimation("LBW SAFE");
                 }
                 else if (is4Run)
                 {
                     Singleton<LudoCricketSoundManager>.Instance.Play(SoundType.FourRun);
                     playerView.skeletonAnimation.gameObject.SetActive(true);
-                    playerView.AddAnimation(playerView.animationReferenceAssets[0]);
+                    playerView.AddAnimation(playerView.animationReferenceAssets[0], false);
                     playerView.StartPlayerScoreAnimation("4");
                 }
                 else if (is6Run)
                 {
                     Singleton<LudoCricketSoundManager>.Instance.Play(SoundType.SixRun);
                     playerView.skeletonAnimation.gameObject.SetActive(true);
-                    playerView.AddAnimation(playerView.animationReferenceAssets[3]);
+                    playerView.AddAnimation(playerView.animationReferenceAssets[3], false);
                     playerView.StartPlayerScoreAnimation("6");
                 }
                 else if (isOut)
                 {
                     Singleton<LudoCricketSoundManager>.Instance.Play(SoundType.Out);
                     playerView.skeletonAnimation.gameObject.SetActive(true);
-                    playerView.AddAnimation(playerView.animationReferenceAssets[2]);
+                    playerView.AddAnimation(playerView.animationReferenceAssets[2], false);
                     playerView.StartPlayerScoreAnimation("OUT");
                 }
                 else if (isWide)
                 {
                     Singleton<LudoCricketSoundManager>.Instance.Play(SoundType.WideBall);
                     playerView.skeletonAnimation.gameObject.SetActive(true);
-                    playerView.AddAnimation(playerView.animationReferenceAssets[4]);
+                    playerView.AddAnimation(playerView.animationReferenceAssets[4], false);
                     playerView.StartPlayerScoreAnimation("1");
                 }
                 else if (isNoBall)

@@ -1,4 +1,3 @@
-using Sources.Systems.Ludo.Offline;
 
 namespace Ludo
 {

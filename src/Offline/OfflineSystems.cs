@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.IxveVan.Source.Scripts.Model;
+using Entitas;
 using Global;
 using Ludo;
 using Newtonsoft.Json;
 using Sfs2X.Entities.Data;
-using Sources.Scripts.Systems.Lobby;
 using Sources.Systems.Common.Network;
-using Sources.Systems.Lobby;
 using UnityEngine;
 
 namespace Offline

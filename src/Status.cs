@@ -1,0 +1,7 @@
+/// <summary>
+/// Values of BaseResponse.status.
+/// </summary>
+public enum Status
+{
+    Success = 1
+}
