@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the host program's scenes and servers afresh, and types its console commands.
+public static class Host
+{
+    public static void Start()
+    {
+        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-playerprefs.json"));
+        PlayerPrefs.DeleteAll();
+        Program.Start(AppContext.BaseDirectory);
+        Program.Run("frames 2");
+    }
+
+    public static void Run(params string[] lines)
+    {
+        foreach (var line in lines)
+        {
+            Program.Run(line);
+        }
+    }
+
+    public static string Show(string path)
+    {
+        return Program.Show(path);
+    }
+
+    public static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+    // Logs in as a guest and lets the server put the user into the lobby: the Dashboard loads.
+    public static void LoginAsGuest(string name = "Ravi")
+    {
+        Run("set LoginInputController.guestNameInputField " + name,
+            "click LoginInputController.OnLoginWithAnonymousClick",
+            "wait 2",
+            "sfs join @ default \"The Lobby\"",
+            "sfs push @ room_joined {\"rejoined\":false}",
+            "wait 1");
+    }
+}
