@@ -11,6 +11,7 @@ public static class Host
     {
         Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-playerprefs.json"));
         PlayerPrefs.DeleteAll();
+        Firebase.Auth.FirebaseAuth.DefaultInstance.SignOut();
         Program.Start(AppContext.BaseDirectory);
         Program.Run("frames 2");
     }
