@@ -210,16 +210,21 @@ public class AuthManager : Singleton<AuthManager>
 
     /// <summary>
     /// Google, Facebook and Apple accounts need the provider's own sign-in SDK to hand out the token
-    /// that Firebase exchanges for a credential; none of those SDKs is part of this build.
+    /// that Firebase exchanges for a credential; Apple's SDK is not part of this build.
     /// </summary>
     public void LoginWithGoogle()
     {
-        ProviderUnavailable("Google");
+        Google.GoogleSignIn.SignInAsync().ContinueWithOnMainThread(token => SignInWith(GoogleAuthProvider.GetCredential(token.Result, null)));
     }
 
     public void LoginWithFacebook()
     {
-        ProviderUnavailable("Facebook");
+        Facebook.FacebookLogin.LogInAsync().ContinueWithOnMainThread(token => SignInWith(FacebookAuthProvider.GetCredential(token.Result)));
+    }
+
+    private void SignInWith(Credential credential)
+    {
+        Auth.SignInWithCredentialAsync(credential).ContinueWithOnMainThread(task => Failed(task));
     }
 
     public void LoginWithApple()
@@ -229,7 +234,7 @@ public class AuthManager : Singleton<AuthManager>
 
     public void LinkFacebook()
     {
-        ProviderUnavailable("Facebook");
+        Facebook.FacebookLogin.LogInAsync().ContinueWithOnMainThread(token => CurrentUser.LinkWithCredentialAsync(FacebookAuthProvider.GetCredential(token.Result)).ContinueWithOnMainThread(task => Failed(task)));
     }
 
     public void LinkWithApple()

@@ -18,8 +18,8 @@ public class DestroySystem : MultiReactiveSystem<IDestroyEntity, Contexts>
     }
 
     /// <summary>
-    /// One collector per context, so any entity marked Destroy in network, login, ludo, rummy or
-    /// poker is removed by this single system.
+    /// One collector per context, so any entity marked Destroy in network, login, ludo, rummy,
+    /// poker or tournament is removed by this single system.
     /// </summary>
     protected override ICollector[] GetTrigger(Contexts contexts)
     {
@@ -29,7 +29,8 @@ public class DestroySystem : MultiReactiveSystem<IDestroyEntity, Contexts>
             contexts.login.CreateCollector(LoginMatcher.Destroy),
             contexts.ludo.CreateCollector(LudoMatcher.Destroy),
             contexts.rummy.CreateCollector(RummyMatcher.Destroy),
-            contexts.poker.CreateCollector(PokerMatcher.Destroy)
+            contexts.poker.CreateCollector(PokerMatcher.Destroy),
+            contexts.tournament.CreateCollector(TournamentMatcher.Destroy)
         };
     }
 }

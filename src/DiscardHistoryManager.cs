@@ -67,8 +67,7 @@ public class DiscardHistoryManager : MonoBehaviour
     {
         contentCards.Clear();
         var rummyContext = Contexts.sharedInstance.rummy;
-        // Checks hasPlayerCards, yet reads discardHistory, which has no has-check here.
-        if (!_selectedPlayer.hasPlayerCards || string.IsNullOrWhiteSpace(_selectedPlayer.discardHistory.Value))
+        if (!_selectedPlayer.hasDiscardHistory || string.IsNullOrWhiteSpace(_selectedPlayer.discardHistory.Value))
         {
             return;
         }

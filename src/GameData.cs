@@ -42,12 +42,12 @@ public static class GameData
     }
 
     /// <summary>
-    /// Offline is left false here, even for pass-and-play.
+    /// Both pass-and-play and robot games run on this device, with the offline systems.
     /// </summary>
     public static void PassAndPlay(int playerCount, string gameType, List<string> names = null)
     {
         Reset();
-        Offline = false;
+        Offline = true;
         Robot = false;
         PlayerCount = playerCount;
         offlineNames = names;

@@ -52,7 +52,7 @@ public class LoginController : MonoBehaviour
     void OnApplicationQuit()
     {
         // Closes the socket on quit so the server sees the disconnect promptly.
-        if (Contexts.sharedInstance.network.connection.value != null)
+        if (Contexts.sharedInstance.network.hasConnection && Contexts.sharedInstance.network.connection.value != null)
         {
             Contexts.sharedInstance.network.connection.value.Disconnect();
         }

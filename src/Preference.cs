@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class Preference : MonoBehaviour
 {
     private const string PrefIsSoundEffectsOn = "pref::is::sound::effects::on";
-    private const string PrefIsMusicOn = "pref::is::music::on";
+    private const string PrefIsMusicOn = "pref::is::music::off";
 
     private static bool IsMusicOn => PlayerPrefs.GetInt(PrefIsMusicOn, 1) == 1;
     private static bool IsSoundEffectOn => PlayerPrefs.GetInt(PrefIsSoundEffectsOn, 1) == 1;

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 public class SettingDialog : MonoBehaviour
 {
     private const string PrefIsSoundEffectsOn = "pref::is::sound::effects::on";
-    private const string PrefIsMusicOn = "pref::is::music::on";
+    private const string PrefIsMusicOn = "pref::is::music::off";
 
     public TextMeshProUGUI soundEffectsText;
     public TextMeshProUGUI musicText;

@@ -29,6 +29,7 @@ public class TipsHandler : MonoBehaviour
             tipInstantiatedPrefab.GetComponent<Button>().onClick.RemoveAllListeners();
             tipInstantiatedPrefab.GetComponent<Button>().onClick.AddListener(() =>
             {
+                Poker.InputManager.Instance.OnSendTipsClick();
             });
         });
     }

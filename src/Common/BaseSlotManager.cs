@@ -13,6 +13,11 @@ namespace Common
         public List<SlotView> slots = new List<SlotView>();
         public bool staticPosition;
 
+        /// <summary>
+        /// The server slot of the empty seat clicked last; -1 before any.
+        /// </summary>
+        public int SelectedSlot { get; private set; } = -1;
+
         protected virtual void Start()
         {
             foreach (var slot in slots)
@@ -49,9 +54,10 @@ namespace Common
             }
         }
 
-        private void OnSlotClick(SlotView slot)
+        public void OnSlotClick(SlotView slot)
         {
             if (HasMySlot()) return;
+            SelectedSlot = slot.actualNumber;
             ShowTableAmountDialog();
         }
     }

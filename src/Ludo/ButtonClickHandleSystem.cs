@@ -40,7 +40,7 @@ namespace Ludo
 					{
 						// Only a tournament winner goes back to Tournament, with Reconnect
 						// cleared. Everyone else goes to Dashboard.
-						if (_contexts.ludo.playerSelfEntity.isWinner && GameData.isTournament)
+						if (GameData.isTournament && _contexts.ludo.playerSelfEntity.isWinner)
 						{
 							GameData.Reconnect = false;
 							_contexts.network.ReplaceSceneToLoad("Tournament");	

@@ -75,6 +75,7 @@ namespace Offline
                         move = false,
                         position = 0,
                         prevPosition = 0,
+                        lbwPossiblity = new List<string> { Random.Range(0, 2).ToString() },
                     });
                 player.ReplaceTokens(tokens);
                 // Every player starts at the lowest rank, equal to the player count.

@@ -350,9 +350,9 @@ namespace Offline
 
             if (GameData.GameType.Contains("classic"))
             {
-                // Classic rules: a capture or reaching home grants another roll; otherwise the
-                // turn passes unless only one active player is left.
-                if (ludoEntity.isWinner || hintData.killTokenId == -1 && token.position != 57)
+                // Classic rules: a capture, a six or reaching home grants another roll; otherwise
+                // the turn passes unless only one active player is left.
+                if (ludoEntity.isWinner || hintData.killTokenId == -1 && token.position != 57 && ludoEntity.lastDiceNumber.Value != 6)
                 {
                     var activePlayers = _contexts.ludo.GetEntities(LudoMatcher.AllOf(LudoMatcher.Player).NoneOf(LudoMatcher.Winner));
                     // Is Finished ?
@@ -449,10 +449,9 @@ namespace Offline
             var tempWicket = 0;
             var preWicket = 0;
 
-            for (var i = 0; i < 4; ++i)
+            for (var i = 0; i < 1; ++i)
             {
-                // The four-pass loop repeats the same scan, so each player is counted four times.
-                var ludoPlayers = _contexts.ludo.GetEntities(LudoMatcher.AllOf(LudoMatcher.Slot).NoneOf(LudoMatcher.Player));
+                var ludoPlayers = _contexts.ludo.GetEntities(LudoMatcher.AllOf(LudoMatcher.Slot, LudoMatcher.Player));
                 foreach (var ludoPlayer in ludoPlayers)
                 {
                     tempPoint = ludoPlayer.tokens.Value.Sum(x => x.point);
@@ -460,6 +459,7 @@ namespace Offline
                     
                     if (tempPoint > maxPoints)
                     {
+                        isSuperOver = false;
                         maxPoints = tempPoint;
                         maxPointPlayerId = ludoPlayer.playerId.Value;
                         preWicket = tempWicket;
@@ -493,6 +493,11 @@ namespace Offline
             if (!isSuperOver)
             {
                 var winnerLudoPlayer = _contexts.ludo.GetEntityWithPlayerId(maxPointPlayerId);
+                if (!winnerLudoPlayer.isWinner)
+                {
+                    winnerLudoPlayer.ReplaceWinRank(_ranks.First());
+                    _ranks.RemoveAt(0);
+                }
                 winnerLudoPlayer.isWinner = true;
                 
                 Debug.Log("declareWinnerFromOver ==> ==> " + winnerLudoPlayer.playerName);

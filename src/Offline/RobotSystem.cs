@@ -143,11 +143,11 @@ namespace Offline
                         else if (isLbw || arrOfWicket.Contains(newToken.position))
                         {
                             // A dismissed token goes back to 0 and keeps its old square in
-                            // delayCount. The wicket value is doubled, so a count of 0 stays at 0.
+                            // delayCount.
                             newToken.delayCount = newToken.position;
                             newToken.position = 0;
                             newToken.move = true;
-                            newToken.wicket += newToken.wicket;
+                            newToken.wicket++;
                             newToken.isOut = true;
                         }
                         else if (newToken.position == 57)
@@ -185,9 +185,9 @@ namespace Offline
 
                     if (GameData.GameType.Contains("classic"))
                     {
-                        // A kill or reaching 57 gives another roll, unless the player has already
-                        // won.
-                        if (playerEntity.isWinner || (hintData.killTokenId == -1 && newToken.position != 57))
+                        // A kill, a six or reaching 57 gives another roll, unless the player has
+                        // already won.
+                        if (playerEntity.isWinner || (hintData.killTokenId == -1 && newToken.position != 57 && diceNumber != 6))
                         {//If newTocken be in a win position then no next playServer.( Win --> newToken.position == 57 )
                             OfflineService.Singleton.NextPlayer(playerEntity.slot.value);
                         }

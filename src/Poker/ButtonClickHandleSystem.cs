@@ -88,6 +88,10 @@ namespace Poker
                         NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.PlaceBet, betData);
                         break;
 
+                    case ButtonType.SendTips:
+                        // No tips request is named in the code, so the click sends nothing.
+                        break;
+
                     default:
                         throw new System.ArgumentOutOfRangeException();
                 }

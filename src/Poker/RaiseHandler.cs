@@ -85,8 +85,9 @@ namespace Poker
         {
             int index = (int)sliderBet.value;
 
-            // If the list is empty, nothing is sent and the panel simply closes.
-            if(_bets.Count > index)
+            // If the list is empty, nothing is sent and the panel simply closes (the slider then
+            // sits at -1, its maximum).
+            if(index >= 0 && _bets.Count > index)
             {
                 PokerContext contexts = Contexts.sharedInstance.poker;
 

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using TMPro;
 using UnityEngine;
 
 namespace Rummy
@@ -10,16 +13,102 @@ namespace Rummy
     {
         public static CardsSorter Instance;
 
+        private readonly List<CardGroupView> _groups = new List<CardGroupView>();
+        private Card _jokerCard;
+
         /// <summary>
         /// The group the dragged card came from, set by the drag that starts.
         /// </summary>
         public CardGroupView DragFromGroup { get; set; }
         public CardGroupView MatchedGroup { get; private set; }
 
+        /// <summary>
+        /// The hand as the server takes it: cards "SUIT RANK" joined by ',', groups by '|'.
+        /// </summary>
+        public string HandString => string.Join("|", _groups.Select(group => string.Join(",", group.GetCards().Select(card => card.StringCard))));
+
+        /// <summary>
+        /// The hand as shown: each group with the text of its label.
+        /// </summary>
+        public string Hand => string.Join(" | ", _groups.Select(group =>
+            string.Join(",", group.GetCards().Select(card => card.StringCard)) + " [" + group.GetComponentInChildren<TextMeshProUGUI>(true).text + "]"));
+
         private void Awake()
         {
             Instance = this;
         }
+
+        /// <summary>
+        /// Rebuilds the groups from the hand string and labels them; the selection is cleared.
+        /// </summary>
+        public void ShowHand(string cardsString, Card jokerCard)
+        {
+            RummyContext context = Contexts.sharedInstance.rummy;
+            _jokerCard = jokerCard;
+            _groups.Clear();
+            transform.Clear();
+            foreach (string group in cardsString.Split('|'))
+            {
+                List<Card> cards = context.cards.value.GetCards(group);
+                if (cards.Count == 0) continue;
+                CardGroupView view = Instantiate(context.rummyConfigs.value.cardGroupView, transform, false);
+                view.AddCards(cards, jokerCard);
+                _groups.Add(view);
+            }
+
+            // A show needs a pure sequence (first life) and one more sequence (second life).
+            List<List<Card>> hand = _groups.Select(group => group.GetCards()).ToList();
+            bool hasFirstLife = hand.Any(CardUtils.IsPureSequence);
+            bool hasSecondLife = hasFirstLife && hand.Count(cards => CardUtils.IsSequence(cards, jokerCard)) > 1;
+            _groups.ForEach(group => group.UpdateLabel(jokerCard, true, hasFirstLife, hasSecondLife));
+
+            if (context.hasSelectedCards && context.selectedCards.Value.Count > 0)
+            {
+                context.ReplaceSelectedCards(new List<CardView>());
+            }
+        }
+
+        /// <summary>
+        /// What a click on the (first) card of that name in the hand does.
+        /// </summary>
+        public void SelectCard(string card)
+        {
+            _groups.SelectMany(group => group.GetCardsViews()).First(view => view.Card.StringCard == card).OnClick();
+        }
+
+        /// <summary>
+        /// The hand with the selected cards taken out of their groups and put together as a new
+        /// last group.
+        /// </summary>
+        public string GroupSelected(List<CardView> selected)
+        {
+            var groups = _groups.Select(group => group.GetCardsViews().Where(view => !selected.Contains(view)).Select(view => view.Card.StringCard)).ToList();
+            groups.Add(selected.Select(view => view.Card.StringCard));
+            return string.Join("|", groups.Where(group => group.Any()).Select(group => string.Join(",", group)));
+        }
+
+        /// <summary>
+        /// The groups left once the given card (a selected view) is taken out, for a discard or a
+        /// declare.
+        /// </summary>
+        public List<List<Card>> GroupsWithout(CardView card)
+        {
+            return _groups.Select(group => group.GetCardsViews().Where(view => view != card).Select(view => view.Card).ToList())
+                .Where(group => group.Any()).ToList();
+        }
+
+        /// <summary>
+        /// A valid show: every group a sequence or a set (or all jokers), a pure sequence among
+        /// them and at least two sequences.
+        /// </summary>
+        public static bool IsValidShow(List<List<Card>> groups, Card jokerCard)
+        {
+            return groups.All(cards => CardUtils.IsSequence(cards, jokerCard) || CardUtils.IsSet(cards, jokerCard) || CardUtils.AllJokers(cards, jokerCard))
+                   && groups.Any(CardUtils.IsPureSequence)
+                   && groups.Count(cards => CardUtils.IsSequence(cards, jokerCard)) > 1;
+        }
+
+        public Card JokerCard => _jokerCard;
 
         public void OnGroupMatched(CardGroupView group)
         {

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Rummy
 {
     /// <summary>
@@ -6,6 +8,17 @@ namespace Rummy
     [System.Serializable]
     public struct Refs
     {
+        [Header("Audio")]
+        public AudioSource musicAudioSource;
+        public AudioSource soundEffectAudioSource;
+        public Sounds sounds;
+
+        [Header("View Refs")]
+        public GameObject waitingForPlayerPanel;
+        public GameObject noInternetPanel;
         public CountDownView countDownView;
+        public Transform seats;
+        public CardView jokerCard;
+        public CardView discardPileCard;
     }
 }

@@ -12,6 +12,7 @@ namespace Rummy
         public CardView card;
         public GameObject dummyCard;
         public CardGroupView cardGroupView;
+        public RummyPlayerView playerView;
         public Color ColorValid = Color.green;
         public Color ColorAlert = Color.yellow;
         public Color ColorInvalid = Color.red;

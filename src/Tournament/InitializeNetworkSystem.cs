@@ -66,6 +66,10 @@ namespace Tournament
             entity.isPlayer = true;
             entity.isPlayerSelf = user.IsItMe;
             entity.AddPlayerId(user.Name);
+            // The seat follows the player's variables, so the controller listens before they arrive.
+            entity.AddPlayerPlaceListener(TournamentController.Instance);
+            entity.AddTournamentPlayerNameListener(TournamentController.Instance);
+            entity.AddTournamentPlayerProfilePicListener(TournamentController.Instance);
             entity.AddPlayerName(user.Name);
         }
 

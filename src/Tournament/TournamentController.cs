@@ -6,10 +6,11 @@ using UnityEngine;
 namespace Tournament
 {
     /// <summary>
-    /// Scene controller of the tournament lobby: builds TournamentSystem and shows the players of
-    /// the current round in the waiting-room seats.
+    /// Scene controller of the tournament lobby: builds TournamentSystem and fills the waiting-room
+    /// seats from the server's round sync and from the players' variables.
     /// </summary>
-    public class TournamentController : Common.BaseEntityController
+    public class TournamentController : Common.BaseEntityController, IPlayerPlaceListener,
+        ITournamentPlayerNameListener, ITournamentPlayerProfilePicListener
     {
         public static TournamentController Instance { get; private set; }
 
@@ -17,12 +18,11 @@ namespace Tournament
         public List<UITournamentPlayerWaitionRoom> playerSlots;
         public TextMeshProUGUI roundText;
         /// <summary>
-        /// Shown until the server starts the countdown, e.g. the tournament start time.
+        /// Shown until the server's round clock runs, e.g. with the tournament start time.
         /// </summary>
         public GameObject waitingForStartPanel;
 
         public bool IsTournamentStarted { get; private set; }
-        public TournamentRound CurrentRound { get; private set; }
 
         private void Awake()
         {
@@ -52,38 +52,22 @@ namespace Tournament
             }
         }
 
-        /// <summary>
-        /// The server's round clock is running, so the tournament has started.
-        /// </summary>
         public void StartTournamentFlag()
         {
             IsTournamentStarted = true;
-            if (waitingForStartPanel != null)
-            {
-                waitingForStartPanel.SetActive(false);
-            }
+            waitingForStartPanel.SetActive(false);
         }
 
         /// <summary>
-        /// Takes the JSON of the current round (or a list of rounds, the last being current) and
-        /// fills the seats; a finished tournament marks its winners.
+        /// Takes the JSON of the current round, fills the seats in its player order and, once the
+        /// tournament is finished, marks its winners.
         /// </summary>
         public void sync_players(string json)
         {
-            if (string.IsNullOrWhiteSpace(json)) return;
-
             TournamentRound round;
             try
             {
-                if (json.TrimStart().StartsWith("["))
-                {
-                    List<TournamentRound> rounds = JsonConvert.DeserializeObject<List<TournamentRound>>(json);
-                    round = rounds != null && rounds.Count > 0 ? rounds[rounds.Count - 1] : null;
-                }
-                else
-                {
-                    round = JsonConvert.DeserializeObject<TournamentRound>(json);
-                }
+                round = JsonConvert.DeserializeObject<TournamentRound>(json);
             }
             catch (JsonException e)
             {
@@ -92,26 +76,18 @@ namespace Tournament
             }
             if (round == null) return;
 
-            CurrentRound = round;
             List<TournamentPlayer> players = round.players ?? new List<TournamentPlayer>();
+            roundText.text = LocalizeFontManager.Instance.GetStringFor("Round") + " " + round.roundNumber;
 
-            if (roundText != null)
+            for (int i = 0; i < playerSlots.Count; i++)
             {
-                roundText.text = LocalizeFontManager.Instance.GetStringFor("Round") + " " + round.roundNumber;
-            }
-
-            if (playerSlots != null)
-            {
-                for (int i = 0; i < playerSlots.Count; i++)
+                if (i < players.Count)
                 {
-                    if (i < players.Count)
-                    {
-                        playerSlots[i].SetPlayer(players[i]);
-                    }
-                    else
-                    {
-                        playerSlots[i].ResetPlayer();
-                    }
+                    playerSlots[i].SetPlayer(players[i]);
+                }
+                else
+                {
+                    playerSlots[i].ResetPlayer();
                 }
             }
 
@@ -129,6 +105,36 @@ namespace Tournament
             TournamentEntity gameOver = contexts.tournament.CreateEntity();
             gameOver.isGameOver = true;
             gameOver.isDestroy = true;
+        }
+
+        /// <summary>
+        /// The server's player_index picks the seat; the seat then shows that player.
+        /// </summary>
+        public void OnPlayerPlace(TournamentEntity entity, int value)
+        {
+            UITournamentPlayerWaitionRoom seat = Seat(entity);
+            if (seat == null) return;
+            seat.playerNameText.text = entity.hasPlayerName ? entity.playerName.value : "";
+            if (entity.hasPlayerProfilePic) seat.imgProfilePic.SetImageUrl(entity.playerProfilePic.Value);
+        }
+
+        public void OnPlayerName(TournamentEntity entity, string value)
+        {
+            UITournamentPlayerWaitionRoom seat = Seat(entity);
+            if (seat != null) seat.playerNameText.text = value;
+        }
+
+        public void OnPlayerProfilePic(TournamentEntity entity, string value)
+        {
+            UITournamentPlayerWaitionRoom seat = Seat(entity);
+            if (seat != null) seat.imgProfilePic.SetImageUrl(value);
+        }
+
+        private UITournamentPlayerWaitionRoom Seat(TournamentEntity entity)
+        {
+            if (!entity.hasPlayerPlace) return null;
+            int place = entity.playerPlace.value;
+            return place >= 0 && place < playerSlots.Count ? playerSlots[place] : null;
         }
 
         public void OnExitClick()

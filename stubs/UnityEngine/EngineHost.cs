@@ -48,8 +48,9 @@ namespace UnityEngine
             SceneManager.Register(name, buildIndex, build);
         }
 
-        // Runs one frame: posted work, Start, Update, invokes, coroutines, LateUpdate,
+        // Runs one frame: Start, posted work, Update, invokes, coroutines, LateUpdate,
         // end-of-frame coroutines, destroys and a pending scene load; advances Time first.
+        // Posted work follows Start as in Unity, where it runs in a dispatcher's Update.
         public static void Frame(float deltaTime)
         {
             if (inFrame)
@@ -61,8 +62,8 @@ namespace UnityEngine
             try
             {
                 Time.Advance(deltaTime);
-                RunPosted();
                 World.RunStarts();
+                RunPosted();
                 World.RunMessage("FixedUpdate");
                 World.RunMessage("Update");
                 Scheduler.RunInvokes();

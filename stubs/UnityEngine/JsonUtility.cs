@@ -203,7 +203,7 @@ namespace UnityEngine
             }
         }
 
-        // Unity writes a reference to an engine object as its instance id; reading one back gives null.
+        // Unity writes a reference to an engine object as its instance id; reading one back keeps the field, a path string loads the asset.
         private sealed class UnityObjectConverter : JsonConverter
         {
             public override bool CanConvert(Type objectType)
@@ -218,8 +218,9 @@ namespace UnityEngine
 
             public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
             {
-                JToken.Load(reader);
-                return existingValue;
+                // A settings file may name an asset by its Resources path, as a scene names it by reference.
+                JToken token = JToken.Load(reader);
+                return token.Type == JTokenType.String ? Resources.Load((string)token, objectType) : existingValue;
             }
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)

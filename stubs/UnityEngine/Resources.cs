@@ -78,7 +78,14 @@ namespace UnityEngine
                 {
                     return go.transform;
                 }
-                return type.IsAbstract ? null : go.AddComponent(type);
+                if (type.IsAbstract)
+                {
+                    return null;
+                }
+                // A blank prefab carries the engine components its script fetches, as a made prefab does.
+                Component component = go.AddComponent(type);
+                Siblings.AddTo(go);
+                return component;
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {

@@ -46,6 +46,15 @@ namespace UnityEngine
 
         internal static void Reset()
         {
+            // Live objects go as on a scene unload (OnDisable, OnDestroy), so the handlers they hang
+            // on static events go with them.
+            foreach (GameObject g in objects.ToArray())
+            {
+                if (!g.destroyed && g.transform.parentTransform == null)
+                {
+                    DestroyGameObject(g);
+                }
+            }
             foreach (GameObject g in objects)
             {
                 g.destroyed = true;

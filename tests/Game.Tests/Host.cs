@@ -34,9 +34,17 @@ public static class Host
     // Logs in as a guest and lets the server put the user into the lobby: the Dashboard loads.
     public static void LoginAsGuest(string name = "Ravi")
     {
+        bool loggedIn = false;
+        Action<string> seen = user => loggedIn = true;
+        SfsServer.Server.Instance.UserLoggedIn += seen;
         Run("set LoginInputController.guestNameInputField " + name,
-            "click LoginInputController.OnLoginWithAnonymousClick",
-            "wait 2",
+            "click LoginInputController.OnLoginWithAnonymousClick");
+        for (int i = 0; i < 50 && !loggedIn; i++)
+        {
+            Run("wait 0.2");
+        }
+        SfsServer.Server.Instance.UserLoggedIn -= seen;
+        Run("wait 0.2",
             "sfs join @ default \"The Lobby\"",
             "sfs push @ room_joined {\"rejoined\":false}",
             "wait 1");

@@ -1,3 +1,9 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
 using Xunit;
 
 public class LoginTests
@@ -8,5 +14,195 @@ public class LoginTests
         Host.Start();
         Host.LoginAsGuest();
         Assert.Equal("Dashboard", Host.Scene);
+    }
+
+    // Firebase keeps its user between starts, as on a phone; each test begins signed out.
+    static void Start()
+    {
+        Firebase.Auth.FirebaseAuth.DefaultInstance.SignOut();
+        Host.Start();
+    }
+
+    static Backend.RestServer Rest => Program.RestBackend;
+
+    // The shipped app_version answer with some data fields changed.
+    static string AppVersion(string fields)
+    {
+        var answer = JObject.Parse(File.ReadAllText(Path.Combine(Rest.Folder, "app_version.json")));
+        ((JObject)answer["data"]).Merge(JObject.Parse(fields));
+        return answer.ToString();
+    }
+
+    static void ClickGuest()
+    {
+        Host.Run("set LoginInputController.guestNameInputField Ravi", "click LoginInputController.OnLoginWithAnonymousClick", "wait 1");
+    }
+
+    static void EnterLobby()
+    {
+        Host.Run("wait 1", "sfs join @ default \"The Lobby\"", "sfs push @ room_joined {\"rejoined\":false}", "wait 1");
+    }
+
+    [Fact]
+    public void VersionCheckStopsAtUpdateOrMaintenance()
+    {
+        Start();
+        Rest.SetResponse("app_version", AppVersion("{\"version_code_android\":10,\"release_note\":\"Faster dice\"}"));
+        ClickGuest();
+        Assert.Equal("active", Host.Show("LoginManager.VersionUI"));
+        Assert.Equal("\"Faster dice\"", Host.Show("LoginManager.txtVersionUpdateMesssage"));
+
+        Rest.SetResponse("app_version", AppVersion("{\"undermaintenance\":\"Y\",\"note\":\"Back at ten\"}"));
+        ClickGuest();
+        Assert.Equal("active", Host.Show("LoginManager.UnderMaintanceUI"));
+        Assert.Equal("\"Back at ten\"", Host.Show("LoginManager.txtUnderMaintMesssage"));
+        Assert.DoesNotContain(Rest.Requests, r => r.Path == "firebase_login");
+        Assert.Equal("Login", Host.Scene);
+    }
+
+    [Fact]
+    public void GoogleAndFacebookLoginReachTheDashboardAndAppleIsHidden()
+    {
+        Start();
+        Assert.Equal("inactive", Host.Show("LoginInputController.appleLoginButton"));
+        Host.Run("click LoginInputController.OnLoginWithGoogleClick");
+        EnterLobby();
+        Assert.Equal("Dashboard", Host.Scene);
+        Assert.Equal("google.com", AuthManager.Instance.CurrentUser.ProviderData.Single().ProviderId);
+
+        Start();
+        Host.Run("click LoginInputController.OnLoginWithFacebookClick");
+        EnterLobby();
+        Assert.Equal("Dashboard", Host.Scene);
+        Assert.True(AuthManager.Instance.HasFacebookProvider);
+    }
+
+    [Fact]
+    public void PhoneLoginRefusesAWrongCodeAndCountsDownTheResend()
+    {
+        Start();
+        var console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        Host.Run("set LoginWithPhoneNumber.PhoneNumberInput 9876543210", "click LoginWithPhoneNumber.OnLoginClick", "wait 2");
+        Console.SetOut(console);
+        var label = SmsVerification.Instance.btnOtpResend.GetComponentInChildren<UnityEngine.UI.Text>();
+        Assert.Equal("\"Code is sent to 98765xxxxx\"", Host.Show("SmsVerification.otp_messate_txt"));
+        Assert.Matches(@"RESEND \(5\d\)", label.text);
+        Assert.Equal("False", Host.Show("SmsVerification.btnOtpResend.interactable"));
+
+        Host.Run("set SmsVerification.codeInput 000000", "click SmsVerification.OnCodeSubmit", "wait 0.5");
+        Assert.Equal("\"The SMS verification code is invalid.\"", Host.Show("Toast.messageText"));
+        Assert.Null(AuthManager.Instance.CurrentUser);
+
+        Host.Run("set SmsVerification.timerCount 59", "wait 1");
+        Assert.Equal("RESEND", label.text);
+        Assert.Equal("True", Host.Show("SmsVerification.btnOtpResend.interactable"));
+
+        var code = Regex.Match(output.ToString(), @"code (\d{6}) sent to \+919876543210").Groups[1].Value;
+        Host.Run("set SmsVerification.codeInput " + code, "click SmsVerification.OnCodeSubmit");
+        EnterLobby();
+        Assert.Equal("Dashboard", Host.Scene);
+    }
+
+    [Fact]
+    public void SignUpNeedsBothTogglesThenLogsInWithTheBonus()
+    {
+        Start();
+        Rest.SetResponse("firebase_login", "{\"status\":2,\"message\":\"\"}");
+        ClickGuest();
+        Host.Run("wait 1");
+        Assert.Equal("active", Host.Show("LoginManager.SignUP"));
+
+        Host.Run("set SignUPController.inpsignusername ravi_k", "click SignUPController.Action_SignUp");
+        Assert.Equal("\"Please Select T&C\"", Host.Show("SignUPController.txtsignupinfo"));
+        Host.Run("set SignUPController.tglSinupT_C true", "click SignUPController.Action_SignUp");
+        Assert.Equal("\"Please select the checkbox to confirm age\"", Host.Show("SignUPController.txtsignupinfo"));
+        Assert.DoesNotContain(Rest.Requests, r => r.Path == "firebase_signup");
+
+        Host.Run("set SignUPController.tglAge true", "click SignUPController.Action_SignUp");
+        EnterLobby();
+        Assert.Equal("ravi_k", Rest.Requests.Single(r => r.Path == "firebase_signup").Field("username"));
+        Assert.Equal("Dashboard", Host.Scene);
+        Assert.Equal("active", Host.Show("DashboardUI.welcomeBonusDialog"));
+        Assert.Contains("₹50", Host.Show("DashboardUI.welcomeBonusText"));
+        Assert.Equal(0, PlayerPrefs.GetInt("IsSignup"));
+    }
+
+    [Fact]
+    public void SignUpRefusedByTheServerShowsItsMessage()
+    {
+        Start();
+        Rest.SetResponse("firebase_login", "{\"status\":2,\"message\":\"\"}");
+        Rest.SetResponse("firebase_signup", "{\"status\":0,\"message\":\"Username taken\"}");
+        ClickGuest();
+        Host.Run("wait 1", "set SignUPController.tglSinupT_C true", "set SignUPController.tglAge true", "click SignUPController.Action_SignUp", "wait 1");
+        Assert.Equal("\"Username taken\"", Host.Show("AlertDialog.messageText"));
+        Assert.Equal("Login", Host.Scene);
+        Assert.Equal(0, PlayerPrefs.GetInt("IsSignup"));
+    }
+
+    [Fact]
+    public void ResumedGameOpensTheSceneOfItsVariation()
+    {
+        Start();
+        ClickGuest();
+        Host.Run("wait 1", "sfs push @ room_joined {\"rejoined\":true,\"game_variation\":\"classic\"}", "wait 1");
+        Assert.Equal("Ludo_Classic", Host.Scene);
+        Assert.True(GameData.Reconnect);
+        Assert.Equal("classic", GameData.GameType);
+    }
+
+    [Fact]
+    public void ResumedTournamentOrOtherVariationOpensItsScene()
+    {
+        Start();
+        ClickGuest();
+        Host.Run("wait 1", "sfs push @ room_joined {\"rejoined\":true,\"game_variation\":\"classic\",\"TournamentLobby\":true}", "wait 1");
+        Assert.Equal("Tournament", Host.Scene);
+        Assert.True(GameData.isTournament);
+
+        Start();
+        ClickGuest();
+        Host.Run("wait 1", "sfs push @ room_joined {\"rejoined\":true,\"game_variation\":\"quick\"}", "wait 1");
+        Assert.Equal("Ludo", Host.Scene);
+    }
+
+    [Fact]
+    public void FirstStartAsksForTheLanguageAndKeepsTheChoice()
+    {
+        Start();
+        Assert.Equal("active", Host.Show("InitalLocalizetionChanger.canvas"));
+        Host.Run("set LocalizetionChanger.dropdown 2");
+        Assert.Equal(2, PlayerPrefs.GetInt("LocalizeIndex"));
+        Assert.Equal("कृपया नियम और शर्तें स्वीकार करें", LocalizeFontManager.Instance.GetStringFor("Please Select T&C"));
+
+        Host.Run("scene Login");
+        Assert.Equal("inactive", Host.Show("InitalLocalizetionChanger.canvas"));
+        Assert.Equal("Hindi (India) (hi-IN)", Host.Show("LocalizeFontManager.currentLocal"));
+    }
+
+    [Fact]
+    public void ConnectivityWatchShowsThePanelAndReloadsWhenBack()
+    {
+        Environment.SetEnvironmentVariable("UNITY_REACHABILITY", "NotReachable");
+        try
+        {
+            Start();
+            Host.Run("wait 0.5");
+            Assert.Equal("active", Host.Show("CheckInternet.NetfailedUI"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_REACHABILITY", null);
+        }
+        var before = UnityEngine.Object.FindObjectOfType<LoginManager>();
+        Host.Run("wait 4.5");
+        Assert.Equal("inactive", Host.Show("CheckInternet.NetfailedUI"));
+        Assert.NotSame(before, UnityEngine.Object.FindObjectOfType<LoginManager>());
+
+        Host.Run("click InternetConnectivityChecker.CheckInternet", "wait 3.5");
+        Assert.Equal("False", Host.Show("InternetConnectivityChecker.isConnected"));
+        Assert.Equal("\"No internet connection!!\n\"", Host.Show("LoginInputController.statusText"));
     }
 }

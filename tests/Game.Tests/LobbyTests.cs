@@ -1,0 +1,351 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The Dashboard's jobs: sections, profile and wallet, settings, account, wallet dialogs, lists and rewards.
+public class LobbyTests
+{
+    const string Profile = "{\"profileId\":\"p1\",\"numeric_id\":1001,\"displayName\":\"Ravi\",\"imageUrl\":\"\",\"mainWallet\":120,"
+        + "\"winWallet\":75,\"extraWallet\":10,\"email\":\"ravi@example.com\",\"mobile\":\"MOBILE\",\"otp_verified\":true,"
+        + "\"pan_status\":PAN,\"bank_status\":BANK,\"email_verified\":true,\"total_match\":10,\"total_win\":4,"
+        + "\"rummy_total_match\":2,\"rummy_total_win\":1,\"notificationCount\":3,\"referral_code\":\"RAVI01\"}";
+
+    static string PushProfile(string mobile, int pan, int bank)
+    {
+        return "sfs push @ sync_profile " + Profile.Replace("MOBILE", mobile).Replace("PAN", pan.ToString()).Replace("BANK", bank.ToString());
+    }
+
+    // Logs in as a guest and lets the server push the profile.
+    static void Lobby(string mobile = "9876543210")
+    {
+        Host.Start();
+        Host.LoginAsGuest();
+        Host.Run(PushProfile(mobile, 0, 0), "wait 0.3");
+    }
+
+    // What a tap on a menu button does in the scene: shows the dialog's object.
+    static void Open(string type)
+    {
+        Host.Run("open " + type, "wait 1");
+    }
+
+    static string SfsRequests()
+    {
+        return SfsServer.OperatorCommands.Execute(SfsServer.Server.Instance, "requests 30");
+    }
+
+    static string RestLog => string.Join("\n", Program.RestBackend.Requests.Select(r => r.ToString()));
+
+    static string Picture()
+    {
+        var path = Path.Combine(Path.GetTempPath(), "lobby-test.png");
+        var texture = new Texture2D(2, 2);
+        File.WriteAllBytes(path, texture.EncodeToPNG());
+        return path;
+    }
+
+    [Fact]
+    public void SectionsAndOnlineCount()
+    {
+        Lobby();
+        Host.Run("click DashboardUI.changeCurrentModeType Poker", "sfs fake \"The Lobby\" Asha", "wait 0.3");
+        Assert.Equal("Poker", Host.Show("DashboardUI._currentSelectedDashboardType"));
+        Assert.Equal("\"2\"", Host.Show("OnlinePlayerTextBinder._onlinePlayerText"));
+        GameDefaults.game_settings.ludo_status = 0;
+        GameDefaults.game_settings.ludo_message = "Ludo is closed";
+        Host.Run("click DashboardUI.changeCurrentModeType Ludo");
+        Assert.Equal("Poker", Host.Show("DashboardUI._currentSelectedDashboardType"));
+        Assert.Equal("\"Ludo is closed\"", Host.Show("AlertDialog.messageText"));
+        Assert.Equal("active", Host.Show("DashboardUI.responsiblePlayDialog"));
+        Host.Run("click DashboardUI.OnExitYesClick");
+        Assert.True(EngineHost.QuitRequested);
+    }
+
+    [Fact]
+    public void WalletAndProfileFromSyncProfile()
+    {
+        Lobby();
+        Assert.Equal("\"₹120\"", Host.Show("ChipsTextBinder._chipsText"));
+        Assert.Equal("\"₹205\"", Host.Show("TotalWalletTextBinder._chipsText"));
+        Assert.Equal("\"₹75\"", Host.Show("WinChipsTextBinder._chipsText"));
+        Assert.Equal("\"Ravi\"", Host.Show("UserNameTextBinder._nameText"));
+        Open("ProfileDetailDialog");
+        Assert.Contains("control.sync_profile_reload \"The Lobby\"", SfsRequests());
+    }
+
+    [Fact]
+    public void SettingsSwitches()
+    {
+        Lobby();
+        Open("SettingDialogNew");
+        Host.Run("set SettingDialogNew.notificationToggle true", "click SettingDialogNew.OnToggleNotification",
+            "set SettingDialogNew.soundToggle false", "click SettingDialogNew.OnToggleSound", "wait 0.5");
+        Assert.Contains("POST /profile_update token= push_status=True", RestLog);
+        Assert.Equal(0, PlayerPrefs.GetInt("_notification"));
+        Assert.Equal(0f, AudioListener.volume);
+        // The sound switch turned music off; the music switch of the other screen reads and writes the
+        // same key, so one tap turns it on, and AudioService sees it on the next load.
+        Open("SettingDialog");
+        Host.Run("click SettingDialog.OnMusicClick");
+        Assert.Equal("\"Music Off\"", Host.Show("SettingDialog.musicText"));
+        Host.Run("scene Dashboard");
+        Assert.Equal("0.5", Host.Show("DashboardController.musicAudioSource.volume"));
+    }
+
+    [Fact]
+    public void LogOutThreeWays()
+    {
+        Lobby();
+        Host.Run("click SettingDialog.OnLogoutClick", "wait 0.5");
+        Assert.Equal("Login", Host.Scene);
+        Host.LoginAsGuest();
+        Host.Run("click ProfileDialog.OnLogoutClick", "wait 0.5");
+        Assert.Equal("Login", Host.Scene);
+        Host.LoginAsGuest();
+        PlayerPrefs.SetInt("LocalizeIndex", 1);
+        Host.Run("click LogoutHandler.Action_LogOut", "wait 0.5");
+        Assert.Equal("Login", Host.Scene);
+        Assert.Equal(1, PlayerPrefs.GetInt("LocalizeIndex"));
+        Assert.Equal(0, PlayerPrefs.GetInt("responciblePlayDialog"));
+    }
+
+    [Fact]
+    public void LinkFacebookOrApple()
+    {
+        // A Facebook account linked elsewhere (by an earlier test's log-in) refuses the link; start with none.
+        var accounts = typeof(Firebase.Auth.FirebaseAuth).GetField("accounts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        ((System.Collections.IDictionary)accounts.GetValue(Firebase.Auth.FirebaseAuth.DefaultInstance)).Clear();
+        Lobby();
+        Open("ProfileDialog");
+        Assert.Equal("active", Host.Show("ProfileDialog.facebookLoginButton"));
+        Host.Run("click DashboardUI.LinkAppleClick");
+        Assert.Equal("\"Apple sign-in is not available on this device.\"", Host.Show("Toast.messageText"));
+        Host.Run("click DashboardUI.LinkFacebookClick", "wait 0.5", "set ProfileDialog.enabled false", "set ProfileDialog.enabled true");
+        Assert.Equal("inactive", Host.Show("ProfileDialog.facebookLoginButton"));
+        Assert.Equal("\"Logout to switch other account!\"", Host.Show("ProfileDialog.dialogTitleText"));
+    }
+
+    [Fact]
+    public void ProfilePictureUpload()
+    {
+        Lobby();
+        NativeGallery.ImagePath = Picture();
+        Host.Run("click UpdateProfilePic.OnPicUpdateClick", "click SelectImageUI.onGalleryClick", "wait 1");
+        NativeGallery.ImagePath = null;
+        Assert.Contains("POST /profile_update token= profile_pic=<file pic.png", RestLog);
+        Assert.Contains("control.sync_profile_reload", SfsRequests());
+    }
+
+    [Fact]
+    public void PhoneNumberChangeWithCode()
+    {
+        Lobby(mobile: "");
+        Open("PhoneNumberUpdateDialog");
+        Host.Run("set PhoneNumberUpdateDialog._phoneNumberText 98765", "click PhoneNumberUpdateDialog.onSubmit");
+        Assert.Equal("\"Please check the entered data\"", Host.Show("PhoneNumberUpdateDialog.txtsignupinfo"));
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        Host.Run("set PhoneNumberUpdateDialog._phoneNumberText 9123456789", "click PhoneNumberUpdateDialog.onSubmit", "wait 1");
+        Console.SetOut(console);
+        var code = output.ToString().Split("SMS verification code ")[1].Substring(0, 6);
+        Assert.Equal("active", Host.Show("SmsVerification.panel"));
+        Host.Run("set SmsVerification.codeInput 000000", "click SmsVerification.OnCodeSubmit", "wait 0.5");
+        Assert.Contains("invalid", Host.Show("Toast.messageText"));
+        Host.Run("set SmsVerification.codeInput " + code, "click SmsVerification.OnCodeSubmit", "wait 1");
+        Assert.Contains("POST /number_update token= number=9123456789", RestLog);
+        Assert.Equal("\"Phone number updated\"", Host.Show("AlertDialog.messageText"));
+        Assert.Equal("inactive", Host.Show("PhoneNumberUpdateDialog.gameObject"));
+    }
+
+    [Fact]
+    public void KycUploadOfPanThenBank()
+    {
+        Lobby();
+        Open("AccountVerification");
+        Assert.Equal("active", Host.Show("AccountVerification.bankDisableDescriptionText"));
+        // Leaving the gallery without a picture closes the picker and uploads nothing.
+        Host.Run("click AccountVerification.OnPanSelectClick", "click SelectImageUI.onGalleryClick", "wait 0.3");
+        Assert.Equal("inactive", Host.Show("SelectImageUI.popupUI"));
+        Assert.DoesNotContain("kyc_document", RestLog);
+        NativeGallery.ImagePath = Picture();
+        Host.Run("click AccountVerification.OnPanSelectClick", "click SelectImageUI.onGalleryClick", "wait 1");
+        NativeGallery.ImagePath = null;
+        Assert.Contains("POST /kyc_document type=pan token= document=<file kyc.png", RestLog);
+        Assert.Equal("\"Document uploaded\"", Host.Show("AlertDialog.messageText"));
+        Assert.Equal("active", Host.Show("AccountVerification.panVerificationInProgressText"));
+        Assert.Equal("inactive", Host.Show("AccountVerification.bankDisableDescriptionText"));
+    }
+
+    [Fact]
+    public void WithdrawalChecksThenRequest()
+    {
+        Lobby(mobile: "");
+        Host.Run("click WithdrawalUIDialog.onBankButtonClick", "click AlertDialog.OnOkButtonClick");
+        Assert.Equal("active", Host.Show("PhoneNumberUpdateDialog.gameObject"));
+        Host.Run(PushProfile("9876543210", 3, 1), "wait 0.3",
+            "click WithdrawalUIDialog.onBankButtonClick", "click AlertDialog.OnOkButtonClick");
+        Assert.Equal("active", Host.Show("AccountVerification.gameObject"));
+        Host.Run(PushProfile("9876543210", 3, 3), "wait 0.3",
+            "click WithdrawalUIDialog.onBankButtonClick");
+        Assert.Equal("active", Host.Show("BankTransferDialog.gameObject"));
+        Host.Run("set BankTransferDialog.inpbankamount 80", "click BankTransferDialog.OnWithDrawClick", "wait 0.3");
+        Assert.StartsWith("\"Your winning balance", Host.Show("AlertDialog.messageText"));
+        Host.Run("set BankTransferDialog.inpbankamount 60", "click BankTransferDialog.OnWithDrawClick", "wait 1");
+        Assert.Contains("POST /withdrawal_request token= amount=60 payment_type=bank", RestLog);
+        Assert.Equal("\"Withdrawal request placed successfully.\"", Host.Show("AlertDialog.messageText"));
+    }
+
+    static T Find<T>() where T : Component
+    {
+        return Resources.FindObjectsOfTypeAll<T>().First(x => x.gameObject.name == typeof(T).Name);
+    }
+
+    [Fact]
+    public void WithdrawalHistoryAndTransactions()
+    {
+        Lobby();
+        Open("WithdrawalHistoryDialog");
+        Assert.Equal("\"₹10\"", Host.Show("WithdrawalRecords.textAmount"));
+        Open("MyTransactionDialog");
+        var row = Find<MyTransactionDialog>().TransacationElements[0];
+        Assert.Equal("₹10", row.txtCreditDebit.text);
+        row.btnView.onClick.Invoke();
+        Host.Run("wait 0.3");
+        Assert.Equal("active", Host.Show("TrasnsactionDetails.gameObject"));
+        Assert.Equal("\"BONUS\"", Host.Show("TrasnsactionDetails.txttransType"));
+    }
+
+    [Fact]
+    public void LudoAndPokerGameHistory()
+    {
+        Lobby();
+        Host.Run("rest game/poker/history {\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"P7\",\"fees\":\"20\",\"pl\":\"-20\",\"created_at\":\"1767225600000\"}]}");
+        Open("GameHistoryDialog");
+        Open("GameHistoryDialogofPoker");
+        Assert.Equal("100001", Find<GameHistoryDialog>().RecordsElement[0].txtgamecode.text);
+        Assert.Equal("P7", Find<GameHistoryDialogofPoker>().RecordsElement[0].txtgamecode.text);
+    }
+
+    [Fact]
+    public void BothLeaderboards()
+    {
+        Lobby();
+        Open("LeaderboardDialog");
+        Assert.Equal("Player", Find<LeaderboardDialog>().LeaderboardElements[0].textName.text);
+        Open("UILeaderboard");
+        Assert.Contains("control.leaderboard", SfsRequests());
+        Host.Run("sfs push @ leaderboard {\"value\":\"[{\\\"userName\\\":\\\"Asha\\\",\\\"points\\\":90},{\\\"userName\\\":\\\"Ravi\\\",\\\"points\\\":40}]\"}", "wait 0.3");
+        var rows = Find<UILeaderboard>().leaderboardContent.GetComponentsInChildren<LeaderboardItemView>();
+        Assert.Equal(new[] { "1 Asha 90", "2 Ravi 40" }, rows.Select(r => r.playerRankText.text + " " + r.playerNameText.text + " " + r.playerScoreText.text));
+    }
+
+    [Fact]
+    public void DailyTasksAndCollect()
+    {
+        Lobby();
+        Open("DailyTaskManager");
+        Assert.Contains("control.get_daily_task", SfsRequests());
+        Host.Run("sfs push @ get_daily_task {\"value\":\"[{\\\"taskKey\\\":\\\"win3\\\",\\\"description\\\":\\\"Win 3 games\\\",\\\"progress\\\":3,\\\"target\\\":3,\\\"completed\\\":true,\\\"collected\\\":false,\\\"reward\\\":50}]\"}", "wait 0.3");
+        Assert.Equal("\"3/3\"", Host.Show("DailyTaskItem.progressText"));
+        Assert.Equal("active", Host.Show("DailyTaskItem.collectButton.gameObject"));
+        Host.Run("click DailyTaskItem.OnCollectClick", "wait 0.3");
+        Assert.Contains("control.collect_task_reward \"The Lobby\" {\"taskKey\":\"win3\",\"reward\":50", SfsRequests());
+    }
+
+    [Fact]
+    public void SpinWheelCreditsItsReward()
+    {
+        Lobby();
+        Open("SpinWheelController");
+        Host.Run("click SpinWheelController.OnSpinButtonClick", "wait 0.5");
+        Assert.Equal("False", Host.Show("SpinWheelController.startSpinButton.interactable"));
+        Host.Run("wait 3.5");
+        Assert.Equal("True", Host.Show("SpinWheelController.startSpinButton.interactable"));
+        Assert.Contains("control.add_coins \"The Lobby\" {\"coins\":", SfsRequests());
+    }
+
+    [Fact]
+    public void CollectCoinsPopup()
+    {
+        Lobby();
+        Host.Run("sfs push @ show_collect {\"coins\":25}", "wait 0.3");
+        Assert.Equal("active", Host.Show("AcceptCoinsDialog.panel"));
+        Assert.Equal("\"25\"", Host.Show("AcceptCoinsDialog.coinsText"));
+        Host.Run("click AcceptCoinsDialog.OnClaimButtonClick", "wait 0.3");
+    }
+
+    [Fact]
+    public void NotificationsAndOffers()
+    {
+        Lobby();
+        Host.Run("click NotificationScreen.onShow", "wait 0.5");
+        Assert.Equal("active", Host.Show("NotificationScreen.Canvas"));
+        Assert.Equal("inactive", Host.Show("NotificationScreen.NoDataObj"));
+        Assert.Equal("\"Welcome\"", Host.Show("MyNotificationRecords.textDetail"));
+        Assert.Contains("GET /offer/offer_history", RestLog);
+        Assert.Equal("\"3\"", Host.Show("NotificationTextBinder._notificationCountText"));
+        Host.Run("rest offer/offer_history {\"status\":0,\"message\":\"\"}", "click NotificationScreen.onShow", "wait 0.5");
+        Assert.Equal("active", Host.Show("NotificationScreen.NoDataObj"));
+    }
+
+    [Fact]
+    public void ShopSelectsOrUnlocks()
+    {
+        Lobby();
+        Open("LudoShop");
+        Host.Run("click LudoShop.ItemClick Character Girl false 500");
+        Assert.Equal("active", Host.Show("LudoShop.notEnoughChipsPanel"));
+        Host.Run("click LudoShop.ItemClick Character Girl false 100", "wait 0.3");
+        Assert.Contains("control.unlock_item \"The Lobby\" {\"coins\":100,\"category\":\"Character\",\"subcategory\":\"Girl\"", SfsRequests());
+        Host.Run("sfs push @ unlock_item {\"category\":\"Character\",\"subcategory\":\"Girl\"}", "wait 0.3",
+            "click LudoShop.ItemClick Character Girl false 100");
+        Assert.Equal("Girl", PlayerPrefs.GetString("Character"));
+    }
+
+    [Fact]
+    public void ReferralListAndShare()
+    {
+        Lobby();
+        Open("ReferralDialog");
+        Assert.Equal("\"Friend\"", Host.Show("ReferralRecords.txtplayernameid"));
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        Host.Run("click ReferralDialog.onReferralButtonClick", "click UIMainMenu.OnShareButtonClick");
+        Console.SetOut(console);
+        Assert.Contains("referral code RAVI01 to get", output.ToString());
+        Assert.Contains("Download: https://play.example/store/apps/details?id=game.ludo", output.ToString());
+    }
+
+    [Fact]
+    public void SupportAndLegalLinks()
+    {
+        Lobby();
+        Host.Run("click Preference.OnRateUsButtonClick", "click Preference.OnSupportButtonClick", "click OpenBrowserConstant.OnButtonClick");
+        Assert.Equal(new[] { "https://play.example/store/apps/details?id=game.ludo", "mailto:support@game.example", "https://game.example/terms" },
+            Application.OpenedUrls);
+    }
+
+    [Fact]
+    public void CustomAdBanner()
+    {
+        Lobby();
+        Assert.Contains("GET /setting/custom_ads", RestLog);
+        Assert.Equal("inactive", Host.Show("CustomAdBinder.adTxt"));
+        Find<CustomAdBinder>().button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.Equal("https://ads.example/offer", Application.OpenedUrls.Last());
+    }
+
+    [Fact]
+    public void WaitingPlayers()
+    {
+        Lobby();
+        Host.Run("click OnlinePlayerScreen.Show", "sfs push @ waiting_count {\"data\":\"[{\\\"players\\\":2,\\\"roomFee\\\":10,\\\"count\\\":3}]\"}", "wait 0.3");
+        Assert.Equal("active", Host.Show("OnlinePlayerScreen.canvasObj"));
+        Assert.Equal("inactive", Host.Show("OnlinePlayerScreen.NoData"));
+        Assert.Equal(3, Find<OnlinePlayerScreen>().currentOnlinePlayersData[0].count);
+    }
+}

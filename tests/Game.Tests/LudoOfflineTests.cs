@@ -1,0 +1,138 @@
+using System.Linq;
+using Xunit;
+
+// Ludo on this device with no server: variant and colour, vs robots, pass-and-play, and the offline rules.
+public class LudoOfflineTests
+{
+    static LudoEntity Player(string id) => Contexts.sharedInstance.ludo.GetEntityWithPlayerId(id);
+
+    // Seeds the engine's random numbers so that the next rolls, each drawn from all six faces, show these faces.
+    static void NextRolls(params int[] faces)
+    {
+        for (int seed = 0; ; seed++)
+        {
+            UnityEngine.Random.InitState(seed);
+            if (faces.All(face => UnityEngine.Random.Range(0, 6) == face - 1))
+            {
+                UnityEngine.Random.InitState(seed);
+                return;
+            }
+        }
+    }
+
+    static void StartVsRobots(string variant)
+    {
+        Host.Start();
+        Host.LoginAsGuest();
+        Host.Run("click GameTypeSelectionDialog.SelectGameType " + variant,
+            "click GameVariation.showVsComputer",
+            "click UIPlayWithRobot.OnPlayButtonClick",
+            "wait 1");
+    }
+
+    [Fact]
+    public void ChosenVariantAndColourReachTheBoard()
+    {
+        Host.Start();
+        Host.LoginAsGuest();
+        Host.Run("click GameTypeSelectionDialog.SelectGameType cricket",
+            "click GameVariation.showVsComputer",
+            "set CharacterColorToggle#yellow.gameObject.Toggle true",
+            "click UIPlayWithRobot.OnPlayButtonClick",
+            "wait 1");
+        Assert.Equal("Ludo", Host.Scene);
+        Assert.Equal("s6_cricket", GameData.GameType);
+        Assert.Equal("Yellow", Host.Show("LudoPlayerViewHolder#p0._color"));
+        Assert.Equal("Green", Host.Show("LudoPlayerViewHolder#p1._color"));
+    }
+
+    [Fact]
+    public void VsRobotsSixRollsAgainRobotPlaysAndWinShowsResult()
+    {
+        StartVsRobots("classic");
+        Assert.Equal("Ludo_Classic", Host.Scene);
+        NextRolls(6, 2, 4);
+        Host.Run("click DiceView.RollDice", "wait 1", "tap TokenView#t0_0", "wait 1");
+        Assert.Equal(1, Player("0").tokens.Value[0].position);
+        Assert.True(Player("0").isPlayerTurn);
+        Host.Run("click DiceView.RollDice", "wait 1");
+        Assert.Equal(3, Player("0").tokens.Value[0].position);
+        Host.Run("wait 3");
+        Assert.Equal(4, Player("1").lastDiceNumber.Value);
+        Assert.True(Player("0").isPlayerTurn);
+
+        Player("0").tokens.Value.ForEach(t => t.position = t.id == 0 ? 56 : 57);
+        NextRolls(1);
+        Host.Run("click DiceView.RollDice", "wait 3");
+        Assert.True(Player("0").isWinner);
+        Assert.Equal("active", Host.Show("UIResultDialog.robotWinPanel"));
+        Host.Run("click Ludo.InputManager.OnBackToLobbyClick", "wait 1");
+        Assert.Equal("Dashboard", Host.Scene);
+    }
+
+    [Fact]
+    public void PassAndPlayCricketEndsAtTheOverLimitWithRanking()
+    {
+        Host.Start();
+        Host.LoginAsGuest();
+        Host.Run("click GameTypeSelectionDialog.SelectGameType cricket",
+            "click GameVariation.onVariationButtionClick s6",
+            "open UIPassAndPlay",
+            "set TMP_InputField#player1 Asha",
+            "set TMP_InputField#player2 Bala",
+            "click UIPassAndPlay.OnPlayButtonClick",
+            "wait 1");
+        Assert.Equal("\"Asha\"", Host.Show("LudoPlayerViewHolder#p0.userName"));
+        Assert.Equal("\"Bala\"", Host.Show("LudoPlayerViewHolder#p2.userName"));
+        // Bala has scored far more runs when the overs run out.
+        Player("1").tokens.Value[0].point = 200;
+        UnityEngine.Random.InitState(7);
+        for (int i = 0; i < 200 && !Player("0").isWinner && !Player("1").isWinner; i++)
+        {
+            var turn = Player("0").isPlayerTurn ? Player("0") : Player("1");
+            var view = (4 - turn.slot.value) % 4;
+            Host.Run("click DiceView#d" + view + ".RollDice", "frames 2");
+            var hints = turn.tokens.Value.Where(t => t.hint).ToList();
+            if (hints.Count > 1) Host.Run("tap TokenView#t" + view + "_" + hints[0].id, "frames 2");
+            if (hints.Count == 1) Host.Run("wait 0.6");
+        }
+        Assert.Equal("\"0\"", Host.Show("GameRemainOverTextBinder.gameOverBallText"));
+        Assert.True(Player("1").isWinner);
+        Assert.False(Player("0").isWinner);
+        Host.Run("wait 2.5");
+        Assert.Equal("\"Bala\"", Host.Show("TextMeshProUGUI#player0"));
+        Assert.Equal("\"Asha\"", Host.Show("TextMeshProUGUI#player1"));
+        Host.Run("click Ludo.InputManager.OnBackToLobbyClick", "wait 1");
+        Assert.Equal("Dashboard", Host.Scene);
+    }
+
+    [Fact]
+    public void KillRollsAgainAndRobotsLbwAndWicketSquaresCount()
+    {
+        StartVsRobots("classic");
+        Player("0").tokens.Value[0].position = 10;
+        Player("1").tokens.Value[0].position = 39;
+        NextRolls(3);
+        Host.Run("click DiceView.RollDice", "wait 1.5");
+        Assert.Equal(13, Player("0").tokens.Value[0].position);
+        Assert.Equal(0, Player("1").tokens.Value[0].position);
+        Assert.True(Player("0").isPlayerTurn);
+
+        StartVsRobots("cricket");
+        Player("1").tokens.Value[0].position = 8;
+        NextRolls(4, 3);
+        Host.Run("click DiceView.RollDice", "wait 5");
+        Assert.Contains(Player("1").tokens.Value.Single(t => t.id == 0).position, new[] { 0, 11 });
+        Assert.True(Player("0").isPlayerTurn);
+
+        // Then from 4 a three lands on the wicket square 7: the robot's token is out and counts a wicket.
+        var token = Player("1").tokens.Value.Single(t => t.id == 0);
+        var wickets = token.wicket;
+        token.position = 4;
+        NextRolls(4, 3);
+        Host.Run("click DiceView.RollDice", "wait 5");
+        token = Player("1").tokens.Value.Single(t => t.id == 0);
+        Assert.Equal(0, token.position);
+        Assert.Equal(wickets + 1, token.wicket);
+    }
+}

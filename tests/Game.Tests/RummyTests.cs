@@ -1,0 +1,150 @@
+using System.Collections.Generic;
+using System.Linq;
+using Rummy;
+using UnityEngine;
+using Xunit;
+
+public class RummyTests
+{
+    const string Hand = "SPADES ACE,SPADES CARD_2,SPADES CARD_3|HEARTS CARD_7,HEARTS CARD_8,HEARTS CARD_5|CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN|CLUBS CARD_9,DIAMONDS CARD_4,Joker,SPADES KING";
+
+    // Firebase keeps its user between starts, as on a phone; each test begins signed out.
+    static void Start()
+    {
+        Firebase.Auth.FirebaseAuth.DefaultInstance.SignOut();
+        Host.Start();
+    }
+
+    static string LastRequest => SfsServer.Server.Instance.ReceivedRequests.Last().ToString();
+
+    // Logged in, at a table the operator deals: joker HEARTS 5, my turn, the hand above.
+    static void SitAtTable()
+    {
+        Start();
+        Host.LoginAsGuest();
+        GameData.PlayRummyOnline(10);
+        Host.Run("scene Rummy", "wait 0.5",
+            "sfs join @ rummy R1",
+            "sfs roomvars R1 {\"gameState\":\"Running\",\"jokerCard\":\"HEARTS CARD_5\",\"discardPile\":\"CLUBS KING\"}",
+            "sfs uservars @ {\"slot\":0,\"isActive\":true,\"turn\":true,\"dropAmount\":20,\"cards\":\"" + Hand + "\"}",
+            "wait 0.5");
+    }
+
+    [Fact]
+    public void TableShowsTheDealtHandInLabelledGroupsAndSendsTheMoves()
+    {
+        SitAtTable();
+        Assert.Contains(SfsServer.Server.Instance.ReceivedRequests, r => r.ToString() == "req::join::rummy - {\"points\":10.0}");
+        Assert.Equal("\"SPADES ACE,SPADES CARD_2,SPADES CARD_3 [Pure Seq] | HEARTS CARD_7,HEARTS CARD_8,HEARTS CARD_5 [Sequence] | "
+            + "CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN [Set] | CLUBS CARD_9,DIAMONDS CARD_4,Joker,SPADES KING [Invalid]\"", Host.Show("CardsSorter.Hand"));
+        Assert.Equal("\"CLUBS KING\"", Host.Show("RummyController.refs.discardPileCard.Card.StringCard"));
+        Assert.Equal("\"Drop\n₹20\"", Host.Show("CardActionsManager.txtDropAmount"));
+
+        Host.Run("click CardsSorter.SelectCard \"CLUBS CARD_9\"", "click CardsSorter.SelectCard Joker", "click Rummy.InputManager.OnGroupClick", "wait 0.3");
+        Assert.Contains("control.card_group_update R1 {\"cards\":\"SPADES ACE,SPADES CARD_2,SPADES CARD_3|HEARTS CARD_7,HEARTS CARD_8,HEARTS CARD_5|"
+            + "CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN|DIAMONDS CARD_4,SPADES KING|CLUBS CARD_9,Joker\"", LastRequest);
+
+        Host.Run("click Rummy.InputManager.OnDeckClick", "wait 0.3");
+        Assert.Contains("control.request_card R1 {\"from\":\"deck\"", LastRequest);
+
+        // With a card drawn, a declare whose other groups are not all valid is refused here.
+        Host.Run("sfs uservars @ {\"cardRequested\":true}", "wait 0.3", "click CardsSorter.SelectCard \"SPADES KING\"", "click Rummy.InputManager.OnDeclareClick", "wait 0.3");
+        Assert.Contains("request_card", LastRequest);
+        Assert.Equal("\"Invalid declare\"", Host.Show("Toast.messageText"));
+        Host.Run("click Rummy.InputManager.OnDiscardClick", "wait 0.3");
+        Assert.Contains("control.discard_card R1 {\"card\":\"SPADES KING\"", LastRequest);
+
+        // Another player declared: my groups go as they stand.
+        Host.Run("sfs roomvars R1 {\"gameState\":\"Declaring\"}", "sfs uservars @ {\"turn\":false,\"cardRequested\":false}", "wait 0.3");
+        Assert.Contains("(active)", Host.Show("CardActionsManager.btnDeclare"));
+        Host.Run("click Rummy.InputManager.OnDeclareClick", "wait 0.3");
+        Assert.Contains("control.declare R1 {\"cards\":\"SPADES ACE,", LastRequest);
+
+        Host.Run("sfs roomvars R1 {\"gameState\":\"Result\",\"lastHand\":\"{\\\"joker_card\\\":\\\"HEARTS CARD_5\\\",\\\"users\\\":[{\\\"name\\\":\\\"Asha\\\",\\\"point\\\":\\\"20\\\",\\\"is_drop\\\":true,\\\"pl\\\":-20,\\\"cards\\\":\\\"\\\"}]}\"}",
+            "sfs uservars @ {\"handHistory\":\"[{\\\"handId\\\":7,\\\"is_winner\\\":true,\\\"points\\\":0,\\\"pl\\\":20}]\"}", "wait 0.3", "click Rummy.InputManager.OnHandHistoryClick");
+        Assert.Equal("\"Drop: ₹-20\"", Host.Show("PlayerResultItem.textWinning"));
+        Assert.Equal("\"Result: Win\"", Host.Show("HandHistoryItemView.txtResult"));
+    }
+
+    static string Profile(int wallet) => "sfs push @ sync_profile {\"profileId\":\"p1\",\"numeric_id\":7,\"displayName\":\"Ravi\",\"imageUrl\":\"\",\"mainWallet\":" + wallet + ",\"winWallet\":0,"
+        + "\"extraWallet\":0,\"email\":\"\",\"mobile\":\"\",\"otp_verified\":false,\"pan_status\":0,\"bank_status\":0,\"email_verified\":false,\"total_match\":0,"
+        + "\"total_win\":0,\"rummy_total_match\":0,\"rummy_total_win\":0,\"notificationCount\":0}";
+
+    [Fact]
+    public void PrivateTableIsCreatedThenJoinedByItsCodeInTheRummyScene()
+    {
+        Start();
+        Host.LoginAsGuest();
+        Host.Run(Profile(0), "wait 0.5", "click RummyUIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
+        Assert.Equal("\"Not enough amount in both wallet to create the game.\"", Host.Show("Toast.messageText"));
+
+        Host.Run(Profile(100), "wait 0.5", "click RummyUIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
+        Assert.Equal("\"100001\"", Host.Show("JoinOwnRoomDialog.txtCode"));
+        Host.Run("click JoinOwnRoomDialog.JoinRoom", "wait 2");
+        Assert.Equal("Rummy", Host.Scene);
+        Assert.Contains(SfsServer.Server.Instance.ReceivedRequests, r => r.ToString() == "req::join::rummy::private - {\"private_code\":\"100001\"}");
+    }
+
+    [Fact]
+    public void TutorialLaysOutTheScriptedHandsInLabelledGroups()
+    {
+        Start();
+        OrientationManager.LoadRummyTutorial();
+        Host.Run("wait 1.5");
+        Assert.Equal("RummyTutorial", Host.Scene);
+        Host.Run("click RummyTutorialController.ShowStep 0");
+        Assert.Equal("\"HEARTS CARD_4,HEARTS CARD_5,HEARTS CARD_6 [Pure Seq] | SPADES CARD_9,SPADES CARD_10,CLUBS ACE [Sequence] | "
+            + "CLUBS KING,DIAMONDS KING,HEARTS KING [Set] | DIAMONDS CARD_2,CLUBS CARD_7,Joker,DIAMONDS CARD_3 [Invalid]\"", Host.Show("RummyTutorialController.Hand"));
+        Host.Run("click RummyTutorialController.NextStep");
+        Assert.EndsWith("DIAMONDS CARD_2,DIAMONDS CARD_3,Joker [Sequence] | CLUBS CARD_7 [Invalid]\"", Host.Show("RummyTutorialController.Hand"));
+    }
+
+    static Card C(string text) => new Card { joker = text == "Joker", cardSuit = text == "Joker" ? 0 : System.Enum.Parse<CardSuitEnum>(text.Split(' ')[0]), cardRank = text == "Joker" ? 0 : System.Enum.Parse<CardRankEnum>(text.Split(' ')[1]) };
+    static List<Card> G(string cards) => cards.Split(',').Select(C).ToList();
+    static readonly Card Five = C("HEARTS CARD_5");
+
+    [Theory]
+    [InlineData("SPADES ACE,SPADES CARD_2,SPADES CARD_3", true)]
+    [InlineData("SPADES QUEEN,SPADES KING,SPADES ACE", true)]
+    [InlineData("SPADES KING,SPADES ACE,SPADES CARD_2", false)]
+    [InlineData("SPADES CARD_4,SPADES CARD_5,SPADES CARD_6", true)]
+    [InlineData("SPADES CARD_4,HEARTS CARD_5,SPADES CARD_6", false)]
+    [InlineData("SPADES CARD_4,Joker,SPADES CARD_6", false)]
+    [InlineData("SPADES CARD_4,SPADES CARD_5", false)]
+    public void PureSequenceIsThreeOrMoreInARowOfOneSuitWithoutJokers(string cards, bool pure)
+    {
+        Assert.Equal(pure, CardUtils.IsPureSequence(G(cards)));
+    }
+
+    [Theory]
+    [InlineData("HEARTS CARD_7,HEARTS CARD_9,Joker", true)]
+    [InlineData("HEARTS CARD_7,HEARTS CARD_8,CLUBS CARD_5", true)]
+    [InlineData("HEARTS CARD_7,HEARTS CARD_10,Joker", false)]
+    [InlineData("HEARTS KING,HEARTS ACE,Joker,Joker", true)]
+    [InlineData("HEARTS CARD_7,CLUBS CARD_8,Joker", false)]
+    public void JokersFillGapsAndEndsOfASequence(string cards, bool sequence)
+    {
+        Assert.Equal(sequence, CardUtils.IsSequence(G(cards), Five));
+    }
+
+    [Theory]
+    [InlineData("CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN", true)]
+    [InlineData("CLUBS QUEEN,CLUBS QUEEN,HEARTS QUEEN", false)]
+    [InlineData("CLUBS QUEEN,DIAMONDS QUEEN,Joker,SPADES CARD_5", true)]
+    [InlineData("CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN,SPADES QUEEN,Joker", false)]
+    [InlineData("CLUBS QUEEN,DIAMONDS KING,HEARTS QUEEN", false)]
+    public void SetIsThreeOrFourOfARankInDistinctSuits(string cards, bool set)
+    {
+        Assert.Equal(set, CardUtils.IsSet(G(cards), Five));
+    }
+
+    [Theory]
+    [InlineData("SPADES ACE,SPADES CARD_2,SPADES CARD_3|HEARTS CARD_7,HEARTS CARD_8,Joker|CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN|Joker,CLUBS CARD_5", true)]
+    [InlineData("SPADES ACE,SPADES CARD_2,SPADES CARD_3|CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN|CLUBS KING,DIAMONDS KING,HEARTS KING", false)]
+    [InlineData("HEARTS CARD_7,HEARTS CARD_8,Joker|SPADES CARD_9,SPADES CARD_10,Joker", false)]
+    [InlineData("SPADES ACE,SPADES CARD_2,SPADES CARD_3|HEARTS CARD_7,HEARTS CARD_8,Joker|CLUBS QUEEN,DIAMONDS KING", false)]
+    public void ShowNeedsAPureSequenceASecondSequenceAndNoInvalidGroup(string hand, bool valid)
+    {
+        Assert.Equal(valid, CardsSorter.IsValidShow(hand.Split('|').Select(G).ToList(), Five));
+    }
+}
