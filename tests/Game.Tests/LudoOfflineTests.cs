@@ -80,16 +80,18 @@ public class LudoOfflineTests
             "open UIPassAndPlay",
             "set TMP_InputField#player1 Asha",
             "set TMP_InputField#player2 Bala",
+            "set TMP_InputField#player3 Chitra",
             "click UIPassAndPlay.OnPlayButtonClick",
             "wait 1");
         Assert.Equal("\"Asha\"", Host.Show("LudoPlayerViewHolder#p0.userName"));
-        Assert.Equal("\"Bala\"", Host.Show("LudoPlayerViewHolder#p2.userName"));
-        // Bala has scored far more runs when the overs run out.
-        Player("1").tokens.Value[0].point = 200;
+        var players = Contexts.sharedInstance.ludo.GetEntities(LudoMatcher.Player);
+        var bala = players.Single(p => p.playerName.value == "Bala");
+        // Bala has scored far more runs when the overs run out; with three players one winner ends the game.
+        bala.tokens.Value[0].point = 200;
         UnityEngine.Random.InitState(7);
-        for (int i = 0; i < 200 && !Player("0").isWinner && !Player("1").isWinner; i++)
+        for (int i = 0; i < 300 && !players.Any(p => p.isWinner); i++)
         {
-            var turn = Player("0").isPlayerTurn ? Player("0") : Player("1");
+            var turn = players.First(p => p.isPlayerTurn);
             var view = (4 - turn.slot.value) % 4;
             Host.Run("click DiceView#d" + view + ".RollDice", "frames 2");
             var hints = turn.tokens.Value.Where(t => t.hint).ToList();
@@ -97,9 +99,9 @@ public class LudoOfflineTests
             if (hints.Count == 1) Host.Run("wait 0.6");
         }
         Assert.Equal("\"0\"", Host.Show("GameRemainOverTextBinder.gameOverBallText"));
-        Assert.True(Player("1").isWinner);
-        Assert.False(Player("0").isWinner);
+        Assert.Equal(new[] { bala }, players.Where(p => p.isWinner));
         Host.Run("wait 2.5");
+        Assert.Equal("active", Host.Show("UIResultDialog.passAndPlayPanel"));
         Assert.Equal("\"Bala\"", Host.Show("TextMeshProUGUI#player0"));
         Assert.Equal("\"Asha\"", Host.Show("TextMeshProUGUI#player1"));
         Host.Run("click Ludo.InputManager.OnBackToLobbyClick", "wait 1");
