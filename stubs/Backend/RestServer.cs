@@ -197,6 +197,15 @@ namespace Backend
             }
         }
 
+        // Forgets the requests answered so far.
+        public void ClearRequests()
+        {
+            lock (requests)
+            {
+                requests.Clear();
+            }
+        }
+
         public void Stop()
         {
             if (listener.IsListening)

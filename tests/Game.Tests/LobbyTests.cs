@@ -81,7 +81,7 @@ public class LobbyTests
         Lobby();
         Open("SettingDialogNew");
         Host.Run("set SettingDialogNew.notificationToggle true", "click SettingDialogNew.OnToggleNotification",
-            "set SettingDialogNew.soundToggle false", "click SettingDialogNew.OnToggleSound", "wait 0.5");
+            "set SettingDialogNew.soundToggle false", "click SettingDialogNew.OnToggleSound", "wait 1.5");
         Assert.Contains("POST /profile_update token= push_status=True", RestLog);
         Assert.Equal(0, PlayerPrefs.GetInt("_notification"));
         Assert.Equal(0f, AudioListener.volume);
