@@ -10,7 +10,8 @@ namespace Proyecto26
 {
     public static class RestClient
     {
-        private static readonly HttpClient client = new HttpClient();
+        // A connection is not kept between requests, so a server that closed an idle one is no trouble.
+        private static readonly HttpClient client = new HttpClient(new SocketsHttpHandler { PooledConnectionLifetime = TimeSpan.Zero });
 
         // Sent with every request; replaced as a whole by the callers.
         public static Dictionary<string, string> DefaultRequestHeaders { get; set; } = new Dictionary<string, string>();

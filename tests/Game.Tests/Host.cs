@@ -46,7 +46,11 @@ public static class Host
         SfsServer.Server.Instance.UserLoggedIn -= seen;
         Run("wait 0.2",
             "sfs join @ default \"The Lobby\"",
-            "sfs push @ room_joined {\"rejoined\":false}",
-            "wait 1");
+            "sfs push @ room_joined {\"rejoined\":false}");
+        for (int i = 0; i < 25 && Scene != "Dashboard"; i++)
+        {
+            Run("wait 0.2");
+        }
+        Run("wait 1");
     }
 }
