@@ -22,8 +22,6 @@ namespace Tournament
         /// </summary>
         public GameObject waitingForStartPanel;
 
-        public bool IsTournamentStarted { get; private set; }
-
         private void Awake()
         {
             Instance = this;
@@ -54,7 +52,6 @@ namespace Tournament
 
         public void StartTournamentFlag()
         {
-            IsTournamentStarted = true;
             waitingForStartPanel.SetActive(false);
         }
 

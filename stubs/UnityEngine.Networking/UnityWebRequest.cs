@@ -199,6 +199,11 @@ namespace UnityEngine.Networking
                 Settle(new Outcome { Result = Result.ConnectionError, Error = "Cannot connect to destination host" });
                 return operation;
             }
+            if (Application.internetReachability == NetworkReachability.NotReachable && !message.RequestUri.IsLoopback)
+            {
+                Settle(new Outcome { Result = Result.ConnectionError, Error = "Cannot resolve destination host" });
+                return operation;
+            }
             CancellationToken token = cancel.Token;
             Task.Run(() => Execute(message, token));
             return operation;

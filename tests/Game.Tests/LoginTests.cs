@@ -191,6 +191,9 @@ public class LoginTests
             Start();
             Host.Run("wait 0.5");
             Assert.Equal("active", Host.Show("CheckInternet.NetfailedUI"));
+            Host.Run("click InternetConnectivityChecker.CheckInternet", "wait 1.5");
+            Assert.Equal("False", Host.Show("InternetConnectivityChecker.isConnected"));
+            Assert.Equal("\"No internet connection!!\n\"", Host.Show("LoginInputController.statusText"));
         }
         finally
         {
@@ -200,9 +203,5 @@ public class LoginTests
         Host.Run("wait 4.5");
         Assert.Equal("inactive", Host.Show("CheckInternet.NetfailedUI"));
         Assert.NotSame(before, UnityEngine.Object.FindObjectOfType<LoginManager>());
-
-        Host.Run("click InternetConnectivityChecker.CheckInternet", "wait 3.5");
-        Assert.Equal("False", Host.Show("InternetConnectivityChecker.isConnected"));
-        Assert.Equal("\"No internet connection!!\n\"", Host.Show("LoginInputController.statusText"));
     }
 }

@@ -93,10 +93,11 @@ public class TournamentTests
         Assert.Equal("\"Round 2\"", Host.Show("TournamentController.roundText"));
         Assert.Equal("L7", GameData.tournamentLobbyCode);
 
+        Assert.Equal("active", Host.Show("TournamentController.waitingForStartPanel"));
         Host.Run("sfs roomvars 300001 {\"gameState\":\"Round1\",\"time\":10}", "wait 0.3");
         Assert.Equal("active", Host.Show("CountDownView.Parent"));
         Assert.Equal("\"Game will start in 10 seconds..\"", Host.Show("CountDownView.text"));
-        Assert.Equal("True", Host.Show("TournamentController.IsTournamentStarted"));
+        Assert.Equal("inactive", Host.Show("TournamentController.waitingForStartPanel"));
         Host.Run("sfs roomvars 300001 {\"time\":-1}", "wait 0.3");
         Assert.Equal("inactive", Host.Show("CountDownView.Parent"));
         Host.Run("sfs roomvars 300001 {\"gameState\":\"Finished\",\"time\":5}", "wait 0.3");
