@@ -67,5 +67,7 @@ public enum CommandType
     /// </summary>
     [Description("control.sync_roomplayer")]
     SyncTournamentRoomPlayer,
+    [Description("control.send_tips")]
+    SendTips,
 
 }

@@ -89,6 +89,11 @@ public static class GameData
         Reset();
         SmallBlinds = smallBlinds;
         BigBlinds = bigBlinds;
+        SetLimits(smallBlinds);
+    }
+
+    public static void SetLimits(float smallBlinds)
+    {
         MinLimit = smallBlinds * 4;
         MaxLimit = smallBlinds * 20;
     }

@@ -39,11 +39,12 @@ public class JoinOwnRoomDialog : MonoBehaviour
 
     public void SetRummyData(PrivateRoomCreateData data)
     {
-        // Rummy and poker codes come from code, not room, and leave the fee and player count
-        // unchanged.
+        // Rummy and poker codes come from code, not room.
         isLudo = false;
         isPoker = false;
         _roomCode = data.code;
+        int.TryParse(data.room_fee, out _roomFee);
+        int.TryParse(data.no_of_players, out _noOfPlayer);
         txtCode.text = _roomCode;
     }
 

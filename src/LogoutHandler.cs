@@ -18,6 +18,7 @@ public class LogoutHandler : MonoBehaviour
         PlayerPrefs.DeleteAll();
         Singleton<InitializeFirebase>.Instance.Set_FireBaseToken();
         Singleton<AuthManager>.Instance.SignOut();
+        Contexts.sharedInstance.network.connection.value.Disconnect();
         // Marks the intro as seen so the intro screen does not appear again after a logout.
         PlayerPrefs.SetInt("introScreen", 1);
         PlayerPrefs.SetInt("LocalizeIndex", actionIndex);

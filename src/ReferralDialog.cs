@@ -122,8 +122,7 @@ public class ReferralDialog : MonoBehaviour
     void SetRefrealData(ReferralRecords records, ReferralData data)
     {
         records.txtplayernameid.text = data.name;
-        // The matches column is filled from numeric_id, as the code stands.
-        records.txtmatches.text = data.numeric_id;
+        records.txtmatches.text = data.matches;
         records.txtamount.text = data.amount;
     }
 
@@ -134,7 +133,7 @@ public class ReferralDialog : MonoBehaviour
 
     public void onCodeClick()
     {
-        UniClipboard.SetText(RoomCode);
+        UniClipboard.SetText(ProfileData.ReferralCode);
     }
 }
 

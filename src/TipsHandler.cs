@@ -29,7 +29,7 @@ public class TipsHandler : MonoBehaviour
             tipInstantiatedPrefab.GetComponent<Button>().onClick.RemoveAllListeners();
             tipInstantiatedPrefab.GetComponent<Button>().onClick.AddListener(() =>
             {
-                Poker.InputManager.Instance.OnSendTipsClick();
+                Poker.InputManager.Instance.OnSendTipsClick(tipAmount);
             });
         });
     }

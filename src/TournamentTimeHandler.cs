@@ -14,7 +14,7 @@ public class TournamentTimeHandler : MonoBehaviour {
     void Start() {
         textStartTime.text = "";
         // With no start time, the label stays empty.
-        if(GameData.tournamentStartTime=="") {
+        if(string.IsNullOrEmpty(GameData.tournamentStartTime)) {
             return;
         }
         DateTime StartUnixTime

@@ -89,7 +89,9 @@ namespace Poker
                         break;
 
                     case ButtonType.SendTips:
-                        // No tips request is named in the code, so the click sends nothing.
+                        SFSObject tipsData = new SFSObject();
+                        tipsData.PutInt("amount", InputManager.Instance.SelectedTip);
+                        NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.SendTips, tipsData);
                         break;
 
                     default:

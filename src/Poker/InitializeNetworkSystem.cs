@@ -66,8 +66,7 @@ namespace Poker
                     string sendMessage = data.GetUtfString("message");
                     if(sendSuccess)
                     {
-                        // The "{0}" placeholder is not filled in here.
-                        Toast.Instance.ShowSuccess(LanguageManager.GetString("tip_message", "Thank you for {0} point tip.."));
+                        Toast.Instance.ShowSuccess(string.Format(LanguageManager.GetString("tip_message", "Thank you for {0} point tip.."), InputManager.Instance.SelectedTip));
                     }
                     else
                     {

@@ -55,8 +55,14 @@ namespace Poker
             Contexts.sharedInstance.poker.CreateEntity().AddButtonClick(ButtonType.ChangeTable);
         }
 
-        public void OnSendTipsClick()
+        /// <summary>
+        /// The tip last tapped: ButtonClickHandleSystem sends it, and the thanks name it.
+        /// </summary>
+        public int SelectedTip { get; private set; }
+
+        public void OnSendTipsClick(int amount)
         {
+            SelectedTip = amount;
             Contexts.sharedInstance.poker.CreateEntity().AddButtonClick(ButtonType.SendTips);
         }
     }

@@ -39,6 +39,7 @@ namespace Poker
 						// Blinds go through Convert.ToSingle because the server value type may be
 						// int or float.
 						roomEntity.ReplaceSmallBlind(Convert.ToSingle(roomVariable.Value));
+						GameData.SetLimits(roomEntity.smallBlind.Value);
 						break;
 					case "big_blind":
 						roomEntity.ReplaceBigBlind(Convert.ToSingle(roomVariable.Value));

@@ -107,6 +107,7 @@ public class LobbyTests
         PlayerPrefs.SetInt("LocalizeIndex", 1);
         Host.Run("click LogoutHandler.Action_LogOut", "wait 0.5");
         Assert.Equal("Login", Host.Scene);
+        Assert.Empty(SfsServer.Server.Instance.Users);
         Assert.Equal(1, PlayerPrefs.GetInt("LocalizeIndex"));
         Assert.Equal(0, PlayerPrefs.GetInt("responciblePlayDialog"));
     }
@@ -311,12 +312,14 @@ public class LobbyTests
         Lobby();
         Open("ReferralDialog");
         Assert.Equal("\"Friend\"", Host.Show("ReferralRecords.txtplayernameid"));
+        Assert.Equal("\"4\"", Host.Show("ReferralRecords.txtmatches"));
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetOut(output);
-        Host.Run("click ReferralDialog.onReferralButtonClick", "click UIMainMenu.OnShareButtonClick");
+        Host.Run("click ReferralDialog.onReferralButtonClick", "click UIMainMenu.OnShareButtonClick", "click ReferralDialog.onCodeClick");
         Console.SetOut(console);
         Assert.Contains("referral code RAVI01 to get", output.ToString());
+        Assert.Contains("Set Text At AndroidBoard: RAVI01", output.ToString());
         Assert.Contains("Download: https://play.example/store/apps/details?id=game.ludo", output.ToString());
     }
 

@@ -158,9 +158,15 @@ public class LoginTests
     {
         Start();
         ClickGuest();
+        GameData.tournamentStartTime = null;
+        var exceptions = new System.Collections.Generic.List<string>();
+        Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text); };
+        Application.logMessageReceived += log;
         Host.Run("wait 1", "sfs push @ room_joined {\"rejoined\":true,\"game_variation\":\"classic\",\"TournamentLobby\":true}", "wait 1");
+        Application.logMessageReceived -= log;
         Assert.Equal("Tournament", Host.Scene);
         Assert.True(GameData.isTournament);
+        Assert.Empty(exceptions);
 
         Start();
         ClickGuest();

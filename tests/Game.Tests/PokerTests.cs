@@ -102,6 +102,9 @@ public class PokerTests
         Play("click JoinOwnRoomDialog.JoinRoom");
         Assert.Equal("Poker", Host.Scene);
         Assert.Matches("req::join::poker::private - .*\"private_code\":\"200001\"", Requests);
+        Host.Run("sfs join @ poker Private_200001", "sfs roomvars Private_200001 {\"small_blind\":10,\"big_blind\":20}", "sfs uservars @ {\"chips\":0}",
+            "wait 0.3", "click SlotsManager.OnSlotClick SlotView", "wait 0.2");
+        Assert.Equal("\"40\"", Host.Show("TableAmountDialog.txtAmount"));
 
         Host.Run("scene Dashboard", "set PokerPlayWithFriends.privateCodeInput 12ab", "click PokerPlayWithFriends.OnJoinRoomClick", "wait 0.3");
         Assert.Equal("Dashboard", Host.Scene);
@@ -140,11 +143,14 @@ public class PokerTests
         Seated();
         var tips = Object.FindObjectOfType<TipsHandler>().Container.GetComponentsInChildren<Button>();
         Assert.Equal(4, tips.Length);
-        var before = SfsServer.Server.Instance.ReceivedRequests.Count;
         tips[0].onClick.Invoke();
         Host.Run("wait 0.3", "sfs push @ send_tips_response {\"success\":false,\"message\":\"Low balance\"}");
         Assert.Equal("\"Low balance\"", Host.Show("Toast.messageText"));
-        Assert.Equal(before, SfsServer.Server.Instance.ReceivedRequests.Count);
+        tips[2].onClick.Invoke();
+        Host.Run("wait 0.3", "sfs push @ send_tips_response {\"success\":true,\"message\":\"\"}");
+        Assert.Equal("\"Thank you for 50 point tip..\"", Host.Show("Toast.messageText"));
+        Assert.Contains("control.send_tips Poker_5_10 {\"amount\":10", Requests);
+        Assert.Contains("control.send_tips Poker_5_10 {\"amount\":50", Requests);
     }
 
     [Fact]

@@ -78,8 +78,14 @@ public class RummyTests
         Host.Run(Profile(0), "wait 0.5", "click RummyUIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
         Assert.Equal("\"Not enough amount in both wallet to create the game.\"", Host.Show("Toast.messageText"));
 
-        Host.Run(Profile(100), "wait 0.5", "click RummyUIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
+        Host.Run(Profile(15), "wait 0.5", "click RummyUIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
         Assert.Equal("\"100001\"", Host.Show("JoinOwnRoomDialog.txtCode"));
+        var output = new System.IO.StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(output);
+        Host.Run("click JoinOwnRoomDialog.CreatedRoomShare");
+        System.Console.SetOut(console);
+        Assert.Contains("table of ₹10 ", output.ToString());
         Host.Run("click JoinOwnRoomDialog.JoinRoom", "wait 2");
         Assert.Equal("Rummy", Host.Scene);
         Assert.Contains(SfsServer.Server.Instance.ReceivedRequests, r => r.ToString() == "req::join::rummy::private - {\"private_code\":\"100001\"}");
