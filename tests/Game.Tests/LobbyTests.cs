@@ -80,7 +80,8 @@ public class LobbyTests
     {
         Lobby();
         Open("SettingDialogNew");
-        Host.Run("set SettingDialogNew.notificationToggle true", "click SettingDialogNew.OnToggleNotification",
+        // The dialog applies the saved settings again a second after it starts.
+        Host.Run("wait 0.5", "set SettingDialogNew.notificationToggle true", "click SettingDialogNew.OnToggleNotification",
             "set SettingDialogNew.soundToggle false", "click SettingDialogNew.OnToggleSound", "wait 1.5");
         Assert.Contains("POST /profile_update token= push_status=True", RestLog);
         Assert.Equal(0, PlayerPrefs.GetInt("_notification"));
