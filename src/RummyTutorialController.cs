@@ -1,10 +1,13 @@
 using System.Linq;
+using DG.Tweening;
 using Rummy;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// Rummy tutorial scene: lays out the scripted hands, step by step, in their groups with the
-/// label each group earns under the rules.
+/// Rummy tutorial scene: goes through the scripted steps. A step lays out its hand, if it has one,
+/// in groups with the label each group earns under the rules, and enables and highlights its card;
+/// the tap on that card selects it, takes it to the card place and moves on to the next step.
 /// </summary>
 public class RummyTutorialController : MonoBehaviour
 {
@@ -16,24 +19,35 @@ public class RummyTutorialController : MonoBehaviour
     public Card jokerCard;
     [SerializeField] private Cards cards;
 
-    /// <summary>
-    /// The dealt hand, then the same cards arranged into a show with the
-    /// card to discard left alone. The cut card is a printed
-    /// joker, so aces are wild.
-    /// </summary>
-    [SerializeField] private string[] steps =
+    [System.Serializable]
+    public struct TutorialStep
     {
-        "HEARTS CARD_4,HEARTS CARD_5,HEARTS CARD_6|SPADES CARD_9,SPADES CARD_10,CLUBS ACE|CLUBS KING,DIAMONDS KING,HEARTS KING|DIAMONDS CARD_2,CLUBS CARD_7,Joker,DIAMONDS CARD_3",
-        "HEARTS CARD_4,HEARTS CARD_5,HEARTS CARD_6|SPADES CARD_9,SPADES CARD_10,CLUBS ACE|CLUBS KING,DIAMONDS KING,HEARTS KING|DIAMONDS CARD_2,DIAMONDS CARD_3,Joker|CLUBS CARD_7"
+        /// <summary>
+        /// Groups of cards joined by '|'; empty keeps the hand as it is.
+        /// </summary>
+        public string hand;
+
+        /// <summary>
+        /// The card to tap; empty on the last step.
+        /// </summary>
+        public string card;
+    }
+
+    /// <summary>
+    /// The dealt hand, where the two and three of diamonds and the joker are taken to make a
+    /// sequence; the hand so arranged, with the card to discard left alone; the finished show.
+    /// The cut card is a printed joker, so aces are wild.
+    /// </summary>
+    [SerializeField] private TutorialStep[] steps =
+    {
+        new TutorialStep { hand = "HEARTS CARD_4,HEARTS CARD_5,HEARTS CARD_6|SPADES CARD_9,SPADES CARD_10,CLUBS ACE|CLUBS KING,DIAMONDS KING,HEARTS KING|DIAMONDS CARD_2,CLUBS CARD_7,Joker,DIAMONDS CARD_3", card = "DIAMONDS CARD_2" },
+        new TutorialStep { card = "DIAMONDS CARD_3" },
+        new TutorialStep { card = "Joker" },
+        new TutorialStep { hand = "HEARTS CARD_4,HEARTS CARD_5,HEARTS CARD_6|SPADES CARD_9,SPADES CARD_10,CLUBS ACE|CLUBS KING,DIAMONDS KING,HEARTS KING|DIAMONDS CARD_2,DIAMONDS CARD_3,Joker|CLUBS CARD_7", card = "CLUBS CARD_7" },
+        new TutorialStep { hand = "HEARTS CARD_4,HEARTS CARD_5,HEARTS CARD_6|SPADES CARD_9,SPADES CARD_10,CLUBS ACE|CLUBS KING,DIAMONDS KING,HEARTS KING|DIAMONDS CARD_2,DIAMONDS CARD_3,Joker" }
     };
 
-    public int Step { get; private set; }
-
-    /// <summary>
-    /// The hand as shown: each group's cards and its label.
-    /// </summary>
-    public string Hand => string.Join(" | ", TutorialCardSorter.Instance.cardGroupViewLst.Select(group =>
-        string.Join(",", group.obj.GetComponentsInChildren<TutorialCardView>().Select(card => card.Card.StringCard)) + " [" + group.textDescription.text + "]"));
+    private int _step;
 
     private void Awake()
     {
@@ -46,16 +60,28 @@ public class RummyTutorialController : MonoBehaviour
         ShowStep(0);
     }
 
-    public void NextStep()
+    private void ShowStep(int step)
     {
-        ShowStep(Mathf.Min(Step + 1, steps.Length - 1));
-    }
+        _step = step;
+        TutorialCardSorter sorter = TutorialCardSorter.Instance;
+        string hand = steps[step].hand;
+        if (!string.IsNullOrEmpty(hand))
+        {
+            sorter.InitializeCards(hand);
+            sorter.setSequenceLabel(string.Join(",", hand.Split('|').Select(group => Label(cards.GetCards(group)))));
+        }
 
-    public void ShowStep(int step)
-    {
-        Step = step;
-        TutorialCardSorter.Instance.InitializeCards(steps[step]);
-        TutorialCardSorter.Instance.setSequenceLabel(string.Join(",", steps[step].Split('|').Select(group => Label(cards.GetCards(group)))));
+        string card = steps[step].card;
+        sorter.SetCardEnable(card);
+        sorter.SetCardHighlgit(card);
+        if (string.IsNullOrEmpty(card)) return;
+        TutorialCardView view = sorter.getMyCardView(cards.GetCard(card).image.name);
+        view.GetComponent<Button>().onClick.AddListener(() =>
+        {
+            if (_step != step) return;
+            _step = step + 1;
+            view.transform.DOMove(sorter.CardPositionToTake(), 0.3f).OnComplete(() => ShowStep(step + 1));
+        });
     }
 
     private string Label(System.Collections.Generic.List<Card> group)

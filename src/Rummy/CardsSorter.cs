@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TMPro;
 using UnityEngine;
 
 namespace Rummy
@@ -26,12 +25,6 @@ namespace Rummy
         /// The hand as the server takes it: cards "SUIT RANK" joined by ',', groups by '|'.
         /// </summary>
         public string HandString => string.Join("|", _groups.Select(group => string.Join(",", group.GetCards().Select(card => card.StringCard))));
-
-        /// <summary>
-        /// The hand as shown: each group with the text of its label.
-        /// </summary>
-        public string Hand => string.Join(" | ", _groups.Select(group =>
-            string.Join(",", group.GetCards().Select(card => card.StringCard)) + " [" + group.GetComponentInChildren<TextMeshProUGUI>(true).text + "]"));
 
         private void Awake()
         {
@@ -69,14 +62,6 @@ namespace Rummy
         }
 
         /// <summary>
-        /// What a click on the (first) card of that name in the hand does.
-        /// </summary>
-        public void SelectCard(string card)
-        {
-            _groups.SelectMany(group => group.GetCardsViews()).First(view => view.Card.StringCard == card).OnClick();
-        }
-
-        /// <summary>
         /// The hand with the selected cards taken out of their groups and put together as a new
         /// last group.
         /// </summary>
@@ -95,17 +80,6 @@ namespace Rummy
         {
             return _groups.Select(group => group.GetCardsViews().Where(view => view != card).Select(view => view.Card).ToList())
                 .Where(group => group.Any()).ToList();
-        }
-
-        /// <summary>
-        /// A valid show: every group a sequence or a set (or all jokers), a pure sequence among
-        /// them and at least two sequences.
-        /// </summary>
-        public static bool IsValidShow(List<List<Card>> groups, Card jokerCard)
-        {
-            return groups.All(cards => CardUtils.IsSequence(cards, jokerCard) || CardUtils.IsSet(cards, jokerCard) || CardUtils.AllJokers(cards, jokerCard))
-                   && groups.Any(CardUtils.IsPureSequence)
-                   && groups.Count(cards => CardUtils.IsSequence(cards, jokerCard)) > 1;
         }
 
         public Card JokerCard => _jokerCard;

@@ -74,8 +74,8 @@ namespace Rummy
         }
 
         /// <summary>
-        /// On my turn the selected card closes the hand and the rest must be a valid show; while
-        /// the others declare, the groups are sent as they stand.
+        /// On my turn the selected card closes the hand and the rest is sent as the show, which the
+        /// server judges; while the others declare, the groups are sent as they stand.
         /// </summary>
         public void OnDeclareClick()
         {
@@ -90,11 +90,6 @@ namespace Rummy
             {
                 if (Selected.Count != 1 || !context.IsMyTurnAndCardRequested()) return;
                 List<List<Card>> groups = CardsSorter.Instance.GroupsWithout(Selected[0]);
-                if (!CardsSorter.IsValidShow(groups, CardsSorter.Instance.JokerCard))
-                {
-                    Toast.Instance.ShowError(LocalizeFontManager.Instance.GetStringFor("Invalid declare"));
-                    return;
-                }
                 data.PutUtfString("card", Selected[0].Card.StringCard);
                 data.PutUtfString("cards", string.Join("|", groups.ConvertAll(cards => string.Join(",", cards.ConvertAll(card => card.StringCard)))));
             }

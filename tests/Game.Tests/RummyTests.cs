@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Rummy;
 using UnityEngine;
 using Xunit;
@@ -17,42 +18,42 @@ public class RummyTests
 
     static string LastRequest => SfsServer.Server.Instance.ReceivedRequests.Last().ToString();
 
-    // Logged in, at a table the operator deals: joker HEARTS 5, my turn, the hand above.
-    static void SitAtTable()
+    // Logged in with ₹5, at a public table picked in the Rummy section that the operator deals: joker HEARTS 5, my turn, the hand above.
+    [Fact]
+    public void PublicTableShowsTheDealtHandInLabelledGroupsAndSendsTheMoves()
     {
         Start();
         Host.LoginAsGuest();
-        GameData.PlayRummyOnline(10);
-        Host.Run("scene Rummy", "wait 0.5",
-            "sfs join @ rummy R1",
+        Host.Run(Profile(5), "wait 0.5", "set RummyPlayOnline.dropDownofPoints 2", "click RummyPlayOnline.PlayNowClick");
+        Assert.Equal("\"Min Amount Required to Play is ₹10\"", Host.Show("AlertDialog.messageText"));
+        Host.Run("set RummyPlayOnline.dropDownofPoints 1", "click RummyPlayOnline.PlayNowClick");
+        for (int i = 0; i < 25 && Host.Scene != "Rummy"; i++)
+        {
+            Host.Run("wait 0.2");
+        }
+        Host.Run("wait 0.5", "sfs join @ rummy R1",
             "sfs roomvars R1 {\"gameState\":\"Running\",\"jokerCard\":\"HEARTS CARD_5\",\"discardPile\":\"CLUBS KING\"}",
             "sfs uservars @ {\"slot\":0,\"isActive\":true,\"turn\":true,\"dropAmount\":20,\"cards\":\"" + Hand + "\"}",
             "wait 0.5");
-    }
-
-    [Fact]
-    public void TableShowsTheDealtHandInLabelledGroupsAndSendsTheMoves()
-    {
-        SitAtTable();
-        Assert.Contains(SfsServer.Server.Instance.ReceivedRequests, r => r.ToString() == "req::join::rummy - {\"points\":10.0}");
-        Assert.Equal("\"SPADES ACE,SPADES CARD_2,SPADES CARD_3 [Pure Seq] | HEARTS CARD_7,HEARTS CARD_8,HEARTS CARD_5 [Sequence] | "
-            + "CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN [Set] | CLUBS CARD_9,DIAMONDS CARD_4,Joker,SPADES KING [Invalid]\"", Host.Show("CardsSorter.Hand"));
+        Assert.Contains(SfsServer.Server.Instance.ReceivedRequests, r => r.ToString() == "req::join::rummy - {\"points\":5.0}");
+        Assert.Equal("[\"Pure Seq\", \"Sequence\", \"Set\", \"Invalid\"]", Host.Show("CardsSorter._groups.labelObject.textDescription"));
         Assert.Equal("\"CLUBS KING\"", Host.Show("RummyController.refs.discardPileCard.Card.StringCard"));
         Assert.Equal("\"Drop\n₹20\"", Host.Show("CardActionsManager.txtDropAmount"));
 
-        Host.Run("click CardsSorter.SelectCard \"CLUBS CARD_9\"", "click CardsSorter.SelectCard Joker", "click Rummy.InputManager.OnGroupClick", "wait 0.3");
+        Host.Run("tap CardView \"CLUBS CARD_9\"", "tap CardView Joker", "click Rummy.InputManager.OnGroupClick", "wait 0.3");
         Assert.Contains("control.card_group_update R1 {\"cards\":\"SPADES ACE,SPADES CARD_2,SPADES CARD_3|HEARTS CARD_7,HEARTS CARD_8,HEARTS CARD_5|"
             + "CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN|DIAMONDS CARD_4,SPADES KING|CLUBS CARD_9,Joker\"", LastRequest);
 
         Host.Run("click Rummy.InputManager.OnDeckClick", "wait 0.3");
         Assert.Contains("control.request_card R1 {\"from\":\"deck\"", LastRequest);
 
-        // With a card drawn, a declare whose other groups are not all valid is refused here.
-        Host.Run("sfs uservars @ {\"cardRequested\":true}", "wait 0.3", "click CardsSorter.SelectCard \"SPADES KING\"", "click Rummy.InputManager.OnDeclareClick", "wait 0.3");
-        Assert.Contains("request_card", LastRequest);
-        Assert.Equal("\"Invalid declare\"", Host.Show("Toast.messageText"));
-        Host.Run("click Rummy.InputManager.OnDiscardClick", "wait 0.3");
+        Host.Run("sfs uservars @ {\"cardRequested\":true}", "wait 0.3", "tap CardView \"SPADES KING\"", "click Rummy.InputManager.OnDiscardClick", "wait 0.3");
         Assert.Contains("control.discard_card R1 {\"card\":\"SPADES KING\"", LastRequest);
+
+        // On my turn with a card drawn, the selected card closes the hand and the server judges the rest.
+        Host.Run("sfs uservars @ {\"turn\":true,\"cardRequested\":true,\"cards\":\"" + Hand + "\"}", "wait 0.3", "tap CardView \"SPADES KING\"", "click Rummy.InputManager.OnDeclareClick", "wait 0.3");
+        Assert.Contains("control.declare R1 {\"card\":\"SPADES KING\",\"cards\":\"SPADES ACE,SPADES CARD_2,SPADES CARD_3|HEARTS CARD_7,HEARTS CARD_8,HEARTS CARD_5|"
+            + "CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN|CLUBS CARD_9,DIAMONDS CARD_4,Joker\"", LastRequest);
 
         // Another player declared: my groups go as they stand.
         Host.Run("sfs roomvars R1 {\"gameState\":\"Declaring\"}", "sfs uservars @ {\"turn\":false,\"cardRequested\":false}", "wait 0.3");
@@ -85,18 +86,36 @@ public class RummyTests
         Assert.Contains(SfsServer.Server.Instance.ReceivedRequests, r => r.ToString() == "req::join::rummy::private - {\"private_code\":\"100001\"}");
     }
 
+    // The cards of the tutorial hand whose member shows that colour: grey when selected, a green outline when highlighted.
+    static IEnumerable<string> TutorialCards(string member, string colour)
+    {
+        var cards = Regex.Matches(Host.Show("TutorialCardSorter.myCardsList.Image"), "sprite ([^,\\]]+)").Select(m => m.Groups[1].Value).ToList();
+        var colours = Regex.Matches(Host.Show("TutorialCardSorter.myCardsList." + member), "RGBA\\([^)]*\\)").Select(m => m.Value).ToList();
+        return cards.Where((card, i) => colours[i] == colour);
+    }
+
+    const string Green = "RGBA(0.000, 1.000, 0.000, 1.000)", Grey = "RGBA(0.500, 0.500, 0.500, 1.000)";
+
     [Fact]
-    public void TutorialLaysOutTheScriptedHandsInLabelledGroups()
+    public void TutorialFromTheDashboardIsWalkedByTappingTheHighlightedCards()
     {
         Start();
-        OrientationManager.LoadRummyTutorial();
-        Host.Run("wait 1.5");
+        Host.LoginAsGuest();
+        Host.Run("click RummyPlayOnline.TutorialClick", "wait 1.5");
         Assert.Equal("RummyTutorial", Host.Scene);
-        Host.Run("click RummyTutorialController.ShowStep 0");
-        Assert.Equal("\"HEARTS CARD_4,HEARTS CARD_5,HEARTS CARD_6 [Pure Seq] | SPADES CARD_9,SPADES CARD_10,CLUBS ACE [Sequence] | "
-            + "CLUBS KING,DIAMONDS KING,HEARTS KING [Set] | DIAMONDS CARD_2,CLUBS CARD_7,Joker,DIAMONDS CARD_3 [Invalid]\"", Host.Show("RummyTutorialController.Hand"));
-        Host.Run("click RummyTutorialController.NextStep");
-        Assert.EndsWith("DIAMONDS CARD_2,DIAMONDS CARD_3,Joker [Sequence] | CLUBS CARD_7 [Invalid]\"", Host.Show("RummyTutorialController.Hand"));
+        Assert.Equal("[\"Pure Seq\", \"Sequence\", \"Set\", \"Invalid\"]", Host.Show("TutorialCardSorter.cardGroupViewLst.textDescription"));
+        Assert.Equal(new[] { "DIAMONDS CARD_2" }, TutorialCards("Outline.effectColor", Green));
+
+        Host.Run("tap TutorialCardView \"HEARTS KING\"", "tap TutorialCardView \"DIAMONDS CARD_2\"", "wait 0.5");
+        Assert.Equal(new[] { "DIAMONDS CARD_2" }, TutorialCards("Image.color", Grey));
+        Assert.Equal(new[] { "DIAMONDS CARD_3" }, TutorialCards("Outline.effectColor", Green));
+        Host.Run("tap TutorialCardView \"DIAMONDS CARD_3\"", "wait 0.5", "tap TutorialCardView Joker", "wait 0.5");
+        Assert.Equal("[\"Pure Seq\", \"Sequence\", \"Set\", \"Sequence\", \"Invalid\"]", Host.Show("TutorialCardSorter.cardGroupViewLst.textDescription"));
+        Assert.Equal(new[] { "CLUBS CARD_7" }, TutorialCards("Outline.effectColor", Green));
+
+        Host.Run("tap TutorialCardView \"CLUBS CARD_7\"", "wait 0.5");
+        Assert.Equal("[\"Pure Seq\", \"Sequence\", \"Set\", \"Sequence\"]", Host.Show("TutorialCardSorter.cardGroupViewLst.textDescription"));
+        Assert.Empty(TutorialCards("Outline.effectColor", Green));
     }
 
     static Card C(string text) => new Card { joker = text == "Joker", cardSuit = text == "Joker" ? 0 : System.Enum.Parse<CardSuitEnum>(text.Split(' ')[0]), cardRank = text == "Joker" ? 0 : System.Enum.Parse<CardRankEnum>(text.Split(' ')[1]) };
@@ -136,15 +155,5 @@ public class RummyTests
     public void SetIsThreeOrFourOfARankInDistinctSuits(string cards, bool set)
     {
         Assert.Equal(set, CardUtils.IsSet(G(cards), Five));
-    }
-
-    [Theory]
-    [InlineData("SPADES ACE,SPADES CARD_2,SPADES CARD_3|HEARTS CARD_7,HEARTS CARD_8,Joker|CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN|Joker,CLUBS CARD_5", true)]
-    [InlineData("SPADES ACE,SPADES CARD_2,SPADES CARD_3|CLUBS QUEEN,DIAMONDS QUEEN,HEARTS QUEEN|CLUBS KING,DIAMONDS KING,HEARTS KING", false)]
-    [InlineData("HEARTS CARD_7,HEARTS CARD_8,Joker|SPADES CARD_9,SPADES CARD_10,Joker", false)]
-    [InlineData("SPADES ACE,SPADES CARD_2,SPADES CARD_3|HEARTS CARD_7,HEARTS CARD_8,Joker|CLUBS QUEEN,DIAMONDS KING", false)]
-    public void ShowNeedsAPureSequenceASecondSequenceAndNoInvalidGroup(string hand, bool valid)
-    {
-        Assert.Equal(valid, CardsSorter.IsValidShow(hand.Split('|').Select(G).ToList(), Five));
     }
 }
