@@ -1,4 +1,5 @@
-// Stand-in for the game's REST backend: a loopback HTTP server answering each path with the JSON of its response file, 404 otherwise.
+// Stand-in for the game's REST backend: a loopback HTTP server answering each path with the JSON of its response file
+// (or a PNG file of the folder with its bytes), 404 otherwise.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -268,16 +269,18 @@ namespace Backend
             };
             int status;
             string body;
+            byte[] image = null;
             try
             {
                 ReadFields(context.Request, request.Fields);
                 body = Find(request.Path, out status);
-                if (body == null)
+                image = body == null ? FindImage(request.Path) : null;
+                if (body == null && image == null)
                 {
                     status = 404;
                     body = "{\"status\":0,\"message\":\"Not found: " + request.Path.Replace("\"", "") + "\"}";
                 }
-                else
+                else if (body != null)
                 {
                     body = Fill(body, request);
                 }
@@ -296,9 +299,9 @@ namespace Backend
             Write("[Backend] " + request);
             try
             {
-                var bytes = Encoding.UTF8.GetBytes(body);
+                var bytes = image ?? Encoding.UTF8.GetBytes(body);
                 context.Response.StatusCode = status;
-                context.Response.ContentType = "application/json; charset=utf-8";
+                context.Response.ContentType = image != null ? "image/png" : "application/json; charset=utf-8";
                 context.Response.ContentLength64 = bytes.Length;
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 context.Response.Close();
@@ -353,8 +356,20 @@ namespace Backend
             return File.Exists(file) ? File.ReadAllText(file) : null;
         }
 
-        // "{{name}}" in a response is replaced by the request's field of that name (JSON-escaped, empty if absent).
-        private static string Fill(string body, RestRequest request)
+        // "<path>" that names a PNG file of the folder, such as "images/custom_ad.png", answers with its bytes.
+        private byte[] FindImage(string path)
+        {
+            if (!path.EndsWith(".png", StringComparison.Ordinal) || path.Split('/').Any(part => part.Length == 0 || part == "." || part == ".." || part.Contains('\\')))
+            {
+                return null;
+            }
+            var file = Path.Combine(Folder, path.Replace('/', Path.DirectorySeparatorChar));
+            return File.Exists(file) ? File.ReadAllBytes(file) : null;
+        }
+
+        // "{{name}}" in a response is replaced by the request's field of that name (JSON-escaped, empty if absent);
+        // "{{base_url}}" by this server's base URL, so a response can point at a file that it serves.
+        private string Fill(string body, RestRequest request)
         {
             var text = new StringBuilder();
             int at = 0;
@@ -368,7 +383,8 @@ namespace Backend
                     return text.ToString();
                 }
                 text.Append(body, at, open - at);
-                var value = request.Field(body.Substring(open + 2, close - open - 2).Trim()) ?? "";
+                var name = body.Substring(open + 2, close - open - 2).Trim();
+                var value = (name == "base_url" ? BaseUrl : request.Field(name)) ?? "";
                 text.Append(value.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r"));
                 at = close + 2;
             }

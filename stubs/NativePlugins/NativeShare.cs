@@ -1,4 +1,4 @@
-// Stand-in for the NativeShare plug-in: a share prints one line with its text to the log; no share targets exist here.
+// Stand-in for the NativeShare plug-in: a share prints one line with its text to the log and is reported done; every share target is taken to be present.
 public class NativeShare
 {
     public enum ShareResult
@@ -16,10 +16,10 @@ public class NativeShare
     private string target;
     private ShareResultCallback callback;
 
-    // No other app is installed on this machine.
+    // The printed share stands in for every target app.
     public static bool TargetExists(string androidPackageName, string androidClassName = null)
     {
-        return false;
+        return true;
     }
 
     public NativeShare SetTitle(string value)
@@ -52,11 +52,11 @@ public class NativeShare
         return this;
     }
 
-    // Nobody confirms the share on this machine, so the result is Unknown.
+    // The printed line is the share, so it is reported Shared.
     public void Share()
     {
         UnityEngine.Debug.Log("NativeShare: [" + OneLine(title) + "] [" + OneLine(subject) + "] " + OneLine(text));
-        callback?.Invoke(ShareResult.Unknown, target);
+        callback?.Invoke(ShareResult.Shared, target);
     }
 
     private static string OneLine(string value)

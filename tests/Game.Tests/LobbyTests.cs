@@ -166,6 +166,8 @@ public class LobbyTests
         Lobby();
         Open("AccountVerification");
         Assert.Equal("active", Host.Show("AccountVerification.bankDisableDescriptionText"));
+        Assert.Equal("active", Host.Show("Button#panUpload.gameObject"));
+        Assert.Equal("inactive", Host.Show("Button#bankUpload.gameObject"));
         // Leaving the gallery without a picture closes the picker and uploads nothing.
         Host.Run("click AccountVerification.OnPanSelectClick", "click SelectImageUI.onGalleryClick", "wait 0.3");
         Assert.Equal("inactive", Host.Show("SelectImageUI.popupUI"));
@@ -177,6 +179,8 @@ public class LobbyTests
         Assert.Equal("\"Document uploaded\"", Host.Show("AlertDialog.messageText"));
         Assert.Equal("active", Host.Show("AccountVerification.panVerificationInProgressText"));
         Assert.Equal("inactive", Host.Show("AccountVerification.bankDisableDescriptionText"));
+        Assert.Equal("inactive", Host.Show("Button#panUpload.gameObject"));
+        Assert.Equal("active", Host.Show("Button#bankUpload.gameObject"));
     }
 
     [Fact]
@@ -219,7 +223,7 @@ public class LobbyTests
     }
 
     [Fact]
-    public void LudoAndPokerGameHistory()
+    public void LudoPokerAndRummyGameHistory()
     {
         Lobby();
         Host.Run("rest game/poker/history {\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"P7\",\"fees\":\"20\",\"pl\":\"-20\",\"created_at\":\"1767225600000\"}]}");
@@ -227,6 +231,14 @@ public class LobbyTests
         Open("GameHistoryDialogofPoker");
         Assert.Equal("100001", Find<GameHistoryDialog>().RecordsElement[0].txtgamecode.text);
         Assert.Equal("P7", Find<GameHistoryDialogofPoker>().RecordsElement[0].txtgamecode.text);
+        // The last game the server sends is shown first; rows left over from a longer list are hidden.
+        Open("GameHistoryDialogofRummy");
+        var rummy = Find<GameHistoryDialogofRummy>().RecordsElement;
+        Assert.Equal(new[] { "100002 ₹-20", "100001 ₹8" }, rummy.Select(r => r.txtgamecode.text + " " + r.txtwinlossamount.text));
+        Host.Run("close GameHistoryDialogofRummy", "rest rummy/game_history {\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"R9\",\"fees\":\"5\",\"pl\":\"0\",\"created_at\":\"0\"}]}");
+        Open("GameHistoryDialogofRummy");
+        Assert.Equal("R9", rummy[0].txtgamecode.text);
+        Assert.False(rummy[1].gameObject.activeSelf);
     }
 
     [Fact]
@@ -235,6 +247,8 @@ public class LobbyTests
         Lobby();
         Open("LeaderboardDialog");
         Assert.Equal("Player", Find<LeaderboardDialog>().LeaderboardElements[0].textName.text);
+        Assert.Equal(new[] { "1 Player", "2 Asha", "3 Ravi" }, Find<LeaderboardDialog>().listOfTopPlayer
+            .Select(top => top.GetComponent<LeaderboardItem>()).Select(top => top.textIndex.text + " " + top.textName.text));
         Open("UILeaderboard");
         Assert.Contains("control.leaderboard", SfsRequests());
         Host.Run("sfs push @ leaderboard {\"value\":\"[{\\\"userName\\\":\\\"Asha\\\",\\\"points\\\":90},{\\\"userName\\\":\\\"Ravi\\\",\\\"points\\\":40}]\"}", "wait 0.3");
@@ -248,10 +262,15 @@ public class LobbyTests
         Lobby();
         Open("DailyTaskManager");
         Assert.Contains("control.get_daily_task", SfsRequests());
-        Host.Run("sfs push @ get_daily_task {\"value\":\"[{\\\"taskKey\\\":\\\"win3\\\",\\\"description\\\":\\\"Win 3 games\\\",\\\"progress\\\":3,\\\"target\\\":3,\\\"completed\\\":true,\\\"collected\\\":false,\\\"reward\\\":50}]\"}", "wait 0.3");
-        Assert.Equal("\"3/3\"", Host.Show("DailyTaskItem.progressText"));
-        Assert.Equal("active", Host.Show("DailyTaskItem.collectButton.gameObject"));
-        Host.Run("click DailyTaskItem.OnCollectClick", "wait 0.3");
+        Host.Run("sfs push @ get_daily_task {\"value\":\"[{\\\"taskKey\\\":\\\"login\\\",\\\"description\\\":\\\"Log in\\\",\\\"progress\\\":1,\\\"target\\\":1,\\\"completed\\\":true,\\\"collected\\\":true,\\\"reward\\\":10},"
+            + "{\\\"taskKey\\\":\\\"win3\\\",\\\"description\\\":\\\"Win 3 games\\\",\\\"progress\\\":3,\\\"target\\\":3,\\\"completed\\\":true,\\\"collected\\\":false,\\\"reward\\\":50}]\"}", "wait 0.3");
+        var rows = Find<DailyTaskManager>().dailyTaskContent.GetComponentsInChildren<DailyTaskItem>();
+        Assert.Equal(2, rows.Length);
+        Assert.True(rows[0].redeemedText.activeSelf);
+        Assert.Equal("3/3", rows[1].progressText.text);
+        Assert.True(rows[1].collectButton.gameObject.activeSelf);
+        rows[1].collectButton.onClick.Invoke();
+        Host.Run("wait 0.3");
         Assert.Contains("control.collect_task_reward \"The Lobby\" {\"taskKey\":\"win3\",\"reward\":50", SfsRequests());
     }
 
@@ -284,7 +303,16 @@ public class LobbyTests
         Host.Run("click NotificationScreen.onShow", "wait 0.5");
         Assert.Equal("active", Host.Show("NotificationScreen.Canvas"));
         Assert.Equal("inactive", Host.Show("NotificationScreen.NoDataObj"));
-        Assert.Equal("\"Welcome\"", Host.Show("MyNotificationRecords.textDetail"));
+        var rows = Find<NotificationScreen>().container.GetComponentsInChildren<MyNotificationRecords>();
+        Assert.Equal(new[] { "Double bonus", "₹10 coupon" }, rows.Take(2).Select(r => r.textTitle.text));
+        Assert.Equal("Welcome", rows[2].textDetail.text);
+        Assert.False(rows[2].btnView.activeSelf);
+        // The offer opens the public table picker on its lowest fee; the coupon goes to the payment stand-in, which answers unpaid.
+        rows[0].btnView.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.Equal("active", Host.Show("UIPlayOnline.Canvas"));
+        Assert.Equal("\"50\"", Host.Show("UIPlayOnline.entryAmountText"));
+        rows[1].btnView.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.Equal("\"Payment not completed.\"", Host.Show("Toast.messageText"));
         Assert.Contains("GET /offer/offer_history", RestLog);
         Assert.Equal("\"3\"", Host.Show("NotificationTextBinder._notificationCountText"));
         Host.Run("rest offer/offer_history {\"status\":0,\"message\":\"\"}", "click NotificationScreen.onShow", "wait 0.5");
@@ -309,8 +337,15 @@ public class LobbyTests
     public void ReferralListAndShare()
     {
         Lobby();
+        Host.Run("rest referral_records {\"status\":1,\"message\":\"\",\"data\":[{\"name\":\"Friend\",\"numeric_id\":\"1002\",\"amount\":\"10\"},{\"name\":\"Asha\",\"numeric_id\":\"1003\",\"amount\":\"10\"}]}");
         Open("ReferralDialog");
         Assert.Equal("\"Friend\"", Host.Show("ReferralRecords.txtplayernameid"));
+        // Reopened with one referral, the second row is hidden.
+        var rows = Find<ReferralDialog>().RefralElements;
+        Assert.Equal("Asha", rows[1].txtplayernameid.text);
+        Host.Run("close ReferralDialog", "rest referral_records {\"status\":1,\"message\":\"\",\"data\":[{\"name\":\"Friend\",\"numeric_id\":\"1002\",\"amount\":\"10\"}]}");
+        Open("ReferralDialog");
+        Assert.False(rows[1].gameObject.activeSelf);
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetOut(output);
@@ -318,15 +353,23 @@ public class LobbyTests
         Console.SetOut(console);
         Assert.Contains("referral code RAVI01 to get", output.ToString());
         Assert.Contains("Download: https://play.example/store/apps/details?id=game.ludo", output.ToString());
+        Host.Run("click Preference.OnWhatsappShareButtonClick", "wait 0.3");
+        Assert.Contains("control.app_share \"The Lobby\" {\"type\":\"whatsapp\"", SfsRequests());
     }
 
     [Fact]
     public void SupportAndLegalLinks()
     {
         Lobby();
-        Host.Run("click Preference.OnRateUsButtonClick", "click Preference.OnSupportButtonClick", "click OpenBrowserConstant.OnButtonClick");
-        Assert.Equal(new[] { "https://play.example/store/apps/details?id=game.ludo", "mailto:support@game.example", "https://game.example/terms" },
-            Application.OpenedUrls);
+        Open("Preference");
+        Assert.Equal("\"919800000000\"", Host.Show("ContectUsNumberBinder.Text"));
+        Assert.Equal("\"support@game.example\"", Host.Show("EmailTextBinder.Text"));
+        Host.Run("click Preference.OnRateUsButtonClick", "click Preference.OnSupportButtonClick", "click OpenBrowserConstant.OnButtonClick",
+            "tap OpenBrowser#whatsAppSupport", "tap OpenBrowser#tollFree", "tap OpenBrowser#rummyGuide");
+        Assert.Equal(new[] { "https://play.example/store/apps/details?id=game.ludo", "mailto:support@game.example", "https://game.example/terms",
+            "https://api.whatsapp.com/send?phone=919800000000&text=I%20want%20to%20know%20about%20your%20services&source=&data=%23",
+            "tel://18001200000", "https://game.example/rummy-guide" }, Application.OpenedUrls);
+        Assert.Equal("active", Host.Show("RummyGuideButtonSet.guideButton"));
     }
 
     [Fact]
@@ -334,6 +377,8 @@ public class LobbyTests
     {
         Lobby();
         Assert.Contains("GET /setting/custom_ads", RestLog);
+        Assert.Contains("GET /images/custom_ad.png -> 200", RestLog);
+        Assert.Equal("1", Host.Show("NetworkRawImage#adBanner.texture.width"));
         Assert.Equal("inactive", Host.Show("CustomAdBinder.adTxt"));
         Find<CustomAdBinder>().button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         Assert.Equal("https://ads.example/offer", Application.OpenedUrls.Last());
