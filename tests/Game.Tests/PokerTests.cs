@@ -147,6 +147,20 @@ public class PokerTests
         Assert.Equal(before, SfsServer.Server.Instance.ReceivedRequests.Count);
     }
 
+    // The language chosen in the settings names the players' last actions and the tips reply (LanguageList).
+    [Fact]
+    public void LastActionAndTipsReplyInTheChosenLanguage()
+    {
+        Stakes();
+        Host.Run("click SettingDialog.OnLanguageValueChanged 2");
+        Play("click PokerPlayOnline.PlayNowClick");
+        Host.Run("sfs join @ poker Poker_5_10", "sfs fake Poker_5_10 Asha",
+            "sfs uservars Asha {\"slot\":4,\"chips\":200,\"isActive\":true,\"lastAction\":\"Fold\"}",
+            "sfs push @ send_tips_response {\"success\":true}", "wait 0.3");
+        Assert.Equal("फ़ोल्ड", Player("Asha").playerView.Value.playerLastAction.text);
+        Assert.Equal("\"{0} पॉइंट टिप के लिए धन्यवाद..\"", Host.Show("Toast.messageText"));
+    }
+
     [Fact]
     public void WalletBelowFourSmallBlindsIsRefused()
     {
