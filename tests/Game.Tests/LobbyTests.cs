@@ -90,8 +90,10 @@ public class LobbyTests
         Open("SettingDialog");
         Host.Run("click SettingDialog.OnMusicClick");
         Assert.Equal("\"Music Off\"", Host.Show("SettingDialog.musicText"));
-        Host.Run("scene Dashboard");
+        Host.Run("set SettingDialog.languageSelectionDropdown 2", "click SettingDialog.OnLanguageValueChanged 2", "scene Dashboard");
         Assert.Equal("0.5", Host.Show("DashboardController.musicAudioSource.volume"));
+        Open("SettingDialog");
+        Assert.Equal("2", Host.Show("SettingDialog.languageSelectionDropdown.value"));
     }
 
     [Fact]
@@ -296,13 +298,20 @@ public class LobbyTests
     {
         Lobby();
         Open("LudoShop");
-        Host.Run("click LudoShop.ItemClick Character Girl false 500");
+        Assert.Equal("active", Host.Show("LudoShopItem#boy.selectedText"));
+        Assert.Equal("\"Unlock\"", Host.Show("LudoShopItem#girl.buttonText"));
+        ProfileData.MainWallet = 50;
+        Host.Run("click LudoShopItem#girl.OnButtonClick");
         Assert.Equal("active", Host.Show("LudoShop.notEnoughChipsPanel"));
-        Host.Run("click LudoShop.ItemClick Character Girl false 100", "wait 0.3");
+        ProfileData.MainWallet = 120;
+        Host.Run("click LudoShopItem#girl.OnButtonClick", "wait 0.3");
         Assert.Contains("control.unlock_item \"The Lobby\" {\"coins\":100,\"category\":\"Character\",\"subcategory\":\"Girl\"", SfsRequests());
-        Host.Run("sfs push @ unlock_item {\"category\":\"Character\",\"subcategory\":\"Girl\"}", "wait 0.3",
-            "click LudoShop.ItemClick Character Girl false 100");
+        Host.Run("sfs push @ unlock_item {\"category\":\"Character\",\"subcategory\":\"Girl\"}", "wait 0.3");
+        Assert.Equal("\"Select\"", Host.Show("LudoShopItem#girl.buttonText"));
+        Host.Run("click LudoShopItem#girl.OnButtonClick");
         Assert.Equal("Girl", PlayerPrefs.GetString("Character"));
+        Assert.Equal("inactive", Host.Show("LudoShopItem#girl.button"));
+        Assert.Equal("\"Select\"", Host.Show("LudoShopItem#boy.buttonText"));
     }
 
     [Fact]

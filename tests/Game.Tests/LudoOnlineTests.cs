@@ -43,7 +43,7 @@ public class LudoOnlineTests
             "wait 1",
             "sfs join @ Ludo Ludo_1 2",
             "sfs fake Ludo_1 Bot",
-            "sfs uservars Bot {\"slot\":2,\"characterName\":\"Boy\",\"displayName\":\"Bot\",\"chips\":100,\"isActive\":true}",
+            "sfs uservars Bot {\"slot\":2,\"characterName\":\"Girl\",\"displayName\":\"Bot\",\"chips\":100,\"isActive\":true}",
             "sfs uservars @ {\"slot\":0,\"displayName\":\"Ravi\",\"chips\":500,\"isActive\":true}",
             "sfs push @ notification {\"game-state\":\"Running\",\"time\":0}",
             "wait 1");
@@ -117,7 +117,9 @@ public class LudoOnlineTests
     {
         Login();
         Host.Run("click GameTypeSelectionDialog.SelectGameType cricket", "click GameVariation.showPlayWithFriends");
-        Host.Run("click UIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
+        Host.Run("set Dropdown#players 2", "click UIPlayWithFriends.OnPlayerSelect Dropdown#players",
+            "click UIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
+        Assert.Contains(Program.RestBackend.Requests, r => r.ToString().Contains("POST /game/create_table") && r.ToString().Contains("no_of_players=4"));
         Assert.Equal("\"100001\"", Host.Show("JoinOwnRoomDialog.txtCode"));
         Host.Run("click JoinOwnRoomDialog.CreatedRoomShare", "click JoinOwnRoomDialog.JoinRoom", "wait 1");
         Assert.Equal("Ludo", Host.Scene);
@@ -149,6 +151,10 @@ public class LudoOnlineTests
         Assert.Contains("\"text\":\"Well played\"", LastRequest("control.send_emoji"));
         Assert.Equal("active", Host.Show("DrawMessagePanel.Parent"));
         Assert.Equal("\"Thanks\"", Host.Show("Text#msgText2"));
+        Host.Run("tap EmojiManager.emojiContent.Laugh",
+            "sfs push @ send_emoji {\"username\":\"Bot\",\"data\":{\"isTextEmoji\":false,\"emojiId\":\"ThumbsUp\"}}", "wait 0.3");
+        Assert.Contains("\"emojiId\":\"Laugh\"", LastRequest("control.send_emoji"));
+        Assert.Equal("active", Host.Show("EmojiManager.emojiSpawnPosition.ThumbsUp(Clone)"));
 
         Host.Run("click Ludo.InputManager.OnChangeTable", "wait 1");
         Assert.Equal("Ludo", Host.Scene);

@@ -68,4 +68,20 @@ public class NetworkTests
         Host.Run("sfs joinerror @ 22 Not enough chips", "frames 2");
         Assert.Equal("Login", Host.Scene);
     }
+
+    // The lag monitor's pings: a lag above 300 ms lights one bar, above 500 ms also warns; a game scene shows its own bars.
+    [Fact]
+    public void LagPingsLightTheStrengthBars()
+    {
+        FirebaseAuth.DefaultInstance.SignOut();
+        Host.Start();
+        Host.Run("sfs lag 600");
+        Host.LoginAsGuest();
+        Assert.Equal("RGBA(1.000, 0.000, 0.000, 1.000)", Host.Show("Image#bar1.color"));
+        Assert.Equal("RGBA(0.500, 0.500, 0.500, 1.000)", Host.Show("Image#bar2.color"));
+        Assert.Equal("\"Very poor network!!\"", Host.Show("Toast.messageText"));
+
+        Host.Run("sfs lag 0", "scene Ludo", "wait 0.5");
+        Assert.Equal("RGBA(0.000, 1.000, 0.000, 1.000)", Host.Show("Image#bar4.color"));
+    }
 }
