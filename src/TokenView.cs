@@ -150,8 +150,8 @@ public class TokenView : MonoBehaviour
                 token.stepPosition = token.position;
                 token.isWide = false;
                 token.lbwCount = token.lbwCount + 1;
-                // An LBW sends the token home. Position 0 then matches none of the scoring
-                // positions below.
+                // An LBW sends the token home. Position 0 then matches none of the run
+                // positions below, and the token is out as on a wicket square.
                 token.position = 0;
             }
             
@@ -183,7 +183,7 @@ public class TokenView : MonoBehaviour
                 token.point = token.point + 1;
                 token.isWide = true;
             }
-            else if(token.isOut)
+            else if(isLbw || token.isOut || arrOfWicket.Contains(token.position))
             {
                 token.delayCount = token.position;
                 token.position = 0;

@@ -350,6 +350,7 @@ namespace Offline
 
             if (GameData.GameType.Contains("classic"))
             {
+                RobotSystem.ScoreClassic(token);
                 // Classic rules: a capture, a six or reaching home grants another roll; otherwise
                 // the turn passes unless only one active player is left.
                 if (ludoEntity.isWinner || hintData.killTokenId == -1 && token.position != 57 && ludoEntity.lastDiceNumber.Value != 6)
@@ -438,20 +439,33 @@ namespace Offline
             return UnityEngine.Random.Range(0f, 1f) > 0.4f ? tokensToPlay.MaxBy(x => x.hintData.position) : tokensToPlay.Random();
         }
 
+        /// <summary>
+        /// Over once one player is left who has not won, or against robots once anyone has won.
+        /// </summary>
+        protected internal bool IsGameOver()
+        {
+            var playing = _contexts.ludo.GetEntities(LudoMatcher.AllOf(LudoMatcher.Player).NoneOf(LudoMatcher.Winner)).Length;
+            return playing < 2 || GameData.Robot && playing < GameData.PlayerCount;
+        }
+
+        /// <summary>
+        /// Ranks the players who have not won by points, fewer wickets first on equal points, top
+        /// scorer first until the game is over; a tie for the top is a super over.
+        /// </summary>
         private void checkResultAsParOver()
         {
+            if (IsGameOver()) return;
             // find winner from remaining over 0 ball
-            var maxPoints = 0;
+            var maxPoints = -1;
             var totalPlayer = 0;
             var maxPointPlayerId = "0";
-            var minWicketPlayerId = "0";
             var tempPoint = 0;
             var tempWicket = 0;
             var preWicket = 0;
 
             for (var i = 0; i < 1; ++i)
             {
-                var ludoPlayers = _contexts.ludo.GetEntities(LudoMatcher.AllOf(LudoMatcher.Slot, LudoMatcher.Player));
+                var ludoPlayers = _contexts.ludo.GetEntities(LudoMatcher.AllOf(LudoMatcher.Slot, LudoMatcher.Player).NoneOf(LudoMatcher.Winner));
                 foreach (var ludoPlayer in ludoPlayers)
                 {
                     tempPoint = ludoPlayer.tokens.Value.Sum(x => x.point);
@@ -474,15 +488,9 @@ namespace Offline
                         {
                             isSuperOver = false;
                             maxPointPlayerId = ludoPlayer.playerId.Value;
-                        }
-                        else
-                        {
-                            isSuperOver = false;
-                            maxPointPlayerId = minWicketPlayerId;
+                            preWicket = tempWicket;
                         }
                     }
-                    minWicketPlayerId = ludoPlayer.playerId.Value;
-                    preWicket = tempWicket;
                     totalPlayer++;
                 }
             }
@@ -501,6 +509,7 @@ namespace Offline
                 winnerLudoPlayer.isWinner = true;
                 
                 Debug.Log("declareWinnerFromOver ==> ==> " + winnerLudoPlayer.playerName);
+                checkResultAsParOver();
             }
         }
     }

@@ -12,9 +12,13 @@ namespace Offline
     /// Plays robot turns: it rolls, picks a token, scores the landing square for the cricket
     /// variant, and passes or keeps the turn.
     /// </summary>
-    public class RobotSystem : ReactiveSystem<LudoEntity>
+    public class RobotSystem : ReactiveSystem<LudoEntity>, ITearDownSystem
     {
         Contexts _contexts;
+        /// <summary>
+        /// Set when the scene is left, so a turn still waiting does not play on.
+        /// </summary>
+        bool _left;
         /// <summary>
         /// Board squares that score in the cricket variant; a square found in more than one list
         /// scores for the first match in the chain below.
@@ -49,6 +53,11 @@ namespace Offline
 
         protected override bool Filter(LudoEntity entity) => true;
 
+        public void TearDown()
+        {
+            _left = true;
+        }
+
         protected override ICollector<LudoEntity> GetTrigger(IContext<LudoEntity> context)
         {
             // Fires when a turn flag or turn count changes, so an extra turn that bumps the count
@@ -61,10 +70,12 @@ namespace Offline
             // The two-second delays pace the bot; the turn is checked again after rolling because
             // the roll itself may end the turn.
             await Task.Delay(TimeSpan.FromSeconds(2));
+            if (_left || OfflineService.Singleton.IsGameOver()) return;
             OfflineService.Singleton.RollDice(playerEntity);
             if (playerEntity.isPlayerTurn)
             {
                 await Task.Delay(TimeSpan.FromSeconds(2));
+                if (_left || OfflineService.Singleton.IsGameOver()) return;
                 var tokenToMove = OfflineService.Singleton.ChooseBestTokenForRobot(playerEntity);
 
                 if (tokenToMove != null)
@@ -93,13 +104,7 @@ namespace Offline
                     bool isNoBalled = arrOfNoBall.Contains(newToken.position);
                     if (GameData.GameType.Contains("classic"))
                     {
-                        // Classic mode scores the square reached, plus 20 at the final square 57.
-                        newToken.point = newToken.position;
-                        if (newToken.position == 57)
-                        {
-                            newToken.point = newToken.point + 20;
-                        }
-
+                        ScoreClassic(newToken);
                     }
                     else
                     {
@@ -235,6 +240,18 @@ namespace Offline
             }
         }
 
+
+        /// <summary>
+        /// Classic mode scores the square reached, plus 20 at the final square 57.
+        /// </summary>
+        public static void ScoreClassic(Token token)
+        {
+            token.point = token.position;
+            if (token.position == 57)
+            {
+                token.point = token.point + 20;
+            }
+        }
 
         /// <summary>
         /// An LBW square dismisses only when the token's lbwPossiblity entry at lbwCount, wrapped

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -57,6 +58,8 @@ public class LudoOfflineTests
         Assert.True(Player("0").isPlayerTurn);
         Host.Run("click DiceView.RollDice", "wait 1");
         Assert.Equal(3, Player("0").tokens.Value[0].position);
+        // A person's move scores the square reached, as a robot's does.
+        Assert.Equal(3, Player("0").tokens.Value[0].point);
         Host.Run("wait 3");
         Assert.Equal(4, Player("1").lastDiceNumber.Value);
         Assert.True(Player("0").isPlayerTurn);
@@ -78,16 +81,20 @@ public class LudoOfflineTests
         Host.Run("click GameTypeSelectionDialog.SelectGameType cricket",
             "click GameVariation.onVariationButtionClick s6",
             "open UIPassAndPlay",
+            "click UIPassAndPlay.FourPlayerToggle true",
             "set TMP_InputField#player1 Asha",
             "set TMP_InputField#player2 Bala",
             "set TMP_InputField#player3 Chitra",
+            "set TMP_InputField#player4 Dev",
             "click UIPassAndPlay.OnPlayButtonClick",
             "wait 1");
         Assert.Equal("\"Asha\"", Host.Show("LudoPlayerViewHolder#p0.userName"));
         var players = Contexts.sharedInstance.ludo.GetEntities(LudoMatcher.Player);
-        var bala = players.Single(p => p.playerName.value == "Bala");
-        // Bala has scored far more runs when the overs run out; with three players one winner ends the game.
-        bala.tokens.Value[0].point = 200;
+        LudoEntity Named(string name) => players.Single(p => p.playerName.value == name);
+        // When the overs run out Bala has scored far more runs than Chitra, and Chitra than Dev: all but the last are ranked.
+        Named("Bala").tokens.Value[0].point = 600;
+        Named("Chitra").tokens.Value[0].point = 400;
+        Named("Dev").tokens.Value[0].point = 200;
         UnityEngine.Random.InitState(7);
         for (int i = 0; i < 300 && !players.Any(p => p.isWinner); i++)
         {
@@ -99,11 +106,13 @@ public class LudoOfflineTests
             if (hints.Count == 1) Host.Run("wait 0.6");
         }
         Assert.Equal("\"0\"", Host.Show("GameRemainOverTextBinder.gameOverBallText"));
-        Assert.Equal(new[] { bala }, players.Where(p => p.isWinner));
+        Assert.Equal(new[] { "Bala", "Chitra", "Dev" }, players.Where(p => p.isWinner).OrderBy(p => p.winRank.Value).Select(p => p.playerName.value));
         Host.Run("wait 2.5");
         Assert.Equal("active", Host.Show("UIResultDialog.passAndPlayPanel"));
         Assert.Equal("\"Bala\"", Host.Show("TextMeshProUGUI#player0"));
-        Assert.Equal("\"Asha\"", Host.Show("TextMeshProUGUI#player1"));
+        Assert.Equal("\"Chitra\"", Host.Show("TextMeshProUGUI#player1"));
+        Assert.Equal("\"Dev\"", Host.Show("TextMeshProUGUI#player2"));
+        Assert.Equal("\"Asha\"", Host.Show("TextMeshProUGUI#player3"));
         Host.Run("click Ludo.InputManager.OnBackToLobbyClick", "wait 1");
         Assert.Equal("Dashboard", Host.Scene);
     }
@@ -136,5 +145,43 @@ public class LudoOfflineTests
         token = Player("1").tokens.Value.Single(t => t.id == 0);
         Assert.Equal(0, token.position);
         Assert.Equal(wickets + 1, token.wicket);
+
+        // A person's token that lands there is out the same way.
+        Player("0").tokens.Value[0].position = 4;
+        NextRolls(3);
+        Host.Run("click DiceView.RollDice", "wait 1.5");
+        Assert.Equal(0, Player("0").tokens.Value[0].position);
+        Assert.Equal(1, Player("0").tokens.Value[0].wicket);
+    }
+
+    [Fact]
+    public void RobotTurnStopsWhenTheGameIsLeftOrOver()
+    {
+        var exceptions = new List<string>();
+        UnityEngine.Application.LogCallback seen = (text, trace, type) => { if (type == UnityEngine.LogType.Exception) exceptions.Add(text); };
+        UnityEngine.Application.logMessageReceived += seen;
+        // A one leaves no token home, so the robot's turn begins; the table is changed, then left, during it.
+        StartVsRobots("classic");
+        NextRolls(1);
+        Host.Run("click DiceView.RollDice", "wait 1", "click Ludo.InputManager.OnChangeTable", "wait 3");
+        Assert.True(Player("0").isPlayerTurn);
+        Assert.False(Player("1").hasLastDiceNumber);
+        NextRolls(1);
+        Host.Run("click DiceView.RollDice", "wait 1", "click Ludo.InputManager.OnBackToLobbyClick", "wait 3");
+        Assert.Equal("Dashboard", Host.Scene);
+
+        // With four players the robots roll no more once the person has won.
+        Host.Run("click GameTypeSelectionDialog.SelectGameType classic",
+            "click GameVariation.showVsComputer",
+            "click UIPlayWithRobot.FourPlayerToggle true",
+            "click UIPlayWithRobot.OnPlayButtonClick",
+            "wait 1");
+        Player("0").tokens.Value.ForEach(t => t.position = t.id == 0 ? 56 : 57);
+        NextRolls(1);
+        Host.Run("click DiceView.RollDice", "wait 5");
+        UnityEngine.Application.logMessageReceived -= seen;
+        Assert.True(Player("0").isWinner);
+        Assert.DoesNotContain(Contexts.sharedInstance.ludo.GetEntities(LudoMatcher.Robot), robot => robot.hasLastDiceNumber);
+        Assert.Empty(exceptions);
     }
 }

@@ -119,7 +119,13 @@ public class LudoOnlineTests
         Host.Run("click GameTypeSelectionDialog.SelectGameType cricket", "click GameVariation.showPlayWithFriends");
         Host.Run("click UIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
         Assert.Equal("\"100001\"", Host.Show("JoinOwnRoomDialog.txtCode"));
-        Host.Run("click JoinOwnRoomDialog.CreatedRoomShare", "click JoinOwnRoomDialog.JoinRoom", "wait 1");
+        string shared = null;
+        UnityEngine.Application.LogCallback seen = (text, trace, type) => shared = text.StartsWith("NativeShare") ? text : shared;
+        UnityEngine.Application.logMessageReceived += seen;
+        Host.Run("click JoinOwnRoomDialog.CreatedRoomShare");
+        UnityEngine.Application.logMessageReceived -= seen;
+        Assert.Matches("Let's play one-on-one Private Table, entry (₹[0-9]+|Free), in 🇮🇳Ludo. Room code 100001. Android", shared);
+        Host.Run("click JoinOwnRoomDialog.JoinRoom", "wait 1");
         Assert.Equal("Ludo", Host.Scene);
         Assert.Contains("\"private_code\":\"100001\"", LastRequest("req::join::private"));
 
