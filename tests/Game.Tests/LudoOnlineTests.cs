@@ -126,7 +126,7 @@ public class LudoOnlineTests
         UnityEngine.Application.logMessageReceived += seen;
         Host.Run("click JoinOwnRoomDialog.CreatedRoomShare");
         UnityEngine.Application.logMessageReceived -= seen;
-        Assert.Matches("Let's play one-on-one Private Table, entry (₹[0-9]+|Free), in 🇮🇳Ludo. Room code 100001. Android", shared);
+        Assert.Matches("Let's play together at 4 Players Private Table, entry (₹[0-9]+|Free), in 🇮🇳Ludo. Room code 100001. Android", shared);
         Host.Run("click JoinOwnRoomDialog.JoinRoom", "wait 1");
         Assert.Equal("Ludo", Host.Scene);
         Assert.Contains("\"private_code\":\"100001\"", LastRequest("req::join::private"));

@@ -86,7 +86,7 @@ public class RummyTests
         System.Console.SetOut(output);
         Host.Run("click JoinOwnRoomDialog.CreatedRoomShare");
         System.Console.SetOut(console);
-        Assert.Contains("table of ₹10 ", output.ToString());
+        Assert.Contains("entry ₹10,", output.ToString());
         Host.Run("click JoinOwnRoomDialog.JoinRoom", "wait 2");
         Assert.Equal("Rummy", Host.Scene);
         Assert.Contains(SfsServer.Server.Instance.ReceivedRequests, r => r.ToString() == "req::join::rummy::private - {\"private_code\":\"100001\"}");
