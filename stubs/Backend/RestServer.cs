@@ -348,23 +348,26 @@ namespace Backend
                     return answer.Value;
                 }
             }
-            if (path.Length == 0 || path.Split('/').Any(part => part.Length == 0 || part == "." || part == ".." || part.Contains('\\')))
-            {
-                return null;
-            }
-            var file = Path.Combine(Folder, path.Replace('/', Path.DirectorySeparatorChar) + ".json");
-            return File.Exists(file) ? File.ReadAllText(file) : null;
+            var file = FolderFile(path + ".json");
+            return file != null ? File.ReadAllText(file) : null;
         }
 
         // "<path>" that names a PNG file of the folder, such as "images/custom_ad.png", answers with its bytes.
         private byte[] FindImage(string path)
         {
-            if (!path.EndsWith(".png", StringComparison.Ordinal) || path.Split('/').Any(part => part.Length == 0 || part == "." || part == ".." || part.Contains('\\')))
+            var file = path.EndsWith(".png", StringComparison.Ordinal) ? FolderFile(path) : null;
+            return file != null ? File.ReadAllBytes(file) : null;
+        }
+
+        // The file of the folder that the path names, or null when there is none or the path leaves the folder.
+        private string FolderFile(string path)
+        {
+            if (path.Split('/').Any(part => part.Length == 0 || part == "." || part == ".." || part.Contains('\\')))
             {
                 return null;
             }
             var file = Path.Combine(Folder, path.Replace('/', Path.DirectorySeparatorChar));
-            return File.Exists(file) ? File.ReadAllBytes(file) : null;
+            return File.Exists(file) ? file : null;
         }
 
         // "{{name}}" in a response is replaced by the request's field of that name (JSON-escaped, empty if absent);
