@@ -13,6 +13,8 @@ public static class Host
         PlayerPrefs.DeleteAll();
         Firebase.Auth.FirebaseAuth.DefaultInstance.SignOut();
         Program.Start(AppContext.BaseDirectory);
+        // A new process starts with the network service online, whatever the last game left.
+        NetworkEntityService.Singleton.Initialize(Contexts.sharedInstance);
         Program.Run("frames 2");
     }
 

@@ -304,7 +304,11 @@ public class LobbyTests
     public void NotificationsAndOffers()
     {
         Lobby();
-        Host.Run("click NotificationScreen.onShow", "wait 0.5");
+        Host.Run("click NotificationScreen.onShow");
+        for (int i = 0; i < 25 && Find<NotificationScreen>().container.GetComponentsInChildren<MyNotificationRecords>().Length < 3; i++)
+        {
+            Host.Run("wait 0.2");
+        }
         Assert.Equal("active", Host.Show("NotificationScreen.Canvas"));
         Assert.Equal("inactive", Host.Show("NotificationScreen.NoDataObj"));
         var rows = Find<NotificationScreen>().container.GetComponentsInChildren<MyNotificationRecords>();

@@ -44,6 +44,7 @@ public class NetworkTests
         FirebaseAuth.DefaultInstance.SignOut();
         Host.Start();
         Host.LoginAsGuest();
+        GameData.PlayOnline(2, 10, "quick");
         Host.Run("scene Ludo", "wait 0.5");
         Assert.Contains(Server.ReceivedRequests, r => r.Command == "control.chips" && r.RoomName == "The Lobby");
 
@@ -61,6 +62,7 @@ public class NetworkTests
         FirebaseAuth.DefaultInstance.SignOut();
         Host.Start();
         Host.LoginAsGuest();
+        GameData.PlayOnline(2, 10, "quick");
         Host.Run("scene Ludo", "sfs joinerror @ 20 Room is full");
         Assert.Equal("\"Room Join Error: Room is full\"", Host.Show("Toast.messageText"));
         Assert.Equal("Ludo", Host.Scene);
@@ -81,7 +83,12 @@ public class NetworkTests
         Assert.Equal("RGBA(0.500, 0.500, 0.500, 1.000)", Host.Show("Image#bar2.color"));
         Assert.Equal("\"Very poor network!!\"", Host.Show("Toast.messageText"));
 
-        Host.Run("sfs lag 0", "scene Ludo", "wait 0.5");
+        GameData.PlayOnline(2, 10, "quick");
+        Host.Run("sfs lag 0", "scene Ludo");
+        for (int i = 0; i < 15 && Host.Show("Image#bar4.color") != "RGBA(0.000, 1.000, 0.000, 1.000)"; i++)
+        {
+            Host.Run("wait 0.2");
+        }
         Assert.Equal("RGBA(0.000, 1.000, 0.000, 1.000)", Host.Show("Image#bar4.color"));
     }
 }

@@ -34,12 +34,24 @@ public class TournamentTests
         return false;
     }
 
+    // Taps join on the listed tournament and runs until the backend has answered, and half a second more.
+    static void Join()
+    {
+        Host.Run("click TournamentItem.onJoinClick");
+        for (int i = 0; i < 25 && !Rest.Requests.Any(r => r.Path.EndsWith("tournament/join")); i++)
+        {
+            Host.Run("wait 0.2");
+        }
+        Host.Run("wait 0.5");
+    }
+
     // Logs in, joins the listed tournament and lets the server put the user into its lobby room.
     static void Lobby()
     {
         Host.Start();
         Host.LoginAsGuest();
-        Host.Run("click TournamentItem.onJoinClick", "wait 0.5", "sfs join @ Tournament 300001", "wait 0.3");
+        Join();
+        Host.Run("sfs join @ Tournament 300001", "wait 0.3");
     }
 
     [Fact]
@@ -48,7 +60,7 @@ public class TournamentTests
         Host.Start();
         Host.LoginAsGuest();
         Assert.Equal("\"0/4\"", Host.Show("TournamentItem.textPlayer"));
-        Host.Run("click TournamentItem.onJoinClick", "wait 0.5");
+        Join();
         Assert.Equal("Tournament", Host.Scene);
         Assert.Contains(Rest.Requests, r => r.ToString().StartsWith("POST /tournament/join token= code=300001"));
         Assert.StartsWith("\"Tournament Start Time", Host.Show("TournamentTimeHandler.textStartTime"));
@@ -60,7 +72,7 @@ public class TournamentTests
         Host.Start();
         Host.LoginAsGuest();
         Host.Run("rest tournament/join {\"status\":0,\"message\":\"Tournament is full\"}");
-        Host.Run("click TournamentItem.onJoinClick", "wait 0.5");
+        Join();
         Assert.Equal("Dashboard", Host.Scene);
         Assert.Equal("\"Tournament is full\"", Host.Show("AlertDialog.messageText"));
         Assert.Equal("False", Host.Show("TournamentItem.isIamInTournament"));
