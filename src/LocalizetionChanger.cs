@@ -42,11 +42,6 @@ using System.Collections.Generic;
 
         public void onSubmit()
         {
-            // A stored 0 or a missing key is turned into 1, which also changes a real choice of
-            // the first locale into the second one.
-            if (PlayerPrefs.GetInt("LocalizeIndex",0)==0)
-            {
-                PlayerPrefs.SetInt("LocalizeIndex",1);
-            }
+            PlayerPrefs.SetInt("LocalizeIndex",dropdown.value);
         }
     }

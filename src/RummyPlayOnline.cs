@@ -17,15 +17,8 @@ public class RummyPlayOnline : MonoBehaviour
             return;
         }
 
-        var points = float.Parse(dropDownofPoints.options[dropDownofPoints.value].text, CultureInfo.InvariantCulture);
-        if (ProfileData.TotalWalletAmount < points)
-        {
-            AlertDialog.Instance.Show("Alert", "Min Amount Required to Play is ₹" + points.ToString(), () => { });
-            return;
-        }
-
         Loading.Instance.Show("Loading..");
-        GameData.PlayRummyOnline(points);
+        GameData.PlayRummyOnline(float.Parse(dropDownofPoints.options[dropDownofPoints.value].text, CultureInfo.InvariantCulture));
         OrientationManager.LoadRummy();
     }
 

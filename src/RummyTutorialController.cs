@@ -2,6 +2,7 @@ using System.Linq;
 using DG.Tweening;
 using Rummy;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -82,6 +83,11 @@ public class RummyTutorialController : MonoBehaviour
             _step = step + 1;
             view.transform.DOMove(sorter.CardPositionToTake(), 0.3f).OnComplete(() => ShowStep(step + 1));
         });
+    }
+
+    public void OnBackToLobbyClick()
+    {
+        SceneManager.LoadScene("Dashboard");
     }
 
     private string Label(System.Collections.Generic.List<Card> group)

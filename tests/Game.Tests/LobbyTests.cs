@@ -381,6 +381,7 @@ public class LobbyTests
         Open("Preference");
         Assert.Equal("\"919800000000\"", Host.Show("ContectUsNumberBinder.Text"));
         Assert.Equal("\"support@game.example\"", Host.Show("EmailTextBinder.Text"));
+        Assert.Equal("\"18001200000\"", Host.Show("TollFreeTextBinder.Text"));
         Host.Run("click Preference.OnRateUsButtonClick", "click Preference.OnSupportButtonClick", "click OpenBrowserConstant.OnButtonClick",
             "tap OpenBrowser#whatsAppSupport", "tap OpenBrowser#tollFree", "tap OpenBrowser#rummyGuide");
         Assert.Equal(new[] { "https://play.example/store/apps/details?id=game.ludo", "mailto:support@game.example", "https://game.example/terms",

@@ -174,18 +174,19 @@ public class LoginTests
         Assert.Equal("Ludo", Host.Scene);
     }
 
-    [Fact]
-    public void FirstStartAsksForTheLanguageAndKeepsTheChoice()
+    [Theory]
+    [InlineData(2, "Hindi (India) (hi-IN)")]
+    [InlineData(0, "English (en)")]
+    public void FirstStartAsksForTheLanguageAndKeepsTheChoice(int choice, string locale)
     {
         Start();
         Assert.Equal("active", Host.Show("InitalLocalizetionChanger.canvas"));
-        Host.Run("set LocalizetionChanger.dropdown 2");
-        Assert.Equal(2, PlayerPrefs.GetInt("LocalizeIndex"));
-        Assert.Equal("कृपया नियम और शर्तें स्वीकार करें", LocalizeFontManager.Instance.GetStringFor("Please Select T&C"));
+        Host.Run("set LocalizetionChanger.dropdown " + choice, "click LocalizetionChanger.onSubmit");
+        Assert.Equal(choice, PlayerPrefs.GetInt("LocalizeIndex"));
 
         Host.Run("scene Login");
         Assert.Equal("inactive", Host.Show("InitalLocalizetionChanger.canvas"));
-        Assert.Equal("Hindi (India) (hi-IN)", Host.Show("LocalizeFontManager.currentLocal"));
+        Assert.Equal(locale, Host.Show("LocalizeFontManager.currentLocal"));
     }
 
     [Fact]

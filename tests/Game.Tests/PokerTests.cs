@@ -202,8 +202,7 @@ public class PokerTests
         Assert.Equal("\"20\"", Host.Show("TableAmountDialog.txtAmount"));
         Host.Run("click TableAmountDialog.OnConfirmClick", "wait 0.3");
         Assert.Contains("control.join_room Poker_5_10 {\"amount\":20.0,\"slot\":0", Requests);
-        ProfileData.TotalWalletAmount = 10;
-        Host.Run("click SlotsManager.OnSlotClick SlotView", "wait 0.2");
+        Host.Run("sfs push @ sync_profile " + Profile.Replace("WALLET", "10"), "wait 0.3", "click SlotsManager.OnSlotClick SlotView", "wait 0.2");
         Assert.Equal("inactive", Host.Show("TableAmountDialog.panel"));
         Assert.Equal("\"Not enough amount\"", Host.Show("AlertDialog.messageText"));
     }

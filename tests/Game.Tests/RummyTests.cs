@@ -18,20 +18,30 @@ public class RummyTests
 
     static string LastRequest => SfsServer.Server.Instance.ReceivedRequests.Last().ToString();
 
-    // Logged in with ₹5, at a public table picked in the Rummy section that the operator deals: joker HEARTS 5, my turn, the hand above.
+    static void PlayNow(int option)
+    {
+        Host.Run("set RummyPlayOnline.dropDownofPoints " + option, "click RummyPlayOnline.PlayNowClick");
+        for (int i = 0; i < 25 && Host.Scene != "Rummy"; i++)
+        {
+            Host.Run("wait 0.2");
+        }
+        Host.Run("wait 0.5");
+    }
+
+    // Logged in with ₹5: the server refuses the ₹10 table; at a ₹5 table that the operator deals: joker HEARTS 5, my turn, the hand above.
     [Fact]
     public void PublicTableShowsTheDealtHandInLabelledGroupsAndSendsTheMoves()
     {
         Start();
         Host.LoginAsGuest();
-        Host.Run(Profile(5), "wait 0.5", "set RummyPlayOnline.dropDownofPoints 2", "click RummyPlayOnline.PlayNowClick");
-        Assert.Equal("\"Min Amount Required to Play is ₹10\"", Host.Show("AlertDialog.messageText"));
-        Host.Run("set RummyPlayOnline.dropDownofPoints 1", "click RummyPlayOnline.PlayNowClick");
-        for (int i = 0; i < 25 && Host.Scene != "Rummy"; i++)
-        {
-            Host.Run("wait 0.2");
-        }
-        Host.Run("wait 0.5", "sfs join @ rummy R1",
+        Host.Run(Profile(5), "wait 0.5");
+        PlayNow(2);
+        Assert.Contains(SfsServer.Server.Instance.ReceivedRequests, r => r.ToString() == "req::join::rummy - {\"points\":10.0}");
+        Host.Run("sfs push @ error {\"message\":\"Not enough balance\"}", "wait 0.3");
+        Assert.Equal("\"Not enough balance\"", Host.Show("Toast.messageText"));
+        Host.Run("scene Dashboard", "wait 0.5");
+        PlayNow(1);
+        Host.Run("sfs join @ rummy R1",
             "sfs roomvars R1 {\"gameState\":\"Running\",\"jokerCard\":\"HEARTS CARD_5\",\"discardPile\":\"CLUBS KING\"}",
             "sfs uservars @ {\"slot\":0,\"isActive\":true,\"turn\":true,\"dropAmount\":20,\"cards\":\"" + Hand + "\"}",
             "wait 0.5");
@@ -79,7 +89,9 @@ public class RummyTests
         Host.Run(Profile(0), "wait 0.5", "click RummyUIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
         Assert.Equal("\"Not enough amount in both wallet to create the game.\"", Host.Show("Toast.messageText"));
 
-        Host.Run(Profile(15), "wait 0.5", "click RummyUIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
+        Host.Run(Profile(15), "wait 0.5", "set Dropdown#rummyPlayers 2", "click RummyUIPlayWithFriends.OnPlayerSelect Dropdown#rummyPlayers",
+            "click RummyUIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
+        Assert.Contains(Program.RestBackend.Requests, r => r.ToString().Contains("POST /game/create_table") && r.ToString().Contains("no_of_players=4"));
         Assert.Equal("\"100001\"", Host.Show("JoinOwnRoomDialog.txtCode"));
         var output = new System.IO.StringWriter();
         var console = System.Console.Out;
@@ -103,7 +115,7 @@ public class RummyTests
     const string Green = "RGBA(0.000, 1.000, 0.000, 1.000)", Grey = "RGBA(0.500, 0.500, 0.500, 1.000)";
 
     [Fact]
-    public void TutorialFromTheDashboardIsWalkedByTappingTheHighlightedCards()
+    public void TutorialFromTheDashboardIsWalkedByTappingTheHighlightedCardsAndLeftByBack()
     {
         Start();
         Host.LoginAsGuest();
@@ -122,6 +134,8 @@ public class RummyTests
         Host.Run("tap TutorialCardView \"CLUBS CARD_7\"", "wait 0.5");
         Assert.Equal("[\"Pure Seq\", \"Sequence\", \"Set\", \"Sequence\"]", Host.Show("TutorialCardSorter.cardGroupViewLst.textDescription"));
         Assert.Empty(TutorialCards("Outline.effectColor", Green));
+        Host.Run("tap Button#back", "wait 0.5");
+        Assert.Equal("Dashboard", Host.Scene);
     }
 
     static Card C(string text) => new Card { joker = text == "Joker", cardSuit = text == "Joker" ? 0 : System.Enum.Parse<CardSuitEnum>(text.Split(' ')[0]), cardRank = text == "Joker" ? 0 : System.Enum.Parse<CardRankEnum>(text.Split(' ')[1]) };
