@@ -65,6 +65,7 @@ public class GameHistoryDialog : MonoBehaviour
                     int index = 0;
                     for (; index < maxValue; index++)
                     {
+                        RecordsElement[index].Parent.SetActive(true);
                         SetGameData(RecordsElement[index], dataitem[index]);
                     }
                     // Only runs when there are more records than rows; each new row is appended so
@@ -109,14 +110,12 @@ public class GameHistoryDialog : MonoBehaviour
         grecords.txtgamecode.text = data.room;
         grecords.txtmatchamount.text = "₹" + data.fees;
 
-        // pl is parsed as an int here, so a decimal value such as "12.5" throws instead of being
-        // shown.
-        if (int.Parse(data.pl) > 0)
+        if (float.Parse(data.pl) > 0)
         {
             grecords.txtwinlossamount.text = "₹" + data.pl;
             grecords.txtwinlossamount.color = Color.green;
         }
-        else if (int.Parse(data.pl) == 0)
+        else if (float.Parse(data.pl) == 0)
         {
             grecords.txtwinlossamount.text = "₹" + data.pl;
             grecords.txtwinlossamount.color = Color.white;

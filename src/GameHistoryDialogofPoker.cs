@@ -59,6 +59,7 @@ public class GameHistoryDialogofPoker : MonoBehaviour
                     int index = 0;
                     for (; index < maxValue; index++)
                     {
+                        RecordsElement[index].Parent.SetActive(true);
                         SetGameData(RecordsElement[index], dataitem[index]);
                     }
                     // Runs only when there are more records than rows; each new row is appended so

@@ -75,6 +75,7 @@ public class ReferralDialog : MonoBehaviour
                         int s = 0;
                         for (; s < count; s++)
                         {
+                            RefralElements[s].Parent.SetActive(true);
                             SetRefrealData(RefralElements[s], dataitem[s]);
                         }
 

@@ -246,6 +246,34 @@ public class LobbyTests
     }
 
     [Fact]
+    public void RowsHiddenByAShorterLoadShowAgain()
+    {
+        Lobby();
+        Open("GameHistoryDialogofRummy");
+        Host.Run("close GameHistoryDialogofRummy", "rest rummy/game_history {\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"RM-7101\",\"fees\":\"5\",\"pl\":\"1\",\"created_at\":\"0\"}]}");
+        Open("GameHistoryDialogofRummy");
+        Host.Run("close GameHistoryDialogofRummy", "rest rummy/game_history {\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"RM-7201\",\"fees\":\"5\",\"pl\":\"1\",\"created_at\":\"0\"},"
+            + "{\"room\":\"RM-7202\",\"fees\":\"5\",\"pl\":\"0\",\"created_at\":\"0\"},{\"room\":\"RM-7203\",\"fees\":\"5\",\"pl\":\"-5\",\"created_at\":\"0\"}]}");
+        Open("GameHistoryDialogofRummy");
+        Assert.Equal("[active, active, active]", Host.Show("GameHistoryDialogofRummy.RecordsElement.Parent"));
+        Open("ReferralDialog");
+        Host.Run("close ReferralDialog", "rest referral_records {\"status\":1,\"message\":\"\",\"data\":[]}");
+        Open("ReferralDialog");
+        Host.Run("close ReferralDialog", "rest referral_records {\"status\":1,\"message\":\"\",\"data\":[{\"name\":\"Kiran\"},{\"name\":\"Devi\"}]}");
+        Open("ReferralDialog");
+        Assert.Equal("[active, active]", Host.Show("ReferralDialog.RefralElements.Parent"));
+    }
+
+    [Fact]
+    public void LudoHistoryShowsADecimalResult()
+    {
+        Lobby();
+        Host.Run("rest game_history {\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"100009\",\"fees\":\"10\",\"pl\":\"42.5\",\"created_at\":\"0\"}]}");
+        Open("GameHistoryDialog");
+        Assert.Equal("[\"₹42.5\"]", Host.Show("GameHistoryDialog.RecordsElement.txtwinlossamount"));
+    }
+
+    [Fact]
     public void BothLeaderboards()
     {
         Lobby();
