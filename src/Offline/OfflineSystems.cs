@@ -184,6 +184,34 @@ namespace Offline
         }
 
         /// <summary>
+        /// Sends the token the move captures back to start with a wicket; in classic its points
+        /// follow the square it is on.
+        /// </summary>
+        protected internal void KillToken(Token newToken)
+        {
+            var hintData = newToken.hintData;
+            if (hintData.killTokenId != -1)
+            {// Kill: send the killed token of the other player back to start
+                var killPlayer = _contexts.ludo.GetEntityWithPlayerId(hintData.killPlayerId);
+                var killPlayerTokens = killPlayer.tokens.Value;
+                var killPlayerToken = killPlayerTokens.Find(x => x.id == hintData.killTokenId);
+                var newKillToken = (Token)killPlayerToken.Clone();
+                newKillToken.delayCount = newToken.position - newToken.prevPosition;
+                // A person's capture is already home here, moved by the view, which kept its square.
+                if (newKillToken.position != 0) newKillToken.prevPosition = newKillToken.position;
+                newKillToken.position = 0;
+                newKillToken.move = true;
+                newKillToken.wicket++;
+                if (GameData.GameType.Contains("classic")) RobotSystem.ScoreClassic(newKillToken);
+                // The replacement goes into the same list before ReplaceTokens, so the
+                // change is published to listeners.
+                killPlayerTokens.Remove(killPlayerToken);
+                killPlayerTokens.Add(newKillToken);
+                killPlayer.ReplaceTokens(killPlayerTokens);
+            }
+        }
+
+        /// <summary>
         /// Hands the turn to the next slot clockwise that has a non-winner player, wrapping modulo
         /// 4 and trying at most four slots.
         /// </summary>
@@ -263,6 +291,7 @@ namespace Offline
 
             turnPlayerId = ludoEntity.playerId.Value;
             ludoEntity.isEnableRoll = false;
+            if (IsGameOver()) return;
 
             // The dice value is drawn from the filtered moves rather than uniformly from 1 to 6.
             var diceNumber = Singleton.GetAvailableMoves(ludoEntity.playerId.Value).Random();
@@ -278,6 +307,7 @@ namespace Offline
             tokens.ForEach(token =>
             {
                 var newPosition = Singleton.GetNewTokenPosition(token, diceNumber);
+                token.isWide = false;
 
                 if(GameTypeSelectionDialog.Instance.gameType == "classic") {
                     token.hint = newPosition != -1;
@@ -333,6 +363,7 @@ namespace Offline
             bool isWide = token.isWide;
             // Read before the move, so it reflects the starting position.
             bool isNoBall = arrOfNoBall.Contains(token.position);
+            KillToken(token);
 
             // Ranks the player once all four tokens are home.
             if (tokens.All(x => x.position == 57))

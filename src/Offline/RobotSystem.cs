@@ -170,23 +170,7 @@ namespace Offline
                         Debug.Log("BOT Point ===> " + point.ToString() + " :: " + newToken.prevPosition.ToString() + " :: " + newToken.position.ToString() + " || " + newToken.wicket.ToString());
                     }
                     var hintData = newToken.hintData;
-                    if (hintData.killTokenId != -1)
-                    {// Kill: send the killed token of the other player back to start
-                        var killPlayer = _contexts.ludo.GetEntityWithPlayerId(hintData.killPlayerId);
-                        var killPlayerTokens = killPlayer.tokens.Value;
-                        var killPlayerToken = killPlayerTokens.Find(x => x.id == hintData.killTokenId);
-                        var newKillToken = (Token)killPlayerToken.Clone();
-                        newKillToken.delayCount = newToken.position - newToken.prevPosition;
-                        newKillToken.prevPosition = newKillToken.position;
-                        newKillToken.position = 0;
-                        newKillToken.move = true;
-                        newKillToken.wicket++;
-                        // The replacement goes into the same list before ReplaceTokens, so the
-                        // change is published to listeners.
-                        killPlayerTokens.Remove(killPlayerToken);
-                        killPlayerTokens.Add(newKillToken);
-                        killPlayer.ReplaceTokens(killPlayerTokens);
-                    }
+                    OfflineService.Singleton.KillToken(newToken);
 
                     if (GameData.GameType.Contains("classic"))
                     {

@@ -96,10 +96,12 @@ public class LudoOfflineTests
         Named("Chitra").tokens.Value[0].point = 400;
         Named("Dev").tokens.Value[0].point = 200;
         UnityEngine.Random.InitState(7);
+        var rolls = 0;
         for (int i = 0; i < 300 && !players.Any(p => p.isWinner); i++)
         {
             var turn = players.First(p => p.isPlayerTurn);
             var view = (4 - turn.slot.value) % 4;
+            rolls = players.Sum(p => p.previousDiceNumbers.Value.Count);
             Host.Run("click DiceView#d" + view + ".RollDice", "frames 2");
             var hints = turn.tokens.Value.Where(t => t.hint).ToList();
             if (hints.Count > 1) Host.Run("tap TokenView#t" + view + "_" + hints[0].id, "frames 2");
@@ -108,6 +110,8 @@ public class LudoOfflineTests
         Assert.Equal("\"0\"", Host.Show("GameRemainOverTextBinder.gameOverBallText"));
         Assert.Equal(new[] { "Bala", "Chitra", "Dev" }, players.Where(p => p.isWinner).OrderBy(p => p.winRank.Value).Select(p => p.playerName.value));
         Host.Run("wait 2.5");
+        // The roll that reached the over limit ranked the players and gave no dice, so nothing moved after the result.
+        Assert.Equal(rolls, players.Sum(p => p.previousDiceNumbers.Value.Count));
         Assert.Equal("active", Host.Show("UIResultDialog.passAndPlayPanel"));
         Assert.Equal("\"Bala\"", Host.Show("TextMeshProUGUI#player0"));
         Assert.Equal("\"Chitra\"", Host.Show("TextMeshProUGUI#player1"));
@@ -122,11 +126,13 @@ public class LudoOfflineTests
     {
         StartVsRobots("classic");
         Player("0").tokens.Value[0].position = 10;
-        Player("1").tokens.Value[0].position = 39;
+        Player("1").tokens.Value[0].position = Player("1").tokens.Value[0].point = 39;
         NextRolls(3);
         Host.Run("click DiceView.RollDice", "wait 1.5");
         Assert.Equal(13, Player("0").tokens.Value[0].position);
-        Assert.Equal(0, Player("1").tokens.Value[0].position);
+        // The captured token is home with a wicket, and its classic points follow it there.
+        var captured = Player("1").tokens.Value.Single(t => t.id == 0);
+        Assert.Equal((0, 1, 0), (captured.position, captured.wicket, captured.point));
         Assert.True(Player("0").isPlayerTurn);
 
         StartVsRobots("cricket");
@@ -152,6 +158,26 @@ public class LudoOfflineTests
         Host.Run("click DiceView.RollDice", "wait 1.5");
         Assert.Equal(0, Player("0").tokens.Value[0].position);
         Assert.Equal(1, Player("0").tokens.Value[0].wicket);
+    }
+
+    [Fact]
+    public void CricketCaptureIsAWicketAndAWideRollsAgainOnce()
+    {
+        StartVsRobots("cricket");
+        Player("0").tokens.Value[0].position = 1;
+        Player("1").tokens.Value.Single(t => t.id == 1).position = 31;
+        NextRolls(4);
+        Host.Run("click DiceView.RollDice", "wait 1.5");
+        var captured = Player("1").tokens.Value.Single(t => t.id == 1);
+        Assert.Equal((0, 1), (captured.position, captured.wicket));
+        Assert.True(Player("0").isPlayerTurn);
+
+        // From 22 a four lands on the wide square 26 and rolls again; a one after it to 27 is a plain move and passes the turn.
+        Player("0").tokens.Value[0].position = 22;
+        NextRolls(4, 1);
+        Host.Run("click DiceView.RollDice", "wait 1.5", "click DiceView.RollDice", "wait 1.5");
+        Assert.Equal(27, Player("0").tokens.Value[0].position);
+        Assert.False(Player("0").isPlayerTurn);
     }
 
     [Fact]
