@@ -254,6 +254,7 @@ namespace Offline
 
         protected internal void RollDice(LudoEntity ludoEntity)
         {
+            if (IsGameOver()) return;
             Debug.Log("Roll Dice : Over & ball ==> " + over.ToString() + "." + ball.ToString());
 
             _contexts.ludo.roomEntity.ReplaceLudoRemaingOver(remaingOver.ToString());

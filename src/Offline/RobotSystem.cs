@@ -70,7 +70,7 @@ namespace Offline
             // The two-second delays pace the bot; the turn is checked again after rolling because
             // the roll itself may end the turn.
             await Task.Delay(TimeSpan.FromSeconds(2));
-            if (_left || OfflineService.Singleton.IsGameOver()) return;
+            if (_left) return;
             OfflineService.Singleton.RollDice(playerEntity);
             if (playerEntity.isPlayerTurn)
             {
