@@ -293,6 +293,13 @@ namespace Offline
             turnPlayerId = ludoEntity.playerId.Value;
             ludoEntity.isEnableRoll = false;
             if (IsGameOver()) return;
+            // A player ranked by this roll, or before it, has no turn left.
+            if (ludoEntity.isWinner)
+            {
+                ludoEntity.isPlayerTurn = false;
+                Singleton.NextPlayer(ludoEntity.slot.value);
+                return;
+            }
 
             // The dice value is drawn from the filtered moves rather than uniformly from 1 to 6.
             var diceNumber = Singleton.GetAvailableMoves(ludoEntity.playerId.Value).Random();

@@ -73,8 +73,7 @@ public class LudoOfflineTests
         Assert.Equal("Dashboard", Host.Scene);
     }
 
-    [Fact]
-    public void PassAndPlayCricketEndsAtTheOverLimitWithRanking()
+    static LudoEntity[] StartPassAndPlayCricket()
     {
         Host.Start();
         Host.LoginAsGuest();
@@ -88,8 +87,26 @@ public class LudoOfflineTests
             "set TMP_InputField#player4 Dev",
             "click UIPassAndPlay.OnPlayButtonClick",
             "wait 1");
+        return Contexts.sharedInstance.ludo.GetEntities(LudoMatcher.Player);
+    }
+
+    // Rolls the dice of the player who holds the turn and moves the first token that may move; gives that player.
+    static LudoEntity PlayTurn(LudoEntity[] players)
+    {
+        var turn = players.First(p => p.isPlayerTurn);
+        var view = (4 - turn.slot.value) % 4;
+        Host.Run("click DiceView#d" + view + ".RollDice", "frames 2");
+        var hints = turn.tokens.Value.Where(t => t.hint).ToList();
+        if (hints.Count > 1) Host.Run("tap TokenView#t" + view + "_" + hints[0].id, "frames 2");
+        if (hints.Count == 1) Host.Run("wait 0.6");
+        return turn;
+    }
+
+    [Fact]
+    public void PassAndPlayCricketEndsAtTheOverLimitWithRanking()
+    {
+        var players = StartPassAndPlayCricket();
         Assert.Equal("\"Asha\"", Host.Show("LudoPlayerViewHolder#p0.userName"));
-        var players = Contexts.sharedInstance.ludo.GetEntities(LudoMatcher.Player);
         LudoEntity Named(string name) => players.Single(p => p.playerName.value == name);
         // When the overs run out Bala has scored far more runs than Chitra, and Chitra than Dev: all but the last are ranked.
         Named("Bala").tokens.Value[0].point = 600;
@@ -99,13 +116,8 @@ public class LudoOfflineTests
         var rolls = 0;
         for (int i = 0; i < 300 && !players.Any(p => p.isWinner); i++)
         {
-            var turn = players.First(p => p.isPlayerTurn);
-            var view = (4 - turn.slot.value) % 4;
             rolls = players.Sum(p => p.previousDiceNumbers.Value.Count);
-            Host.Run("click DiceView#d" + view + ".RollDice", "frames 2");
-            var hints = turn.tokens.Value.Where(t => t.hint).ToList();
-            if (hints.Count > 1) Host.Run("tap TokenView#t" + view + "_" + hints[0].id, "frames 2");
-            if (hints.Count == 1) Host.Run("wait 0.6");
+            PlayTurn(players);
         }
         Assert.Equal("\"0\"", Host.Show("GameRemainOverTextBinder.gameOverBallText"));
         Assert.Equal(new[] { "Bala", "Chitra", "Dev" }, players.Where(p => p.isWinner).OrderBy(p => p.winRank.Value).Select(p => p.playerName.value));
@@ -119,6 +131,33 @@ public class LudoOfflineTests
         Assert.Equal("\"Asha\"", Host.Show("TextMeshProUGUI#player3"));
         Host.Run("click Ludo.InputManager.OnBackToLobbyClick", "wait 1");
         Assert.Equal("Dashboard", Host.Scene);
+    }
+
+    [Fact]
+    public void PassAndPlayRollerRankedByTheOverLimitGetsNoDice()
+    {
+        var players = StartPassAndPlayCricket();
+        var room = Contexts.sharedInstance.ludo.roomEntity;
+        UnityEngine.Random.InitState(7);
+        LudoEntity roller = null;
+        for (int i = 0; i < 300 && (roller == null || room.ludoOverBall.value != "5.6" || roller.isPlayerTurn); i++) roller = PlayTurn(players);
+        // The next roll reaches the limit: its roller leads and is ranked, and the two behind him tie, so a super over begins.
+        var next = players.Single(p => p.isPlayerTurn);
+        var tied = players.Where(p => p != next).Take(2).ToList();
+        foreach (var player in players)
+        {
+            player.tokens.Value.ForEach(t => (t.point, t.wicket) = (0, 0));
+            player.tokens.Value[0].point = player == next ? 600 : tied.Contains(player) ? 400 : 0;
+        }
+        var rolls = next.previousDiceNumbers.Value.Count;
+        PlayTurn(players);
+        Host.Run("wait 1");
+        Assert.Equal(1, next.winRank.Value);
+        Assert.Equal("0.0", room.ludoOverBall.value);
+        Assert.Equal(rolls, next.previousDiceNumbers.Value.Count);
+        Assert.Equal(600, next.tokens.Value.Sum(t => t.point));
+        Assert.False(next.isPlayerTurn);
+        Assert.Single(players, p => p.isPlayerTurn);
     }
 
     [Fact]
