@@ -72,6 +72,7 @@ namespace Offline
             remaingOver = totalOver;
             over = 0;
             ball = 0;
+            turnPlayerId = null;
             
             Debug.Log("Initialize : Over & ball ==> " + over.ToString() + "." + ball.ToString());
         }

@@ -351,7 +351,11 @@ public class LobbyTests
         Assert.Equal("\"Payment not completed.\"", Host.Show("Toast.messageText"));
         Assert.Contains("GET /offer/offer_history", RestLog);
         Assert.Equal("\"3\"", Host.Show("NotificationTextBinder._notificationCountText"));
-        Host.Run("rest offer/offer_history {\"status\":0,\"message\":\"\"}", "click NotificationScreen.onShow", "wait 0.5");
+        Host.Run("rest offer/offer_history {\"status\":0,\"message\":\"\"}", "click NotificationScreen.onShow");
+        for (int i = 0; i < 25 && Host.Show("NotificationScreen.NoDataObj") != "active"; i++)
+        {
+            Host.Run("wait 0.2");
+        }
         Assert.Equal("active", Host.Show("NotificationScreen.NoDataObj"));
     }
 

@@ -232,7 +232,10 @@ public class LudoOfflineTests
         Assert.True(Player("0").isPlayerTurn);
         Assert.False(Player("1").hasLastDiceNumber);
         NextRolls(1);
-        Host.Run("click DiceView.RollDice", "wait 1", "click Ludo.InputManager.OnBackToLobbyClick", "wait 3");
+        // The new table counts its first ball, though the person rolled last on the table before.
+        Host.Run("click DiceView.RollDice", "frames 2");
+        Assert.Equal("0.1", Contexts.sharedInstance.ludo.roomEntity.ludoOverBall.value);
+        Host.Run("wait 1", "click Ludo.InputManager.OnBackToLobbyClick", "wait 3");
         Assert.Equal("Dashboard", Host.Scene);
 
         // With four players the robots roll no more once the person has won.
