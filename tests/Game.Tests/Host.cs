@@ -26,6 +26,15 @@ public static class Host
         }
     }
 
+    // Runs the clock until the condition holds, for at most five seconds.
+    public static void WaitFor(Func<bool> condition)
+    {
+        for (int i = 0; i < 25 && !condition(); i++)
+        {
+            Run("wait 0.2");
+        }
+    }
+
     public static string Show(string path)
     {
         return Program.Show(path);

@@ -352,10 +352,7 @@ public class LobbyTests
         Assert.Contains("GET /offer/offer_history", RestLog);
         Assert.Equal("\"3\"", Host.Show("NotificationTextBinder._notificationCountText"));
         Host.Run("rest offer/offer_history {\"status\":0,\"message\":\"\"}", "click NotificationScreen.onShow");
-        for (int i = 0; i < 25 && Host.Show("NotificationScreen.NoDataObj") != "active"; i++)
-        {
-            Host.Run("wait 0.2");
-        }
+        Host.WaitFor(() => Host.Show("NotificationScreen.NoDataObj") == "active");
         Assert.Equal("active", Host.Show("NotificationScreen.NoDataObj"));
     }
 

@@ -20,16 +20,12 @@ public class LudoOnlineTests
         return call == null ? null : call.Params.ToJson();
     }
 
-    // Logs in as a guest, waiting for the login to reach the server however long it takes here, and enters the lobby.
+    // Logs in as a guest, enters the lobby and gets a wallet.
     static void Login()
     {
         Host.Start();
-        Host.Run("set LoginInputController.guestNameInputField Ravi", "click LoginInputController.OnLoginWithAnonymousClick");
-        for (int i = 0; i < 100 && SfsServer.Server.Instance.LastLoggedInUser == null; i++)
-        {
-            Host.Run("wait 0.1");
-        }
-        Host.Run("sfs join @ default \"The Lobby\"", "sfs push @ room_joined {\"rejoined\":false}", "wait 1", Profile);
+        Host.LoginAsGuest();
+        Host.Run(Profile);
     }
 
     // Logs in, picks the variant and opens a public table: the server seats the user and a bot (slots 0 and 2).

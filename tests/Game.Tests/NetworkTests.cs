@@ -45,7 +45,8 @@ public class NetworkTests
         Host.Start();
         Host.LoginAsGuest();
         GameData.PlayOnline(2, 10, "quick");
-        Host.Run("scene Ludo", "wait 0.5");
+        Host.Run("scene Ludo");
+        Host.WaitFor(() => Server.ReceivedRequests.Any(r => r.Command == "control.chips" && r.RoomName == "The Lobby"));
         Assert.Contains(Server.ReceivedRequests, r => r.Command == "control.chips" && r.RoomName == "The Lobby");
 
         Host.Run("sfs push @ reconnect_error {\"message\":\"Room closed\"}");
