@@ -58,10 +58,7 @@ public static class Host
         Run("wait 0.2",
             "sfs join @ default \"The Lobby\"",
             "sfs push @ room_joined {\"rejoined\":false}");
-        for (int i = 0; i < 25 && Scene != "Dashboard"; i++)
-        {
-            Run("wait 0.2");
-        }
+        WaitFor(() => Scene == "Dashboard");
         Run("wait 1");
     }
 }

@@ -333,10 +333,7 @@ public class LobbyTests
     {
         Lobby();
         Host.Run("click NotificationScreen.onShow");
-        for (int i = 0; i < 25 && Find<NotificationScreen>().container.GetComponentsInChildren<MyNotificationRecords>().Length < 3; i++)
-        {
-            Host.Run("wait 0.2");
-        }
+        Host.WaitFor(() => Find<NotificationScreen>().container.GetComponentsInChildren<MyNotificationRecords>().Length >= 3);
         Assert.Equal("active", Host.Show("NotificationScreen.Canvas"));
         Assert.Equal("inactive", Host.Show("NotificationScreen.NoDataObj"));
         var rows = Find<NotificationScreen>().container.GetComponentsInChildren<MyNotificationRecords>();

@@ -86,10 +86,7 @@ public class NetworkTests
 
         GameData.PlayOnline(2, 10, "quick");
         Host.Run("sfs lag 0", "scene Ludo");
-        for (int i = 0; i < 15 && Host.Show("Image#bar4.color") != "RGBA(0.000, 1.000, 0.000, 1.000)"; i++)
-        {
-            Host.Run("wait 0.2");
-        }
+        Host.WaitFor(() => Host.Show("Image#bar4.color") == "RGBA(0.000, 1.000, 0.000, 1.000)");
         Assert.Equal("RGBA(0.000, 1.000, 0.000, 1.000)", Host.Show("Image#bar4.color"));
     }
 }

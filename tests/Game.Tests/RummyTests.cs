@@ -21,10 +21,7 @@ public class RummyTests
     static void PlayNow(int option)
     {
         Host.Run("set RummyPlayOnline.dropDownofPoints " + option, "click RummyPlayOnline.PlayNowClick");
-        for (int i = 0; i < 25 && Host.Scene != "Rummy"; i++)
-        {
-            Host.Run("wait 0.2");
-        }
+        Host.WaitFor(() => Host.Scene == "Rummy");
         Host.Run("wait 0.5");
     }
 

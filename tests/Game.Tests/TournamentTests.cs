@@ -38,10 +38,7 @@ public class TournamentTests
     static void Join()
     {
         Host.Run("click TournamentItem.onJoinClick");
-        for (int i = 0; i < 25 && !Rest.Requests.Any(r => r.Path.EndsWith("tournament/join")); i++)
-        {
-            Host.Run("wait 0.2");
-        }
+        Host.WaitFor(() => Rest.Requests.Any(r => r.Path.EndsWith("tournament/join")));
         Host.Run("wait 0.5");
     }
 
