@@ -197,7 +197,7 @@ namespace Offline
                 var killPlayerTokens = killPlayer.tokens.Value;
                 var killPlayerToken = killPlayerTokens.Find(x => x.id == hintData.killTokenId);
                 var newKillToken = (Token)killPlayerToken.Clone();
-                newKillToken.delayCount = newToken.position - newToken.prevPosition;
+                newKillToken.delayCount = hintData.position - hintData.prevPosition;
                 // A person's capture is already home here, moved by the view, which kept its square.
                 if (newKillToken.position != 0) newKillToken.prevPosition = newKillToken.position;
                 newKillToken.position = 0;

@@ -7,12 +7,16 @@ using Xunit;
 // Starts the host program's scenes and servers afresh, and types its console commands.
 public static class Host
 {
+    static bool loggedIn;
+
     public static void Start()
     {
         Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-playerprefs.json"));
         PlayerPrefs.DeleteAll();
         Firebase.Auth.FirebaseAuth.DefaultInstance.SignOut();
         Program.Start(AppContext.BaseDirectory);
+        loggedIn = false;
+        SfsServer.Server.Instance.UserLoggedIn += user => loggedIn = true;
         // A new process starts with the network service online, whatever the last game left.
         NetworkEntityService.Singleton.Initialize(Contexts.sharedInstance);
         Program.Run("frames 2");
@@ -35,6 +39,23 @@ public static class Host
         }
     }
 
+    // The exceptions that the game logs while the body runs.
+    public static System.Collections.Generic.List<string> ExceptionsWhile(Action body)
+    {
+        var exceptions = new System.Collections.Generic.List<string>();
+        Application.LogCallback seen = (text, trace, type) => { if (type == LogType.Exception) exceptions.Add(text); };
+        Application.logMessageReceived += seen;
+        try
+        {
+            body();
+        }
+        finally
+        {
+            Application.logMessageReceived -= seen;
+        }
+        return exceptions;
+    }
+
     public static string Show(string path)
     {
         return Program.Show(path);
@@ -42,23 +63,32 @@ public static class Host
 
     public static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
-    // Logs in as a guest and lets the server put the user into the lobby: the Dashboard loads.
-    public static void LoginAsGuest(string name = "Ravi")
+    // Runs the clock until the server has logged the user in, for at most ten seconds.
+    public static void WaitForLogin()
     {
-        bool loggedIn = false;
-        Action<string> seen = user => loggedIn = true;
-        SfsServer.Server.Instance.UserLoggedIn += seen;
-        Run("set LoginInputController.guestNameInputField " + name,
-            "click LoginInputController.OnLoginWithAnonymousClick");
         for (int i = 0; i < 50 && !loggedIn; i++)
         {
             Run("wait 0.2");
         }
-        SfsServer.Server.Instance.UserLoggedIn -= seen;
+    }
+
+    // Once the user is logged in, lets the server put the user into the lobby: the Dashboard loads.
+    public static void EnterLobby()
+    {
+        WaitForLogin();
         Run("wait 0.2",
             "sfs join @ default \"The Lobby\"",
             "sfs push @ room_joined {\"rejoined\":false}");
         WaitFor(() => Scene == "Dashboard");
         Run("wait 1");
+    }
+
+    // Logs in as a guest and lets the server put the user into the lobby.
+    public static void LoginAsGuest(string name = "Ravi")
+    {
+        loggedIn = false;
+        Run("set LoginInputController.guestNameInputField " + name,
+            "click LoginInputController.OnLoginWithAnonymousClick");
+        EnterLobby();
     }
 }

@@ -25,10 +25,19 @@ public class LobbyTests
         Host.Run(PushProfile(mobile, 0, 0), "wait 0.3");
     }
 
-    // What a tap on a menu button does in the scene: shows the dialog's object.
-    static void Open(string type)
+    // What a tap on a menu button does in the scene: shows the dialog's object; then runs until the backend's answer is shown,
+    // or a second for a dialog that asks the backend nothing.
+    static void Open(string type, Func<bool> loaded = null)
     {
-        Host.Run("open " + type, "wait 1");
+        Host.Run("open " + type);
+        if (loaded == null)
+        {
+            Host.Run("wait 1");
+        }
+        else
+        {
+            Host.WaitFor(loaded);
+        }
     }
 
     static string SfsRequests()
@@ -83,6 +92,7 @@ public class LobbyTests
         // The dialog applies the saved settings again a second after it starts.
         Host.Run("wait 0.5", "set SettingDialogNew.notificationToggle true", "click SettingDialogNew.OnToggleNotification",
             "set SettingDialogNew.soundToggle false", "click SettingDialogNew.OnToggleSound", "wait 1.5");
+        Host.WaitFor(() => RestLog.Contains("POST /profile_update token= push_status=True"));
         Assert.Contains("POST /profile_update token= push_status=True", RestLog);
         Assert.Equal(0, PlayerPrefs.GetInt("_notification"));
         Assert.Equal(0f, AudioListener.volume);
@@ -136,7 +146,8 @@ public class LobbyTests
     {
         Lobby();
         NativeGallery.ImagePath = Picture();
-        Host.Run("click UpdateProfilePic.OnPicUpdateClick", "click SelectImageUI.onGalleryClick", "wait 1");
+        Host.Run("click UpdateProfilePic.OnPicUpdateClick", "click SelectImageUI.onGalleryClick");
+        Host.WaitFor(() => RestLog.Contains("POST /profile_update token= profile_pic=<file pic.png"));
         NativeGallery.ImagePath = null;
         Assert.Contains("POST /profile_update token= profile_pic=<file pic.png", RestLog);
         Assert.Contains("control.sync_profile_reload", SfsRequests());
@@ -158,7 +169,8 @@ public class LobbyTests
         Assert.Equal("active", Host.Show("SmsVerification.panel"));
         Host.Run("set SmsVerification.codeInput 000000", "click SmsVerification.OnCodeSubmit", "wait 0.5");
         Assert.Contains("invalid", Host.Show("Toast.messageText"));
-        Host.Run("set SmsVerification.codeInput " + code, "click SmsVerification.OnCodeSubmit", "wait 1");
+        Host.Run("set SmsVerification.codeInput " + code, "click SmsVerification.OnCodeSubmit");
+        Host.WaitFor(() => Host.Show("AlertDialog.messageText") == "\"Phone number updated\"");
         Assert.Contains("POST /number_update token= number=9123456789", RestLog);
         Assert.Equal("\"Phone number updated\"", Host.Show("AlertDialog.messageText"));
         Assert.Equal("inactive", Host.Show("PhoneNumberUpdateDialog.gameObject"));
@@ -177,7 +189,8 @@ public class LobbyTests
         Assert.Equal("inactive", Host.Show("SelectImageUI.popupUI"));
         Assert.DoesNotContain("kyc_document", RestLog);
         NativeGallery.ImagePath = Picture();
-        Host.Run("click AccountVerification.OnPanSelectClick", "click SelectImageUI.onGalleryClick", "wait 1");
+        Host.Run("click AccountVerification.OnPanSelectClick", "click SelectImageUI.onGalleryClick");
+        Host.WaitFor(() => Host.Show("AlertDialog.messageText") == "\"Document uploaded\"");
         NativeGallery.ImagePath = null;
         Assert.Contains("POST /kyc_document type=pan token= document=<file kyc.png", RestLog);
         Assert.Equal("\"Document uploaded\"", Host.Show("AlertDialog.messageText"));
@@ -201,7 +214,8 @@ public class LobbyTests
         Assert.Equal("active", Host.Show("BankTransferDialog.gameObject"));
         Host.Run("set BankTransferDialog.inpbankamount 80", "click BankTransferDialog.OnWithDrawClick", "wait 0.3");
         Assert.StartsWith("\"Your winning balance", Host.Show("AlertDialog.messageText"));
-        Host.Run("set BankTransferDialog.inpbankamount 60", "click BankTransferDialog.OnWithDrawClick", "wait 1");
+        Host.Run("set BankTransferDialog.inpbankamount 60", "click BankTransferDialog.OnWithDrawClick");
+        Host.WaitFor(() => Host.Show("AlertDialog.messageText") == "\"Withdrawal request placed successfully.\"");
         Assert.Contains("POST /withdrawal_request token= amount=60 payment_type=bank", RestLog);
         Assert.Equal("\"Withdrawal request placed successfully.\"", Host.Show("AlertDialog.messageText"));
     }
@@ -215,9 +229,9 @@ public class LobbyTests
     public void WithdrawalHistoryAndTransactions()
     {
         Lobby();
-        Open("WithdrawalHistoryDialog");
+        Open("WithdrawalHistoryDialog", () => Host.Show("WithdrawalRecords.textAmount") == "\"₹10\"");
         Assert.Equal("\"₹10\"", Host.Show("WithdrawalRecords.textAmount"));
-        Open("MyTransactionDialog");
+        Open("MyTransactionDialog", () => Find<MyTransactionDialog>().TransacationElements.Any(row => row.txtCreditDebit.text == "₹10"));
         var row = Find<MyTransactionDialog>().TransacationElements[0];
         Assert.Equal("₹10", row.txtCreditDebit.text);
         row.btnView.onClick.Invoke();
@@ -231,16 +245,16 @@ public class LobbyTests
     {
         Lobby();
         Host.Run("rest game/poker/history {\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"P7\",\"fees\":\"20\",\"pl\":\"-20\",\"created_at\":\"1767225600000\"}]}");
-        Open("GameHistoryDialog");
-        Open("GameHistoryDialogofPoker");
+        Open("GameHistoryDialog", () => Host.Show("GameHistoryDialog.RecordsElement.txtgamecode").StartsWith("[\"100001\""));
+        Open("GameHistoryDialogofPoker", () => Host.Show("GameHistoryDialogofPoker.RecordsElement.txtgamecode").StartsWith("[\"P7\""));
         Assert.Equal("100001", Find<GameHistoryDialog>().RecordsElement[0].txtgamecode.text);
         Assert.Equal("P7", Find<GameHistoryDialogofPoker>().RecordsElement[0].txtgamecode.text);
         // The last game the server sends is shown first; rows left over from a longer list are hidden.
-        Open("GameHistoryDialogofRummy");
+        Open("GameHistoryDialogofRummy", () => Host.Show("GameHistoryDialogofRummy.RecordsElement.txtgamecode") == "[\"100002\", \"100001\"]");
         var rummy = Find<GameHistoryDialogofRummy>().RecordsElement;
         Assert.Equal(new[] { "100002 ₹-20", "100001 ₹8" }, rummy.Select(r => r.txtgamecode.text + " " + r.txtwinlossamount.text));
         Host.Run("close GameHistoryDialogofRummy", "rest rummy/game_history {\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"R9\",\"fees\":\"5\",\"pl\":\"0\",\"created_at\":\"0\"}]}");
-        Open("GameHistoryDialogofRummy");
+        Open("GameHistoryDialogofRummy", () => rummy[0].txtgamecode.text == "R9");
         Assert.Equal("R9", rummy[0].txtgamecode.text);
         Assert.False(rummy[1].gameObject.activeSelf);
     }
@@ -249,18 +263,18 @@ public class LobbyTests
     public void RowsHiddenByAShorterLoadShowAgain()
     {
         Lobby();
-        Open("GameHistoryDialogofRummy");
+        Open("GameHistoryDialogofRummy", () => Host.Show("GameHistoryDialogofRummy.RecordsElement.txtgamecode") == "[\"100002\", \"100001\"]");
         Host.Run("close GameHistoryDialogofRummy", "rest rummy/game_history {\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"RM-7101\",\"fees\":\"5\",\"pl\":\"1\",\"created_at\":\"0\"}]}");
-        Open("GameHistoryDialogofRummy");
+        Open("GameHistoryDialogofRummy", () => Host.Show("GameHistoryDialogofRummy.RecordsElement.txtgamecode").StartsWith("[\"RM-7101\""));
         Host.Run("close GameHistoryDialogofRummy", "rest rummy/game_history {\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"RM-7201\",\"fees\":\"5\",\"pl\":\"1\",\"created_at\":\"0\"},"
             + "{\"room\":\"RM-7202\",\"fees\":\"5\",\"pl\":\"0\",\"created_at\":\"0\"},{\"room\":\"RM-7203\",\"fees\":\"5\",\"pl\":\"-5\",\"created_at\":\"0\"}]}");
-        Open("GameHistoryDialogofRummy");
+        Open("GameHistoryDialogofRummy", () => Host.Show("GameHistoryDialogofRummy.RecordsElement.Parent") == "[active, active, active]");
         Assert.Equal("[active, active, active]", Host.Show("GameHistoryDialogofRummy.RecordsElement.Parent"));
-        Open("ReferralDialog");
+        Open("ReferralDialog", () => Host.Show("ReferralDialog.RefralElements.Parent") == "[active, active]");
         Host.Run("close ReferralDialog", "rest referral_records {\"status\":1,\"message\":\"\",\"data\":[]}");
-        Open("ReferralDialog");
+        Open("ReferralDialog", () => Host.Show("ReferralDialog.RefralElements.Parent") == "[inactive, inactive]");
         Host.Run("close ReferralDialog", "rest referral_records {\"status\":1,\"message\":\"\",\"data\":[{\"name\":\"Kiran\"},{\"name\":\"Devi\"}]}");
-        Open("ReferralDialog");
+        Open("ReferralDialog", () => Host.Show("ReferralDialog.RefralElements.Parent") == "[active, active]");
         Assert.Equal("[active, active]", Host.Show("ReferralDialog.RefralElements.Parent"));
     }
 
@@ -269,7 +283,7 @@ public class LobbyTests
     {
         Lobby();
         Host.Run("rest game_history {\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"100009\",\"fees\":\"10\",\"pl\":\"42.5\",\"created_at\":\"0\"}]}");
-        Open("GameHistoryDialog");
+        Open("GameHistoryDialog", () => Host.Show("GameHistoryDialog.RecordsElement.txtwinlossamount") == "[\"₹42.5\"]");
         Assert.Equal("[\"₹42.5\"]", Host.Show("GameHistoryDialog.RecordsElement.txtwinlossamount"));
     }
 
@@ -277,7 +291,7 @@ public class LobbyTests
     public void BothLeaderboards()
     {
         Lobby();
-        Open("LeaderboardDialog");
+        Open("LeaderboardDialog", () => Host.Show("LeaderboardDialog.LeaderboardElements.textName").StartsWith("[\"Player\""));
         Assert.Equal("Player", Find<LeaderboardDialog>().LeaderboardElements[0].textName.text);
         Assert.Equal(new[] { "1 Player", "2 Asha", "3 Ravi" }, Find<LeaderboardDialog>().listOfTopPlayer
             .Select(top => top.GetComponent<LeaderboardItem>()).Select(top => top.textIndex.text + " " + top.textName.text));
@@ -379,14 +393,14 @@ public class LobbyTests
     {
         Lobby();
         Host.Run("rest referral_records {\"status\":1,\"message\":\"\",\"data\":[{\"name\":\"Friend\",\"numeric_id\":\"1002\",\"matches\":\"4\",\"amount\":\"10\"},{\"name\":\"Asha\",\"numeric_id\":\"1003\",\"amount\":\"10\"}]}");
-        Open("ReferralDialog");
+        Open("ReferralDialog", () => Host.Show("ReferralDialog.RefralElements.txtplayernameid") == "[\"Friend\", \"Asha\"]");
         Assert.Equal("\"Friend\"", Host.Show("ReferralRecords.txtplayernameid"));
         Assert.Equal("\"4\"", Host.Show("ReferralRecords.txtmatches"));
         // Reopened with one referral, the second row is hidden.
         var rows = Find<ReferralDialog>().RefralElements;
         Assert.Equal("Asha", rows[1].txtplayernameid.text);
         Host.Run("close ReferralDialog", "rest referral_records {\"status\":1,\"message\":\"\",\"data\":[{\"name\":\"Friend\",\"numeric_id\":\"1002\",\"amount\":\"10\"}]}");
-        Open("ReferralDialog");
+        Open("ReferralDialog", () => !rows[1].gameObject.activeSelf);
         Assert.False(rows[1].gameObject.activeSelf);
         var output = new StringWriter();
         var console = Console.Out;
@@ -420,6 +434,7 @@ public class LobbyTests
     public void CustomAdBanner()
     {
         Lobby();
+        Host.WaitFor(() => Host.Show("NetworkRawImage#adBanner.texture.width") == "1");
         Assert.Contains("GET /setting/custom_ads", RestLog);
         Assert.Contains("GET /images/custom_ad.png -> 200", RestLog);
         Assert.Equal("1", Host.Show("NetworkRawImage#adBanner.texture.width"));

@@ -35,12 +35,7 @@ public class LoginTests
 
     static void ClickGuest()
     {
-        Host.Run("set LoginInputController.guestNameInputField Ravi", "click LoginInputController.OnLoginWithAnonymousClick", "wait 1");
-    }
-
-    static void EnterLobby()
-    {
-        Host.Run("wait 1", "sfs join @ default \"The Lobby\"", "sfs push @ room_joined {\"rejoined\":false}", "wait 1");
+        Host.Run("set LoginInputController.guestNameInputField Ravi", "click LoginInputController.OnLoginWithAnonymousClick");
     }
 
     [Fact]
@@ -49,11 +44,13 @@ public class LoginTests
         Start();
         Rest.SetResponse("app_version", AppVersion("{\"version_code_android\":10,\"release_note\":\"Faster dice\"}"));
         ClickGuest();
+        Host.WaitFor(() => Host.Show("LoginManager.VersionUI") == "active");
         Assert.Equal("active", Host.Show("LoginManager.VersionUI"));
         Assert.Equal("\"Faster dice\"", Host.Show("LoginManager.txtVersionUpdateMesssage"));
 
         Rest.SetResponse("app_version", AppVersion("{\"undermaintenance\":\"Y\",\"note\":\"Back at ten\"}"));
         ClickGuest();
+        Host.WaitFor(() => Host.Show("LoginManager.UnderMaintanceUI") == "active");
         Assert.Equal("active", Host.Show("LoginManager.UnderMaintanceUI"));
         Assert.Equal("\"Back at ten\"", Host.Show("LoginManager.txtUnderMaintMesssage"));
         Assert.DoesNotContain(Rest.Requests, r => r.Path == "firebase_login");
@@ -66,13 +63,13 @@ public class LoginTests
         Start();
         Assert.Equal("inactive", Host.Show("LoginInputController.appleLoginButton"));
         Host.Run("click LoginInputController.OnLoginWithGoogleClick");
-        EnterLobby();
+        Host.EnterLobby();
         Assert.Equal("Dashboard", Host.Scene);
         Assert.Equal("google.com", AuthManager.Instance.CurrentUser.ProviderData.Single().ProviderId);
 
         Start();
         Host.Run("click LoginInputController.OnLoginWithFacebookClick");
-        EnterLobby();
+        Host.EnterLobby();
         Assert.Equal("Dashboard", Host.Scene);
         Assert.True(AuthManager.Instance.HasFacebookProvider);
     }
@@ -101,7 +98,7 @@ public class LoginTests
 
         var code = Regex.Match(output.ToString(), @"code (\d{6}) sent to \+919876543210").Groups[1].Value;
         Host.Run("set SmsVerification.codeInput " + code, "click SmsVerification.OnCodeSubmit");
-        EnterLobby();
+        Host.EnterLobby();
         Assert.Equal("Dashboard", Host.Scene);
     }
 
@@ -111,7 +108,7 @@ public class LoginTests
         Start();
         Rest.SetResponse("firebase_login", "{\"status\":2,\"message\":\"\"}");
         ClickGuest();
-        Host.Run("wait 1");
+        Host.WaitFor(() => Host.Show("LoginManager.SignUP") == "active");
         Assert.Equal("active", Host.Show("LoginManager.SignUP"));
 
         Host.Run("set SignUPController.inpsignusername ravi_k", "click SignUPController.Action_SignUp");
@@ -121,7 +118,7 @@ public class LoginTests
         Assert.DoesNotContain(Rest.Requests, r => r.Path == "firebase_signup");
 
         Host.Run("set SignUPController.tglAge true", "click SignUPController.Action_SignUp");
-        EnterLobby();
+        Host.EnterLobby();
         Assert.Equal("ravi_k", Rest.Requests.Single(r => r.Path == "firebase_signup").Field("username"));
         Assert.Equal("Dashboard", Host.Scene);
         Assert.Equal("active", Host.Show("DashboardUI.welcomeBonusDialog"));
@@ -136,7 +133,9 @@ public class LoginTests
         Rest.SetResponse("firebase_login", "{\"status\":2,\"message\":\"\"}");
         Rest.SetResponse("firebase_signup", "{\"status\":0,\"message\":\"Username taken\"}");
         ClickGuest();
-        Host.Run("wait 1", "set SignUPController.tglSinupT_C true", "set SignUPController.tglAge true", "click SignUPController.Action_SignUp", "wait 1");
+        Host.WaitFor(() => Host.Show("LoginManager.SignUP") == "active");
+        Host.Run("set SignUPController.tglSinupT_C true", "set SignUPController.tglAge true", "click SignUPController.Action_SignUp");
+        Host.WaitFor(() => Host.Show("AlertDialog.messageText") == "\"Username taken\"");
         Assert.Equal("\"Username taken\"", Host.Show("AlertDialog.messageText"));
         Assert.Equal("Login", Host.Scene);
         Assert.Equal(0, PlayerPrefs.GetInt("IsSignup"));
@@ -147,7 +146,8 @@ public class LoginTests
     {
         Start();
         ClickGuest();
-        Host.Run("wait 1", "sfs push @ room_joined {\"rejoined\":true,\"game_variation\":\"classic\"}", "wait 1");
+        Host.WaitForLogin();
+        Host.Run("sfs push @ room_joined {\"rejoined\":true,\"game_variation\":\"classic\"}", "wait 1");
         Assert.Equal("Ludo_Classic", Host.Scene);
         Assert.True(GameData.Reconnect);
         Assert.Equal("classic", GameData.GameType);
@@ -159,18 +159,16 @@ public class LoginTests
         Start();
         ClickGuest();
         GameData.tournamentStartTime = null;
-        var exceptions = new System.Collections.Generic.List<string>();
-        Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text); };
-        Application.logMessageReceived += log;
-        Host.Run("wait 1", "sfs push @ room_joined {\"rejoined\":true,\"game_variation\":\"classic\",\"TournamentLobby\":true}", "wait 1");
-        Application.logMessageReceived -= log;
+        Host.WaitForLogin();
+        var exceptions = Host.ExceptionsWhile(() => Host.Run("sfs push @ room_joined {\"rejoined\":true,\"game_variation\":\"classic\",\"TournamentLobby\":true}", "wait 1"));
         Assert.Equal("Tournament", Host.Scene);
         Assert.True(GameData.isTournament);
         Assert.Empty(exceptions);
 
         Start();
         ClickGuest();
-        Host.Run("wait 1", "sfs push @ room_joined {\"rejoined\":true,\"game_variation\":\"quick\"}", "wait 1");
+        Host.WaitForLogin();
+        Host.Run("sfs push @ room_joined {\"rejoined\":true,\"game_variation\":\"quick\"}", "wait 1");
         Assert.Equal("Ludo", Host.Scene);
     }
 
@@ -207,7 +205,7 @@ public class LoginTests
             Environment.SetEnvironmentVariable("UNITY_REACHABILITY", null);
         }
         var before = UnityEngine.Object.FindObjectOfType<LoginManager>();
-        Host.Run("wait 4.5");
+        Host.WaitFor(() => Host.Show("CheckInternet.NetfailedUI") == "inactive" && !ReferenceEquals(before, UnityEngine.Object.FindObjectOfType<LoginManager>()));
         Assert.Equal("inactive", Host.Show("CheckInternet.NetfailedUI"));
         Assert.NotSame(before, UnityEngine.Object.FindObjectOfType<LoginManager>());
     }

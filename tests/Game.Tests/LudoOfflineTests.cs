@@ -200,6 +200,39 @@ public class LudoOfflineTests
     }
 
     [Fact]
+    public void TokenOutLbwOnTheSquareOfItsCaptureSoundsTheCapture()
+    {
+        // The person's token moves 5 → 11, its LBW square, where the robot's token stands (37 on the robot's side), and is out.
+        var exceptions = Host.ExceptionsWhile(() =>
+        {
+            StartVsRobots("cricket");
+            var mine = Player("0").tokens.Value[0];
+            (mine.position, mine.lbwPossiblity, mine.lbwCount) = (5, new List<string> { "1" }, 0);
+            Player("1").tokens.Value.Single(t => t.id == 0).position = 37;
+            NextRolls(6);
+            Host.Run("click DiceView.RollDice", "wait 1", "tap TokenView#t0_0", "wait 2");
+            Assert.Equal((0, 1), (Player("0").tokens.Value[0].position, Player("0").tokens.Value[0].wicket));
+            var captured = Player("1").tokens.Value.Single(t => t.id == 0);
+            // The capture sounds after the steps of the move that captured.
+            Assert.Equal((0, 1, 6), (captured.position, captured.wicket, captured.delayCount));
+
+            // A robot's token does the same on the person's token.
+            StartVsRobots("cricket");
+            var robot = Player("1").tokens.Value.Single(t => t.id == 0);
+            (robot.position, robot.lbwPossiblity, robot.lbwCount) = (5, new List<string> { "1" }, 0);
+            Player("0").tokens.Value[0].position = 37;
+            Player("0").tokens.Value[1].position = 40;
+            NextRolls(1, 6);
+            Host.Run("click DiceView.RollDice", "wait 1", "tap TokenView#t0_1", "wait 5");
+            robot = Player("1").tokens.Value.Single(t => t.id == 0);
+            Assert.Equal((0, 1), (robot.position, robot.wicket));
+            captured = Player("0").tokens.Value.Single(t => t.id == 0);
+            Assert.Equal((0, 1, 6), (captured.position, captured.wicket, captured.delayCount));
+        });
+        Assert.Empty(exceptions);
+    }
+
+    [Fact]
     public void CricketCaptureIsAWicketAndAWideRollsAgainOnce()
     {
         StartVsRobots("cricket");
@@ -222,32 +255,31 @@ public class LudoOfflineTests
     [Fact]
     public void RobotTurnStopsWhenTheGameIsLeftOrOver()
     {
-        var exceptions = new List<string>();
-        UnityEngine.Application.LogCallback seen = (text, trace, type) => { if (type == UnityEngine.LogType.Exception) exceptions.Add(text); };
-        UnityEngine.Application.logMessageReceived += seen;
-        // A one leaves no token home, so the robot's turn begins; the table is changed, then left, during it.
-        StartVsRobots("classic");
-        NextRolls(1);
-        Host.Run("click DiceView.RollDice", "wait 1", "click Ludo.InputManager.OnChangeTable", "wait 3");
-        Assert.True(Player("0").isPlayerTurn);
-        Assert.False(Player("1").hasLastDiceNumber);
-        NextRolls(1);
-        // The new table counts its first ball, though the person rolled last on the table before.
-        Host.Run("click DiceView.RollDice", "frames 2");
-        Assert.Equal("0.1", Contexts.sharedInstance.ludo.roomEntity.ludoOverBall.value);
-        Host.Run("wait 1", "click Ludo.InputManager.OnBackToLobbyClick", "wait 3");
-        Assert.Equal("Dashboard", Host.Scene);
+        var exceptions = Host.ExceptionsWhile(() =>
+        {
+            // A one leaves no token home, so the robot's turn begins; the table is changed, then left, during it.
+            StartVsRobots("classic");
+            NextRolls(1);
+            Host.Run("click DiceView.RollDice", "wait 1", "click Ludo.InputManager.OnChangeTable", "wait 3");
+            Assert.True(Player("0").isPlayerTurn);
+            Assert.False(Player("1").hasLastDiceNumber);
+            NextRolls(1);
+            // The new table counts its first ball, though the person rolled last on the table before.
+            Host.Run("click DiceView.RollDice", "frames 2");
+            Assert.Equal("0.1", Contexts.sharedInstance.ludo.roomEntity.ludoOverBall.value);
+            Host.Run("wait 1", "click Ludo.InputManager.OnBackToLobbyClick", "wait 3");
+            Assert.Equal("Dashboard", Host.Scene);
 
-        // With four players the robots roll no more once the person has won.
-        Host.Run("click GameTypeSelectionDialog.SelectGameType classic",
-            "click GameVariation.showVsComputer",
-            "click UIPlayWithRobot.FourPlayerToggle true",
-            "click UIPlayWithRobot.OnPlayButtonClick",
-            "wait 1");
-        Player("0").tokens.Value.ForEach(t => t.position = t.id == 0 ? 56 : 57);
-        NextRolls(1);
-        Host.Run("click DiceView.RollDice", "wait 5");
-        UnityEngine.Application.logMessageReceived -= seen;
+            // With four players the robots roll no more once the person has won.
+            Host.Run("click GameTypeSelectionDialog.SelectGameType classic",
+                "click GameVariation.showVsComputer",
+                "click UIPlayWithRobot.FourPlayerToggle true",
+                "click UIPlayWithRobot.OnPlayButtonClick",
+                "wait 1");
+            Player("0").tokens.Value.ForEach(t => t.position = t.id == 0 ? 56 : 57);
+            NextRolls(1);
+            Host.Run("click DiceView.RollDice", "wait 5");
+        });
         Assert.True(Player("0").isWinner);
         Assert.DoesNotContain(Contexts.sharedInstance.ludo.GetEntities(LudoMatcher.Robot), robot => robot.hasLastDiceNumber);
         Assert.Empty(exceptions);

@@ -114,7 +114,8 @@ public class LudoOnlineTests
         Login();
         Host.Run("click GameTypeSelectionDialog.SelectGameType cricket", "click GameVariation.showPlayWithFriends");
         Host.Run("set Dropdown#players 2", "click UIPlayWithFriends.OnPlayerSelect Dropdown#players",
-            "click UIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
+            "click UIPlayWithFriends.OnCreatePrivateTableClick");
+        Host.WaitFor(() => Host.Show("JoinOwnRoomDialog.txtCode") == "\"100001\"");
         Assert.Contains(Program.RestBackend.Requests, r => r.ToString().Contains("POST /game/create_table") && r.ToString().Contains("no_of_players=4"));
         Assert.Equal("\"100001\"", Host.Show("JoinOwnRoomDialog.txtCode"));
         string shared = null;

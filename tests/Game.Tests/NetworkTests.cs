@@ -30,7 +30,8 @@ public class NetworkTests
         FirebaseAuth.DefaultInstance.SignOut();
         Host.Start();
         Contexts.sharedInstance.network.connectionConfigs.value.port += 1;
-        Host.Run("set LoginInputController.guestNameInputField Ravi", "click LoginInputController.OnLoginWithAnonymousClick", "wait 2");
+        Host.Run("set LoginInputController.guestNameInputField Ravi", "click LoginInputController.OnLoginWithAnonymousClick");
+        Host.WaitFor(() => Host.Show("Toast.messageText") == "\"Error when connecting with server..\"");
 
         Assert.Equal("Login", Host.Scene);
         Assert.Null(Server.LastLoggedInUser);

@@ -17,23 +17,14 @@ public class PokerTests
         Host.LoginAsGuest();
         Host.Run("sfs push @ sync_profile " + Profile.Replace("WALLET", wallet.ToString()), "wait 0.3",
             "click PokerPlayOnline.onShow true");
-        Until(() => Object.FindObjectOfType<PokerPlayOnline>().lstOfCreateRoomDetail.Count > 0);
-    }
-
-    // Runs frames until the REST reply or scene load has come, at most 5 s.
-    static void Until(System.Func<bool> done)
-    {
-        for (int i = 0; i < 150 && !done(); i++)
-        {
-            Host.Run("frames 1");
-        }
-        Host.Run("frames 2");
+        Host.WaitFor(() => Object.FindObjectOfType<PokerPlayOnline>().lstOfCreateRoomDetail.Count > 0);
     }
 
     static void Play(string click, string scene = "Poker")
     {
         Host.Run(click);
-        Until(() => Host.Scene == scene && Object.FindObjectOfType<Poker.PokerController>() != null);
+        Host.WaitFor(() => Host.Scene == scene && Object.FindObjectOfType<Poker.PokerController>() != null);
+        Host.Run("frames 2");
     }
 
     // Plays at 5/10; the server puts the player into the room at slot 2 with 100 chips.
@@ -95,9 +86,9 @@ public class PokerTests
     {
         Stakes();
         Host.Run("click PokerPlayOnline.onShow false");
-        Until(() => Object.FindObjectOfType<PokerPlayOnline>().lstOfCreateRoomDetail.Count > 0);
+        Host.WaitFor(() => Object.FindObjectOfType<PokerPlayOnline>().lstOfCreateRoomDetail.Count > 0);
         Host.Run("click PokerPlayOnline.OnAmountPlus", "click PokerPlayOnline.PlayNowClick");
-        Until(() => Host.Show("JoinOwnRoomDialog.txtCode") != "\"\"");
+        Host.WaitFor(() => Host.Show("JoinOwnRoomDialog.txtCode") == "\"200001\"");
         Assert.Equal("\"200001\"", Host.Show("JoinOwnRoomDialog.txtCode"));
         Play("click JoinOwnRoomDialog.JoinRoom");
         Assert.Equal("Poker", Host.Scene);

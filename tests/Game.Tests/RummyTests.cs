@@ -87,7 +87,8 @@ public class RummyTests
         Assert.Equal("\"Not enough amount in both wallet to create the game.\"", Host.Show("Toast.messageText"));
 
         Host.Run(Profile(15), "wait 0.5", "set Dropdown#rummyPlayers 2", "click RummyUIPlayWithFriends.OnPlayerSelect Dropdown#rummyPlayers",
-            "click RummyUIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
+            "click RummyUIPlayWithFriends.OnCreatePrivateTableClick");
+        Host.WaitFor(() => Host.Show("JoinOwnRoomDialog.txtCode") == "\"100001\"");
         Assert.Contains(Program.RestBackend.Requests, r => r.ToString().Contains("POST /game/create_table") && r.ToString().Contains("no_of_players=4"));
         Assert.Equal("\"100001\"", Host.Show("JoinOwnRoomDialog.txtCode"));
         var output = new System.IO.StringWriter();

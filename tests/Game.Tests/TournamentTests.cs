@@ -15,12 +15,12 @@ public class TournamentTests
 
     static string Seat(int i) => Object.FindObjectOfType<Tournament.TournamentController>().playerSlots[i].playerNameText.text;
 
-    // What the dialog's button does in the scene: shows its object.
-    static void Open(string type)
+    // What the dialog's button does in the scene: shows its object; then runs until the backend's answer is shown.
+    static void Open(string type, System.Func<bool> loaded)
     {
         var t = typeof(DashboardUI).Assembly.GetType(type);
         Resources.FindObjectsOfTypeAll(t).OfType<Component>().First(x => x.gameObject.name == type).gameObject.SetActive(true);
-        Host.Run("wait 0.5");
+        Host.WaitFor(loaded);
     }
 
     // Runs frame by frame while the Ludo scene lasts and tells whether the result panel came up.
@@ -34,12 +34,11 @@ public class TournamentTests
         return false;
     }
 
-    // Taps join on the listed tournament and runs until the backend has answered, and half a second more.
-    static void Join()
+    // Taps join on the listed tournament and runs until the backend's answer is shown.
+    static void Join(System.Func<bool> answered)
     {
         Host.Run("click TournamentItem.onJoinClick");
-        Host.WaitFor(() => Rest.Requests.Any(r => r.Path.EndsWith("tournament/join")));
-        Host.Run("wait 0.5");
+        Host.WaitFor(answered);
     }
 
     // Logs in, joins the listed tournament and lets the server put the user into its lobby room.
@@ -47,7 +46,7 @@ public class TournamentTests
     {
         Host.Start();
         Host.LoginAsGuest();
-        Join();
+        Join(() => Host.Scene == "Tournament");
         Host.Run("sfs join @ Tournament 300001", "wait 0.3");
     }
 
@@ -56,8 +55,9 @@ public class TournamentTests
     {
         Host.Start();
         Host.LoginAsGuest();
+        Host.WaitFor(() => Host.Show("TournamentItem.textPlayer") == "\"0/4\"");
         Assert.Equal("\"0/4\"", Host.Show("TournamentItem.textPlayer"));
-        Join();
+        Join(() => Host.Show("TournamentTimeHandler.textStartTime").StartsWith("\"Tournament Start Time"));
         Assert.Equal("Tournament", Host.Scene);
         Assert.Contains(Rest.Requests, r => r.ToString().StartsWith("POST /tournament/join token= code=300001"));
         Assert.StartsWith("\"Tournament Start Time", Host.Show("TournamentTimeHandler.textStartTime"));
@@ -69,7 +69,7 @@ public class TournamentTests
         Host.Start();
         Host.LoginAsGuest();
         Host.Run("rest tournament/join {\"status\":0,\"message\":\"Tournament is full\"}");
-        Join();
+        Join(() => Host.Show("AlertDialog.messageText") == "\"Tournament is full\"");
         Assert.Equal("Dashboard", Host.Scene);
         Assert.Equal("\"Tournament is full\"", Host.Show("AlertDialog.messageText"));
         Assert.Equal("False", Host.Show("TournamentItem.isIamInTournament"));
@@ -77,7 +77,8 @@ public class TournamentTests
         Host.Run("rest tournament/list {\"status\":1,\"data\":[{\"code\":\"300002\",\"fees\":5,\"total_player\":2,\"win_amount\":8,"
             + "\"start_time\":\"1798761600000\",\"players\":[{\"id\":\"p1\"}]}]}");
         Host.Run("sfs push @ sync_profile " + Profile, "wait 0.3");
-        Host.Run("set TournamentJoinDialog.enabled false", "set TournamentJoinDialog.enabled true", "wait 0.5");
+        Host.Run("set TournamentJoinDialog.enabled false", "set TournamentJoinDialog.enabled true");
+        Host.WaitFor(() => Host.Show("TournamentItem.textPlayer") == "\"1/2\"");
         Assert.Equal("\"1/2\"", Host.Show("TournamentItem.textPlayer"));
         Host.Run("click TournamentItem.onJoinClick", "wait 0.5");
         Assert.Equal("Tournament", Host.Scene);
@@ -148,7 +149,7 @@ public class TournamentTests
     {
         Host.Start();
         Host.LoginAsGuest();
-        Open("GameHistoryDialogofTournament");
+        Open("GameHistoryDialogofTournament", () => Host.Show("GRecords.txtgamecode") == "\"300001\"");
         Assert.Equal("\"300001\"", Host.Show("GRecords.txtgamecode"));
         Assert.Equal("\"₹8\"", Host.Show("GRecords.txtwinlossamount"));
         Assert.Equal("\"₹10\"", Host.Show("GRecords.txtmatchamount"));
