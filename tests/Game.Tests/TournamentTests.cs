@@ -57,7 +57,7 @@ public class TournamentTests
         Host.LoginAsGuest();
         Host.WaitFor(() => Host.Show("TournamentItem.textPlayer") == "\"0/4\"");
         Assert.Equal("\"0/4\"", Host.Show("TournamentItem.textPlayer"));
-        Join(() => Host.Show("TournamentTimeHandler.textStartTime").StartsWith("\"Tournament Start Time"));
+        Join(() => Host.Scene == "Tournament" && Host.Show("TournamentTimeHandler.textStartTime").StartsWith("\"Tournament Start Time"));
         Assert.Equal("Tournament", Host.Scene);
         Assert.Contains(Rest.Requests, r => r.ToString().StartsWith("POST /tournament/join token= code=300001"));
         Assert.StartsWith("\"Tournament Start Time", Host.Show("TournamentTimeHandler.textStartTime"));
