@@ -30,10 +30,10 @@ public static class Host
         }
     }
 
-    // Runs the clock until the condition holds, for at most five seconds.
-    public static void WaitFor(Func<bool> condition)
+    // Runs the clock until the condition holds, for at most five seconds or the seconds given.
+    public static void WaitFor(Func<bool> condition, int seconds = 5)
     {
-        for (int i = 0; i < 25 && !condition(); i++)
+        for (int i = 0; i < seconds * 5 && !condition(); i++)
         {
             Run("wait 0.2");
         }
@@ -66,10 +66,7 @@ public static class Host
     // Runs the clock until the server has logged the user in, for at most ten seconds.
     public static void WaitForLogin()
     {
-        for (int i = 0; i < 50 && !loggedIn; i++)
-        {
-            Run("wait 0.2");
-        }
+        WaitFor(() => loggedIn, 10);
     }
 
     // Once the user is logged in, lets the server put the user into the lobby: the Dashboard loads.
