@@ -89,11 +89,14 @@ public class GameHistoryDialogofPoker : MonoBehaviour
                     }
                 }
             }
-            // Runs for every status; the Catch branch does not hide the overlay.
+            // Runs for every status; a failed request or a record that cannot be read goes to
+            // Catch, which hides the overlay too.
             Loading.Instance.Hide();
         }).Catch(err =>
         {
             Debug.LogError("Catch Error : " + err);
+            Loading.Instance.Hide();
+            Toast.Instance.ShowError(err.Message);
         });
 
 

@@ -80,7 +80,12 @@ public class PokerPlayOnline : MonoBehaviour
                 }
 
                 Loading.Instance.Hide();
-            }).Catch(err => { Debug.LogError("Catch Error : " + err); });
+            }).Catch(err =>
+            {
+                Debug.LogError("Catch Error : " + err);
+                Loading.Instance.Hide();
+                Toast.Instance.ShowError(err.Message);
+            });
     }
 
     public void OnAmountPlus()
@@ -187,6 +192,11 @@ public class PokerPlayOnline : MonoBehaviour
                 }
                 
                 Loading.Instance.Hide();
-            }).Catch(err => { Debug.LogError("Catch Error : " + err); });
+            }).Catch(err =>
+            {
+                Debug.LogError("Catch Error : " + err);
+                Loading.Instance.Hide();
+                Toast.Instance.ShowError(err.Message);
+            });
     }
 }

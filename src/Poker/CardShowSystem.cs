@@ -22,7 +22,7 @@ namespace Poker
 			entities.ForEach(entity =>
 			{
 				// When player sits down..
-				if (entity.isPlayer && entity.hasCards)
+				if (entity.isPlayer && entity.hasPlayerCards)
 				{
 					_contexts.poker.CreateEntity().AddCardShowCommand(entity.playerId.Value, 0);;
 				}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Common.Language;
 using Entitas;
@@ -96,7 +97,7 @@ namespace Poker
 							IEnumerable<PotWin> potWins = amounts.Split(',')
 								.Select(x =>
 								{
-									var breakUp = x.Trim().Split(' ').Select(float.Parse).ToList();
+									var breakUp = x.Trim().Split(' ').Select(part => float.Parse(part, CultureInfo.InvariantCulture)).ToList();
 									return new PotWin
 									{
 										number = (int) breakUp[0],

@@ -24,9 +24,9 @@ namespace Poker
 				if (!string.IsNullOrEmpty(entity.cardShowCommand.value))
 				{
 					PokerEntity player = _contexts.poker.GetEntityWithPlayerId(entity.cardShowCommand.value);
-					// Folded or inactive players, or ones without a view or cards, never have
-					// their cards revealed.
-					if (player.isPlayerActive && !player.isPlayerPack && player.hasPlayerView && player.hasPlayerCards)
+					// An id with no player (one who left), folded or inactive players, or ones
+					// without a view or cards, never have their cards revealed.
+					if (player != null && player.isPlayerActive && !player.isPlayerPack && player.hasPlayerView && player.hasPlayerCards)
 					{
 						string cards = player.playerCards.value;
 						player.playerView.Value.ShowCards(cards, entity.cardShowCommand.hideAfter);	

@@ -260,6 +260,16 @@ public class LobbyTests
     }
 
     [Fact]
+    public void FailedPokerHistoryHidesTheOverlayAndShowsTheError()
+    {
+        Lobby();
+        Program.RestBackend.SetResponse("game/poker/history", 500, "{\"status\":0,\"message\":\"Server error\"}");
+        Open("GameHistoryDialogofPoker", () => Host.Show("Toast.messageText") == "\"HTTP/1.1 500 Internal Server Error\"");
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+        Assert.Equal("\"HTTP/1.1 500 Internal Server Error\"", Host.Show("Toast.messageText"));
+    }
+
+    [Fact]
     public void RowsHiddenByAShorterLoadShowAgain()
     {
         Lobby();

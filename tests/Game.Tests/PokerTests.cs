@@ -82,6 +82,34 @@ public class PokerTests
     }
 
     [Fact]
+    public void OwnCardsDealtBeforeTheSeatShowOnceSeated()
+    {
+        Stakes();
+        Play("click PokerPlayOnline.PlayNowClick");
+        Host.Run("sfs join @ poker Poker_5_10", "sfs roomvars Poker_5_10 {\"small_blind\":5,\"big_blind\":10,\"handId\":\"H1\"}",
+            "sfs uservars @ {\"cards\":\"HEARTS ACE,SPADES KING\"}", "wait 0.3", "sfs uservars @ {\"slot\":2,\"chips\":100,\"isActive\":true}", "wait 0.3");
+        Assert.Equal("[image fill 1 sprite HEARTS ACE, image fill 1 sprite SPADES KING]", Host.Show("PlayerViewHolder.cards"));
+    }
+
+    [Fact]
+    public void WinningAmountsReadTheSameOnADeviceWithADecimalComma()
+    {
+        Seated();
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+        try
+        {
+            Host.Run("sfs fake Poker_5_10 Asha", "sfs uservars Asha {\"slot\":4,\"chips\":200,\"isActive\":true}", "wait 0.3",
+                "sfs uservars Asha {\"winner\":true,\"winningAmounts\":\"0 150, 1 40.5\"}", "wait 0.3");
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal(new[] { 150f, 40.5f }, Player("Asha").winningAmounts.Value.Select(p => p.amount));
+    }
+
+    [Fact]
     public void PrivateTableIsCreatedAndJoinedByCode()
     {
         Stakes();
@@ -103,6 +131,25 @@ public class PokerTests
         Host.Run("set PokerPlayWithFriends.privateCodeInput 0042");
         Play("click PokerPlayWithFriends.OnJoinRoomClick");
         Assert.Contains("\"private_code\":\"0042\"", Requests);
+    }
+
+    [Fact]
+    public void FailedStakeListAndPrivateRoomRequestsHideTheOverlayAndShowTheError()
+    {
+        Stakes();
+        Host.Run("click PokerPlayOnline.onShow false");
+        Host.WaitFor(() => Object.FindObjectOfType<PokerPlayOnline>().lstOfCreateRoomDetail.Count > 0);
+        Program.RestBackend.SetResponse("game/poker/create_private_room", 500, "{\"status\":0,\"message\":\"Server error\"}");
+        Host.Run("click PokerPlayOnline.PlayNowClick");
+        Host.WaitFor(() => Host.Show("Toast.messageText") == "\"HTTP/1.1 500 Internal Server Error\"");
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+        Assert.Equal("\"HTTP/1.1 500 Internal Server Error\"", Host.Show("Toast.messageText"));
+
+        Program.RestBackend.SetResponse("game/poker/table_value", 503, "{\"status\":0,\"message\":\"Server busy\"}");
+        Host.Run("click PokerPlayOnline.onShow true");
+        Host.WaitFor(() => Host.Show("Toast.messageText") == "\"HTTP/1.1 503 Service Unavailable\"");
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+        Assert.Equal("\"HTTP/1.1 503 Service Unavailable\"", Host.Show("Toast.messageText"));
     }
 
     [Fact]
