@@ -135,6 +135,7 @@ public class LoginConnectionService
         string error = (string) evt.Params["errorMessage"];
         trace("Login failed: " + error);
 
+        Loading.Instance.Hide();
         Toast.Instance.ShowError(error);
     }
 

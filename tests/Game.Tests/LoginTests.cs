@@ -58,6 +58,18 @@ public class LoginTests
     }
 
     [Fact]
+    public void LoginRefusedByTheGameServerHidesTheLoaderAndShowsWhy()
+    {
+        Start();
+        SfsServer.Server.Instance.ResolveUserName = (name, parameters) => null;
+        ClickGuest();
+        Host.WaitFor(() => Host.Show("Toast.messageText") == "\"Login refused\"");
+        Assert.Equal("\"Login refused\"", Host.Show("Toast.messageText"));
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+        Assert.Equal("Login", Host.Scene);
+    }
+
+    [Fact]
     public void GoogleAndFacebookLoginReachTheDashboardAndAppleIsHidden()
     {
         Start();
