@@ -80,12 +80,9 @@ public class PermissionController : MonoBehaviour
     {
     }
 
-    /// <summary>
-    /// The flag is set to true here even though the user refused, the same as on a grant.
-    /// </summary>
     internal void PermissionCallbacks_PermissionDeniedAndDontAskAgain(string permissionName)
     {
-        isLocationPermissionAllow = true;
+        isLocationPermissionAllow = false;
     }
 
     internal void PermissionCallbacks_PermissionGranted(string permissionName)
