@@ -272,9 +272,7 @@ public class AccountVerification : MonoBehaviour
         else
         {
             bankDisableDescriptionText.SetActive(false);
-            // The rejection text is written below, but its object is left inactive in both
-            // branches.
-            bankDescriptionText.gameObject.SetActive(false);
+            bankDescriptionText.gameObject.SetActive(true);
             bankVerificationObjects.ForEach(x => x.SetActive(true));
             bankVerifiedText.SetActive(false);
             bankVerificationInProgressText.SetActive(false);

@@ -44,8 +44,8 @@ public class BankTransferDialog : MonoBehaviour
             yield break;
         }
 
-        // Disabled until the server answers, so a double tap cannot place two requests; it is
-        // re-enabled only in Then, not in Catch.
+        // Disabled until the server answers or the request fails, so a double tap cannot place two
+        // requests.
         withdrawButton.enabled = false;
 
         FirebaseAnalytics.LogEvent("withdraw_initiated", "Type", "Bank");
@@ -99,7 +99,8 @@ public class BankTransferDialog : MonoBehaviour
         }).Catch(err =>
         {
             Debug.LogError(err.Message);
-
+            withdrawButton.enabled = true;
+            Toast.Instance.ShowError(err.Message);
         });
         // Runs straight after the request is sent, before any response.
         Loading.Instance.Hide();

@@ -49,7 +49,7 @@ public class MyTransactionDialog : MonoBehaviour
                 if (TransactionRecord.Count > 0)
                 {
                     // Rows are reused up to the smaller count; with 10 records and 4 rows, 6 new
-                    // rows are added.
+                    // rows are added, and with 2 records and 4 rows, the last 2 are hidden.
                     int maxVal = TransactionRecord.Count < TransacationElements.Count ? TransactionRecord.Count : TransacationElements.Count;
 
                     int index = 0;
@@ -73,6 +73,10 @@ public class MyTransactionDialog : MonoBehaviour
                         int xxx = index;
                         item.btnView.onClick.AddListener(() => Action_TransDetail_Open(xxx));
                         TransacationElements[index].Bind(TransactionRecord[index]);
+                    }
+                    for (; index < TransacationElements.Count; index++)
+                    {
+                        TransacationElements[index].Parent.SetActive(false);
                     }
                 } else
                     foreach (var item in TransacationElements)

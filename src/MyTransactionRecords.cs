@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 
 [System.Serializable]
 public class MyTransactionRecords : MonoBehaviour
@@ -25,11 +26,11 @@ public class MyTransactionRecords : MonoBehaviour
         textDate.text = date;
         textTime.text = time;
 
-        txtCreditDebit.text = "₹" + float.Parse(data.txn_amount);
+        txtCreditDebit.text = "₹" + float.Parse(data.txn_amount, CultureInfo.InvariantCulture);
 
         // Zero and positive amounts use the accept colour; only negative amounts use the reject
         // colour.
-        if (float.Parse(data.txn_amount) >= 0)
+        if (float.Parse(data.txn_amount, CultureInfo.InvariantCulture) >= 0)
             Extensions.TextColorAccept(txtCreditDebit);
         else
             Extensions.TextColorReject(txtCreditDebit);

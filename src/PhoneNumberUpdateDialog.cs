@@ -65,6 +65,9 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
         })
         .Catch(err => {
             Debug.LogError(err.Message);
+            Loading.Instance.Hide();
+            Toast.Instance.ShowError(err.Message);
+            edit_icon_profile.SetActive(true);
         });
     }
 
@@ -116,6 +119,8 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
         })
         .Catch(err => {
             Debug.LogError(err.Message);
+            Loading.Instance.Hide();
+            Toast.Instance.ShowError(err.Message);
         });
     }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,76 +50,76 @@ public class TrasnsactionDetails : MonoBehaviour
 
         txttransType.color = Color.white;
 
-        // float.Parse throws on empty or non-numeric strings and uses the current culture's
-        // decimal separator.
-        if (float.Parse(data.txn_amount) == 0)
+        // float.Parse throws on empty or non-numeric strings; the server's amounts use a dot as the
+        // decimal separator on every device.
+        if (float.Parse(data.txn_amount, CultureInfo.InvariantCulture) == 0)
         {
             txttrnasamount.text = "₹0";
             txttrnasamount.color = Color.white;
         }
-        else if (float.Parse(data.txn_amount) > 0)
+        else if (float.Parse(data.txn_amount, CultureInfo.InvariantCulture) > 0)
         {
-            txttrnasamount.text = "₹" + float.Parse(data.txn_amount);
+            txttrnasamount.text = "₹" + float.Parse(data.txn_amount, CultureInfo.InvariantCulture);
             ColorUtility.TryParseHtmlString("#24B724", out Color successColor);
             txttrnasamount.color = successColor;
         }
         else
         {
-            txttrnasamount.text = "₹" + float.Parse(data.txn_amount);
+            txttrnasamount.text = "₹" + float.Parse(data.txn_amount, CultureInfo.InvariantCulture);
             txttrnasamount.color = Color.red;
         }
 
         //Main Amount
-        if (float.Parse(data.txn_main_amount) == 0)
+        if (float.Parse(data.txn_main_amount, CultureInfo.InvariantCulture) == 0)
         {
             txttransmainamount.text = "₹0";
             txttransmainamount.color = Color.white;
         }
-        else if (float.Parse(data.txn_main_amount) > 0)
+        else if (float.Parse(data.txn_main_amount, CultureInfo.InvariantCulture) > 0)
         {
-            txttransmainamount.text = "₹" + float.Parse(data.txn_main_amount);
+            txttransmainamount.text = "₹" + float.Parse(data.txn_main_amount, CultureInfo.InvariantCulture);
             ColorUtility.TryParseHtmlString("#24B724", out Color successColor);
             txttransmainamount.color = successColor;
         }
         else
         {
-            txttransmainamount.text = "₹" + float.Parse(data.txn_main_amount);
+            txttransmainamount.text = "₹" + float.Parse(data.txn_main_amount, CultureInfo.InvariantCulture);
             txttransmainamount.color = Color.red;
         }
 
         //Winning Amount
-        if (float.Parse(data.txn_win_amount) == 0)
+        if (float.Parse(data.txn_win_amount, CultureInfo.InvariantCulture) == 0)
         {
             txttranswinamount.text = "₹0";
             txttranswinamount.color = Color.white;
         }
-        else if (float.Parse(data.txn_win_amount) >= 0)
+        else if (float.Parse(data.txn_win_amount, CultureInfo.InvariantCulture) >= 0)
         {
-            txttranswinamount.text = "₹" + float.Parse(data.txn_win_amount);
+            txttranswinamount.text = "₹" + float.Parse(data.txn_win_amount, CultureInfo.InvariantCulture);
             ColorUtility.TryParseHtmlString("#24B724", out Color successColor);
             txttranswinamount.color = successColor;
         }
         else
         {
-            txttranswinamount.text = "₹" + float.Parse(data.txn_win_amount);
+            txttranswinamount.text = "₹" + float.Parse(data.txn_win_amount, CultureInfo.InvariantCulture);
             txttranswinamount.color = Color.red;
         }
 
         //Extra Winning amount
-        if (float.Parse(data.extra_Cash) == 0)
+        if (float.Parse(data.extra_Cash, CultureInfo.InvariantCulture) == 0)
         {
             txttransextraamount.text = "₹0";
             txttransextraamount.color = Color.white;
         }
-        else if (float.Parse(data.extra_Cash) >= 0)
+        else if (float.Parse(data.extra_Cash, CultureInfo.InvariantCulture) >= 0)
         {
-            txttransextraamount.text = "₹" + float.Parse(data.extra_Cash);
+            txttransextraamount.text = "₹" + float.Parse(data.extra_Cash, CultureInfo.InvariantCulture);
             ColorUtility.TryParseHtmlString("#24B724", out Color successColor);
             txttransextraamount.color = successColor;
         }
         else
         {
-            txttransextraamount.text = "₹" + float.Parse(data.extra_Cash);
+            txttransextraamount.text = "₹" + float.Parse(data.extra_Cash, CultureInfo.InvariantCulture);
             txttransextraamount.color = Color.red;
         }
 

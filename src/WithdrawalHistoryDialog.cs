@@ -104,7 +104,7 @@ public class WithdrawalHistoryDialog : MonoBehaviour
     {
         foreach (var d in this.WithdrwalElements)
         {
-            GameObject.Destroy(d);
+            GameObject.Destroy(d.gameObject);
         }
 
         this.WithdrwalElements.Clear();

@@ -177,6 +177,32 @@ public class LobbyTests
     }
 
     [Fact]
+    public void PhoneNumberRequestsThatFailShowTheError()
+    {
+        Lobby(mobile: "");
+        Open("PhoneNumberUpdateDialog");
+        Program.RestBackend.SetResponse("check_number", 500, "{}");
+        Host.Run("set PhoneNumberUpdateDialog._phoneNumberText 9988776655", "click PhoneNumberUpdateDialog.onSubmit");
+        Host.WaitFor(() => Host.Show("Loading.panel") == "inactive");
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+        Assert.Contains("500", Host.Show("Toast.messageText"));
+        Assert.Equal("active", Host.Show("PhoneNumberUpdateDialog.edit_icon_profile"));
+
+        Program.RestBackend.ClearResponse("check_number");
+        Program.RestBackend.SetResponse("number_update", 503, "{}");
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        Host.Run("click PhoneNumberUpdateDialog.onSubmit", "wait 1");
+        Console.SetOut(console);
+        var code = output.ToString().Split("SMS verification code ")[1].Substring(0, 6);
+        Host.Run("set SmsVerification.codeInput " + code, "click SmsVerification.OnCodeSubmit");
+        Host.WaitFor(() => Host.Show("Toast.messageText").Contains("503"));
+        Assert.Contains("503", Host.Show("Toast.messageText"));
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+    }
+
+    [Fact]
     public void KycUploadOfPanThenBank()
     {
         Lobby();
@@ -201,6 +227,17 @@ public class LobbyTests
     }
 
     [Fact]
+    public void RejectedBankShowsItsReason()
+    {
+        Lobby();
+        Host.Run(PushProfile("9876543210", 1, 2).TrimEnd('}') + ",\"bank_message\":\"Blurry image\"}", "wait 0.3");
+        Open("AccountVerification");
+        Assert.Equal("\"Rejected\nBlurry image\"", Host.Show("AccountVerification.bankDescriptionText"));
+        Assert.Equal("active", Host.Show("AccountVerification.bankDescriptionText.gameObject"));
+        Assert.Equal("active", Host.Show("Button#bankUpload.gameObject"));
+    }
+
+    [Fact]
     public void WithdrawalChecksThenRequest()
     {
         Lobby(mobile: "");
@@ -218,6 +255,18 @@ public class LobbyTests
         Host.WaitFor(() => Host.Show("AlertDialog.messageText") == "\"Withdrawal request placed successfully.\"");
         Assert.Contains("POST /withdrawal_request token= amount=60 payment_type=bank", RestLog);
         Assert.Equal("\"Withdrawal request placed successfully.\"", Host.Show("AlertDialog.messageText"));
+    }
+
+    [Fact]
+    public void FailedWithdrawalRequestShowsTheErrorAndFreesTheButton()
+    {
+        Lobby();
+        Host.Run(PushProfile("9876543210", 3, 3), "wait 0.3", "click WithdrawalUIDialog.onBankButtonClick");
+        Program.RestBackend.SetResponse("withdrawal_request", 500, "{}");
+        Host.Run("set BankTransferDialog.inpbankamount 60", "click BankTransferDialog.OnWithDrawClick");
+        Host.WaitFor(() => Host.Show("Toast.messageText").Contains("500"));
+        Assert.Contains("500", Host.Show("Toast.messageText"));
+        Assert.Equal("True", Host.Show("BankTransferDialog.withdrawButton.enabled"));
     }
 
     static T Find<T>() where T : Component
@@ -238,6 +287,29 @@ public class LobbyTests
         Host.Run("wait 0.3");
         Assert.Equal("active", Host.Show("TrasnsactionDetails.gameObject"));
         Assert.Equal("\"BONUS\"", Host.Show("TrasnsactionDetails.txttransType"));
+    }
+
+    [Fact]
+    public void TransactionAmountsReadAsTheServerWritesThemOnAnyDevice()
+    {
+        Lobby();
+        Host.Run("rest transactions_history {\"status\":1,\"message\":\"\",\"data\":[{\"status\":\"S\",\"txn_amount\":\"-5.00\",\"txn_main_amount\":\"-5.00\","
+            + "\"txn_win_amount\":\"0.00\",\"extra_Cash\":\"2.00\",\"txn_type\":\"G\",\"payment_mode\":\"\",\"created_at\":\"1767225600000\"}]}");
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            Open("MyTransactionDialog", () => Find<MyTransactionDialog>().TransacationElements.Count > 0);
+            Find<MyTransactionDialog>().TransacationElements[0].btnView.onClick.Invoke();
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal("₹-5", Find<MyTransactionDialog>().TransacationElements[0].txtCreditDebit.text);
+        Assert.Equal("\"₹-5\"", Host.Show("TrasnsactionDetails.txttrnasamount"));
+        Assert.Equal("\"₹-5\"", Host.Show("TrasnsactionDetails.txttransmainamount"));
+        Assert.Equal("\"₹2\"", Host.Show("TrasnsactionDetails.txttransextraamount"));
     }
 
     [Fact]
