@@ -80,7 +80,7 @@ public class AudioService {
             _musicAudioSource.volume = 0;
         }
         else {
-            _musicAudioSource.volume = 0.5f;
+            _musicAudioSource.volume = IsMusicOn ? 0.5f : 0;
         }
     }
 }

@@ -29,8 +29,8 @@ public class CustomAdBinder : MonoBehaviour
         {
             if (response.status == 1)
             {
-                GameDefaults.CustomAdUrl = response.data.url;
-                GameDefaults.CustomAdRedirectLink = response.data.image_url;
+                GameDefaults.CustomAdUrl = response.data.image_url;
+                GameDefaults.CustomAdRedirectLink = response.data.url;
                 _imgCustomAdPic = button.GetComponent<NetworkRawImage>();
                 if (GameDefaults.CustomAdUrl != null && GameDefaults.CustomAdUrl.Length > 0)
                 {

@@ -29,6 +29,7 @@ public class JoinOwnRoomDialog : MonoBehaviour
     public void SetData(PrivateRoomCreateData data, string gametype)
     {
         _gametype = gametype;
+        isLudo = true;
         isPoker = false;
         _roomCode = data.room;
         // TryParse writes 0 on failure, so an unreadable fee becomes a free room.
@@ -96,7 +97,6 @@ public class JoinOwnRoomDialog : MonoBehaviour
         }
 
         Loading.Instance.Show("Loading..");
-        // Poker is checked before Ludo because SetData never resets isPoker.
         if (isPoker)
         {
             // Rummy and poker pass -1 and an empty game type because their server finds the room

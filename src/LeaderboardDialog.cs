@@ -95,13 +95,15 @@ public class LeaderboardDialog : MonoBehaviour
 
             }
 
-            // Runs for any status; the Catch branch does not hide the overlay.
+            // Runs for any status; the Catch branch hides the overlay on a failure.
             Loading.Instance.Hide();
         });
 
         promise.Catch(err =>
         {
+            Loading.Instance.Hide();
             Debug.LogError(err.Message);
+            Toast.Instance.ShowError(err.Message);
         });
     }
 

@@ -21,8 +21,9 @@ public class MyNotificationRecords : MonoBehaviour
 
         textDetail.text = data.description;
         btnView.SetActive(data.section_type != "");
+        textTitle.gameObject.SetActive(true);
         
-        if (data.title == "")
+        if (data.section_type == "coupon" ? data.coupon_title == "" : data.title == "")
         {
             textTitle.gameObject.SetActive(false);
             textDetail.transform.GetComponent<RectTransform>().anchoredPosition = new Vector3(85, 0, 0);

@@ -4,6 +4,7 @@ using UnityEngine;
 public class OnlinePlayerTextBinder : MonoBehaviour, IAnyUserCountListener
 {
     private TextMeshProUGUI _onlinePlayerText;
+    private NetworkEntity _listenerEntity;
 
     /// <summary>
     /// The text is looked up in Start, so OnEnable before the first Start is skipped by its null
@@ -12,7 +13,14 @@ public class OnlinePlayerTextBinder : MonoBehaviour, IAnyUserCountListener
     private void Start()
     {
         _onlinePlayerText = GetComponent<TextMeshProUGUI>();
-        Contexts.sharedInstance.network.CreateEntity().AddAnyUserCountListener(this);
+        _listenerEntity = Contexts.sharedInstance.network.CreateEntity();
+        _listenerEntity.AddAnyUserCountListener(this);
+    }
+
+    private void OnDestroy()
+    {
+        if (_listenerEntity != null && _listenerEntity.hasAnyUserCountListener)
+            _listenerEntity.Destroy();
     }
 
     private void OnEnable()

@@ -115,7 +115,9 @@ public class ReferralDialog : MonoBehaviour
             })
             .Catch(err =>
             {
+                Loading.Instance.Hide();
                 Debug.LogError(err.Message);
+                Toast.Instance.ShowError(err.Message);
             });
         yield return null;
     }

@@ -85,6 +85,24 @@ public class LobbyTests
     }
 
     [Fact]
+    public void DashboardListenersGoWithTheScene()
+    {
+        Lobby();
+        var listeners = Contexts.sharedInstance.network.GetGroup(NetworkMatcher.AnyOf(NetworkMatcher.AnySFSObjectVarListener,
+            NetworkMatcher.AnyPingPongCommandListener, NetworkMatcher.AnyUserCountListener));
+        var count = listeners.count;
+        var exceptions = Host.ExceptionsWhile(() =>
+        {
+            Host.Run("scene Dashboard", "wait 0.5", "click SettingDialog.OnLogoutClick", "wait 0.5");
+            Host.LoginAsGuest();
+            Host.Run(PushProfile("9876543210", 0, 0), "sfs fake \"The Lobby\" Asha", "wait 0.3");
+        });
+        Assert.Empty(exceptions);
+        Assert.Equal(count, listeners.count);
+        Assert.Equal("\"2\"", Host.Show("OnlinePlayerTextBinder._onlinePlayerText"));
+    }
+
+    [Fact]
     public void SettingsSwitches()
     {
         Lobby();
@@ -105,6 +123,16 @@ public class LobbyTests
         Assert.Equal("0.5", Host.Show("DashboardController.musicAudioSource.volume"));
         Open("SettingDialog");
         Assert.Equal("2", Host.Show("SettingDialog.languageSelectionDropdown.value"));
+    }
+
+    [Fact]
+    public void MusicThatIsOffStaysOffWhenTheSettingsOpen()
+    {
+        Lobby();
+        Assert.Equal("0", Host.Show("DashboardController.musicAudioSource.volume"));
+        Open("SettingDialogNew");
+        Host.Run("wait 0.5");
+        Assert.Equal("0", Host.Show("DashboardController.musicAudioSource.volume"));
     }
 
     [Fact]
@@ -279,6 +307,21 @@ public class LobbyTests
     }
 
     [Fact]
+    public void FailedLeaderboardOrReferralLoadHidesTheOverlayAndTells()
+    {
+        Lobby();
+        Host.Run("rest game/ludo/leader_board not json");
+        Open("LeaderboardDialog", () => Host.Show("Toast.messageText").Contains("JSON"));
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+        Assert.StartsWith("\"JSON parse error", Host.Show("Toast.messageText"));
+        Host.Run("close LeaderboardDialog");
+        Program.RestBackend.SetResponse("referral_records", 500, "");
+        Open("ReferralDialog", () => Host.Show("Toast.messageText").Contains("500"));
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+        Assert.StartsWith("\"HTTP/1.1 500", Host.Show("Toast.messageText"));
+    }
+
+    [Fact]
     public void LudoHistoryShowsADecimalResult()
     {
         Lobby();
@@ -368,6 +411,18 @@ public class LobbyTests
     }
 
     [Fact]
+    public void CouponWithoutATitleShowsItsCouponTitle()
+    {
+        Lobby();
+        Host.Run("rest offer/offer_history {\"status\":1,\"message\":\"\",\"data\":[{\"title\":\"\",\"description\":\"Top up\",\"section_type\":\"coupon\","
+            + "\"coupon_code\":\"C10\",\"coupon_value\":10,\"coupon_title\":\"₹10 coupon\"}]}", "click NotificationScreen.onShow");
+        Host.WaitFor(() => Find<NotificationScreen>().container.GetComponentsInChildren<MyNotificationRecords>().Length == 1);
+        var row = Find<NotificationScreen>().container.GetComponentsInChildren<MyNotificationRecords>()[0];
+        Assert.Equal("₹10 coupon", row.textTitle.text);
+        Assert.True(row.textTitle.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void ShopSelectsOrUnlocks()
     {
         Lobby();
@@ -451,5 +506,18 @@ public class LobbyTests
         Assert.Equal("active", Host.Show("OnlinePlayerScreen.canvasObj"));
         Assert.Equal("inactive", Host.Show("OnlinePlayerScreen.NoData"));
         Assert.Equal(3, Find<OnlinePlayerScreen>().currentOnlinePlayersData[0].count);
+    }
+
+    [Fact]
+    public void PrivateLudoTableAfterARummyOneStartsLudo()
+    {
+        Lobby();
+        Host.Run("click RummyUIPlayWithFriends.OnCreatePrivateTableClick");
+        Host.WaitFor(() => Host.Show("JoinOwnRoomDialog.gameObject") == "active");
+        Host.Run("close JoinOwnRoomDialog", "click GameTypeSelectionDialog.SelectGameType cricket", "click GameVariation.showPlayWithFriends",
+            "set Dropdown#players 2", "click UIPlayWithFriends.OnPlayerSelect Dropdown#players", "click UIPlayWithFriends.OnCreatePrivateTableClick");
+        Host.WaitFor(() => Host.Show("JoinOwnRoomDialog.gameObject") == "active");
+        Host.Run("click JoinOwnRoomDialog.JoinRoom", "wait 1");
+        Assert.Equal("Ludo", Host.Scene);
     }
 }
