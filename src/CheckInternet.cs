@@ -59,7 +59,7 @@ public class CheckInternet : MonoBehaviour
     {
         NetfailedUI.SetActive(true);
         yield return new WaitForSeconds(10f);
-        NetfailedUI.SetActive(true);
+        NetfailedUI.SetActive(false);
     }
     public void ShowOther(int id = 0)
     {

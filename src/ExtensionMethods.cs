@@ -179,7 +179,7 @@ public static class ExtensionMethods
         // Truncates toward zero before formatting, so any fraction is dropped.
         int fltToInt = (int)amount;
         string value = fltToInt.ToString();
-        if (amount < 0) value = value.Substring(1);
+        if (fltToInt < 0) value = value.Substring(1);
 
         int l = value.Length, i = 0;
         String res = "", str = value;
@@ -209,7 +209,7 @@ public static class ExtensionMethods
         }
         else
         {
-            if (amount < 0)
+            if (fltToInt < 0)
                 return "-" + value;
 
             return value;

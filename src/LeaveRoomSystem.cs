@@ -19,10 +19,10 @@ public class LeaveRoomSystem : ReactiveSystem<NetworkEntity>
         entities.ForEach((entity) =>
         {
             var sfx = _contexts.network.connection.value;
-            // Sends one leave request per non-lobby room, but each targets the last joined room.
+            // Sends one leave request per non-lobby room.
             sfx.JoinedRooms.FindAll((x) => x.Name != "The Lobby").ForEach((x) =>
             {
-               sfx.Send(new LeaveRoomRequest(sfx.LastJoinedRoom));
+               sfx.Send(new LeaveRoomRequest(x));
             });
 
             if (VoiceChatManager.instance != null)
