@@ -39,15 +39,15 @@ public class TournamentItem : MonoBehaviour
         textDate.text = switchText;
         textTime.text = switchDate;
         isIamInTournament = isInTournament;
-        // Each Bind adds another listener, so a reused row may start the join more than once per
-        // click.
+        // Drops the listener of an earlier Bind, so a reused row starts the join once per click.
+        cloneButton.onClick.RemoveAllListeners();
         cloneButton.onClick.AddListener(() => { onJoinClick(); });
     }
 
     public void onJoinClick()
     {
         // The flag is set before the request so repeated taps do not send more joins; a rejected
-        // join clears it again.
+        // or failed join clears it again.
         if (!isIamInTournament)
         {
             isIamInTournament = true;
@@ -77,6 +77,7 @@ public class TournamentItem : MonoBehaviour
                 })
                 .Catch(err =>
                 {
+                    isIamInTournament = false;
                     Debug.LogError(err.Message);
                 });
             return;

@@ -29,8 +29,8 @@ public class TournamentDataPlayer
 }
 
 /// <summary>
-/// Lists tournaments and records whether the local player is already in any of them, which changes
-/// what joining does.
+/// Lists tournaments and tells each row whether the local player is already in its tournament,
+/// which changes what joining it does.
 /// </summary>
 public class TournamentJoinDialog : MonoBehaviour
 {
@@ -42,8 +42,7 @@ public class TournamentJoinDialog : MonoBehaviour
     [SerializeField] private List<TournamentData> dataItem;
     private List<GameObject> listOfChild = new List<GameObject>();
     /// <summary>
-    /// This flag is never reset to false here, so once set it stays set across reloads of this
-    /// component.
+    /// Whether the player is in any tournament of the latest load; each load sets it afresh.
     /// </summary>
     public bool isIamInTournament;
 
@@ -74,6 +73,7 @@ public class TournamentJoinDialog : MonoBehaviour
                     dataItem = response.data;
                     // The server order is reversed before display.
                     dataItem.Reverse();
+                    isIamInTournament = false;
 
                     if (dataItem.Count == 0)
                     {
@@ -86,8 +86,8 @@ public class TournamentJoinDialog : MonoBehaviour
 
                     if (dataItem.Count > 0)
                     {
-                        // Stops at the first tournament that lists the player; the flag is then
-                        // passed to every row, not just that tournament.
+                        // Stops at the first tournament that lists the player; each row is then told
+                        // whether its own tournament lists the player.
                         for (int i = 0; i < dataItem.Count; i++)
                         {
                             List<TournamentDataPlayer> playerList = dataItem[i].players; 
@@ -114,7 +114,7 @@ public class TournamentJoinDialog : MonoBehaviour
                         int j = 0;
                         for (; j < count; j++)
                         {
-                            TournamentElements[j].Bind(dataItem[j], isIamInTournament);
+                            TournamentElements[j].Bind(dataItem[j], dataItem[j].players.Exists(p => p.id == ProfileData.Profile_ID));
                         }
 
                         for (; j < dataItem.Count; j++)
@@ -127,7 +127,7 @@ public class TournamentJoinDialog : MonoBehaviour
                             listOfChild.Add(Item);
                             TournamentItem component = Item.GetComponent<TournamentItem>();
                             TournamentElements.Add(component);
-                            TournamentElements[j].Bind(dataItem[j], isIamInTournament);
+                            TournamentElements[j].Bind(dataItem[j], dataItem[j].players.Exists(p => p.id == ProfileData.Profile_ID));
                         }
 
                         for (; j < TournamentElements.Count; j++)
@@ -153,9 +153,9 @@ public class TournamentJoinDialog : MonoBehaviour
     {
         foreach (var tr in TournamentElements)
         {
-            // Destroys the TournamentItem components, not their GameObjects; the GameObjects
-            // created here are removed by ClearData.
-            Destroy(tr);
+            // Destroys the rows, so none stays behind without its component; the next enable
+            // builds them again.
+            Destroy(tr.gameObject);
         }
 
         TournamentElements.Clear();

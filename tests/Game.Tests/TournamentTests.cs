@@ -87,6 +87,42 @@ public class TournamentTests
     }
 
     [Fact]
+    public void OnlyTheTournamentThatListsThePlayerSkipsTheJoin()
+    {
+        Host.Start();
+        Host.LoginAsGuest();
+        Host.Run("sfs push @ sync_profile " + Profile, "wait 0.3");
+        string open = "{\"code\":\"300003\",\"fees\":5,\"total_player\":2,\"win_amount\":8,\"start_time\":\"1798761600000\",\"players\":[]}";
+        Host.Run("rest tournament/list {\"status\":1,\"data\":[{\"code\":\"300002\",\"fees\":5,\"total_player\":2,\"win_amount\":8,"
+            + "\"start_time\":\"1798761600000\",\"players\":[{\"id\":\"p1\"}]}," + open + "]}");
+        Host.Run("set TournamentJoinDialog.enabled false", "set TournamentJoinDialog.enabled true");
+        Host.WaitFor(() => Host.Show("TournamentJoinDialog.TournamentElements.textPlayer") == "[\"0/2\", \"1/2\"]");
+        Assert.Equal("[False, True]", Host.Show("TournamentJoinDialog.TournamentElements.isIamInTournament"));
+
+        // Once that tournament has left the list, the player is in none.
+        Host.Run("rest tournament/list {\"status\":1,\"data\":[" + open + "]}");
+        Host.Run("set TournamentJoinDialog.enabled false", "set TournamentJoinDialog.enabled true");
+        Host.WaitFor(() => Host.Show("TournamentJoinDialog.TournamentElements.textPlayer") == "[\"0/2\"]");
+        Assert.Equal("False", Host.Show("TournamentJoinDialog.isIamInTournament"));
+        Join(() => Host.Scene == "Tournament");
+        Assert.Contains(Rest.Requests, r => r.ToString().StartsWith("POST /tournament/join token= code=300003"));
+    }
+
+    [Fact]
+    public void FailedJoinIsSentAgainOnTheNextTap()
+    {
+        Host.Start();
+        Host.LoginAsGuest();
+        Rest.SetResponse("tournament/join", 500, "{}");
+        Join(() => Rest.Requests.Any(r => r.Path.EndsWith("tournament/join")));
+        Host.Run("wait 0.3");
+        Assert.Equal("False", Host.Show("TournamentItem.isIamInTournament"));
+        Rest.ClearResponse("tournament/join");
+        Join(() => Host.Scene == "Tournament");
+        Assert.Equal(2, Rest.Requests.Count(r => r.Path.EndsWith("tournament/join")));
+    }
+
+    [Fact]
     public void WaitingRoomSeatsCountdownWinnersAndExit()
     {
         Lobby();
@@ -153,5 +189,31 @@ public class TournamentTests
         Assert.Equal("\"300001\"", Host.Show("GRecords.txtgamecode"));
         Assert.Equal("\"₹8\"", Host.Show("GRecords.txtwinlossamount"));
         Assert.Equal("\"₹10\"", Host.Show("GRecords.txtmatchamount"));
+    }
+
+    [Fact]
+    public void HistoryFailureHidesTheOverlayAndDottedAmountsReadInACommaLocale()
+    {
+        Host.Start();
+        Host.LoginAsGuest();
+        Rest.SetResponse("tournament/history", 500, "{}");
+        Open("GameHistoryDialogofTournament", () => Host.Show("Toast.messageText").Contains("500"));
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+        Assert.Contains("500", Host.Show("Toast.messageText"));
+
+        Host.Run("close GameHistoryDialogofTournament",
+            "rest tournament/history {\"status\":1,\"message\":\"\",\"data\":[{\"code\":\"T1\",\"fees\":\"10.50\",\"pl\":\"2.5\",\"created_at\":\"0\"}]}");
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+        try
+        {
+            Open("GameHistoryDialogofTournament", () => Host.Show("GRecords.txtgamecode") == "\"T1\"");
+            Assert.Equal("\"₹10,5\"", Host.Show("GRecords.txtmatchamount"));
+            Assert.Equal("\"₹2,5\"", Host.Show("GRecords.txtwinlossamount"));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
     }
 }
