@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Proyecto26;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Loads the player's match history from the server each time the dialog is shown, reusing existing
@@ -110,12 +111,12 @@ public class GameHistoryDialog : MonoBehaviour
         grecords.txtgamecode.text = data.room;
         grecords.txtmatchamount.text = "₹" + data.fees;
 
-        if (float.Parse(data.pl) > 0)
+        if (float.Parse(data.pl, CultureInfo.InvariantCulture) > 0)
         {
             grecords.txtwinlossamount.text = "₹" + data.pl;
             grecords.txtwinlossamount.color = Color.green;
         }
-        else if (float.Parse(data.pl) == 0)
+        else if (float.Parse(data.pl, CultureInfo.InvariantCulture) == 0)
         {
             grecords.txtwinlossamount.text = "₹" + data.pl;
             grecords.txtwinlossamount.color = Color.white;

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Proyecto26;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Same flow as the match history, but against the poker endpoint.
@@ -105,22 +106,22 @@ public class GameHistoryDialogofPoker : MonoBehaviour
         grecords.txtgamecode.text = data.room;
         // fees and pl are parsed as floats, so decimal amounts are accepted; a non-numeric string
         // throws.
-        grecords.txtmatchamount.text = "₹" + float.Parse(data.fees);
+        grecords.txtmatchamount.text = "₹" + float.Parse(data.fees, CultureInfo.InvariantCulture);
 
-        if (float.Parse(data.pl) > 0)
+        if (float.Parse(data.pl, CultureInfo.InvariantCulture) > 0)
         {
-            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl);
+            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl, CultureInfo.InvariantCulture);
             // The positive amount uses a darker green than Color.green.
             grecords.txtwinlossamount.color = new Color32(35, 183, 35, 255);
         }
-        else if (float.Parse(data.pl) == 0)
+        else if (float.Parse(data.pl, CultureInfo.InvariantCulture) == 0)
         {
-            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl);
+            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl, CultureInfo.InvariantCulture);
             grecords.txtwinlossamount.color = Color.white;
         }
         else
         {
-            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl);
+            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl, CultureInfo.InvariantCulture);
             grecords.txtwinlossamount.color = Color.red;
         }
 

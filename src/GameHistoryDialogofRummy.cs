@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Proyecto26;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Same flow as the match history, but against the rummy endpoint.
@@ -89,11 +90,13 @@ public class GameHistoryDialogofRummy : MonoBehaviour
                     }
                 }
             }
-            // Runs for every status; the Catch branch does not hide the overlay.
+            // Runs for every status; the Catch branch hides it when the request fails.
             Loading.Instance.Hide();
         }).Catch(err =>
         {
             Debug.LogError("Catch Error : " + err);
+            Loading.Instance.Hide();
+            Toast.Instance.ShowError(err.Message);
         });
 
 
@@ -104,21 +107,21 @@ public class GameHistoryDialogofRummy : MonoBehaviour
     {
         grecords.txtgamecode.text = data.room;
         // Parsed as floats, so "10.50" is shown as "₹10.5".
-        grecords.txtmatchamount.text = "₹" + float.Parse(data.fees);
+        grecords.txtmatchamount.text = "₹" + float.Parse(data.fees, CultureInfo.InvariantCulture);
 
-        if (float.Parse(data.pl) > 0)
+        if (float.Parse(data.pl, CultureInfo.InvariantCulture) > 0)
         {
-            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl);
+            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl, CultureInfo.InvariantCulture);
             grecords.txtwinlossamount.color = Color.green;
         }
-        else if (float.Parse(data.pl) == 0)
+        else if (float.Parse(data.pl, CultureInfo.InvariantCulture) == 0)
         {
-            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl);
+            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl, CultureInfo.InvariantCulture);
             grecords.txtwinlossamount.color = Color.white;
         }
         else
         {
-            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl);
+            grecords.txtwinlossamount.text = "₹" + float.Parse(data.pl, CultureInfo.InvariantCulture);
             grecords.txtwinlossamount.color = Color.red;
         }
 

@@ -85,6 +85,8 @@ namespace Rummy
             // the first turn starts.
             if (isSelf)
             {
+                if (timerAlertCoroutine != null)
+                    StopCoroutine(timerAlertCoroutine);
                 timerAlertCoroutine = StartCoroutine(StartTimerAlert(turnTime));
             }
         }

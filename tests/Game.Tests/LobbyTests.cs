@@ -288,6 +288,34 @@ public class LobbyTests
     }
 
     [Fact]
+    public void RummyHistoryFailureHidesTheOverlayAndHistoriesReadDottedAmountsInACommaLocale()
+    {
+        Lobby();
+        Program.RestBackend.SetResponse("rummy/game_history", 500, "{}");
+        Open("GameHistoryDialogofRummy", () => Host.Show("Toast.messageText").Contains("500"));
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+        Assert.Contains("500", Host.Show("Toast.messageText"));
+
+        string game = "{\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"R1\",\"fees\":\"10.50\",\"pl\":\"2.5\",\"created_at\":\"0\"}]}";
+        Host.Run("close GameHistoryDialogofRummy", "rest rummy/game_history " + game, "rest game/poker/history " + game, "rest game_history " + game);
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+        try
+        {
+            Open("GameHistoryDialogofRummy", () => Host.Show("GameHistoryDialogofRummy.RecordsElement.txtgamecode").StartsWith("[\"R1\""));
+            Open("GameHistoryDialogofPoker", () => Host.Show("GameHistoryDialogofPoker.RecordsElement.txtgamecode").StartsWith("[\"R1\""));
+            Open("GameHistoryDialog", () => Host.Show("GameHistoryDialog.RecordsElement.txtgamecode").StartsWith("[\"R1\""));
+            Assert.Equal("[\"₹10,5\"]", Host.Show("GameHistoryDialogofRummy.RecordsElement.txtmatchamount"));
+            Assert.Equal("[\"₹10,5\"]", Host.Show("GameHistoryDialogofPoker.RecordsElement.txtmatchamount"));
+            Assert.Equal("[\"₹2.5\"]", Host.Show("GameHistoryDialog.RecordsElement.txtwinlossamount"));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
     public void BothLeaderboards()
     {
         Lobby();
