@@ -32,9 +32,8 @@ public class LudoCricketSoundManager : Singleton<LudoCricketSoundManager>
             audioSource.Stop();
         }
 
-        // Each sound's own volume replaces the level set in Start, so the off setting holds only
-        // until the first Play.
-        audioSource.volume = sound.volume;
+        // Each sound plays at its own volume, or muted while sound effects are off.
+        audioSource.volume = IsMusicOn ? sound.volume : 0;
         audioSource.pitch = sound.pitch;
         audioSource.clip = sound.clip;
         audioSource.Play();

@@ -374,7 +374,7 @@ namespace Offline
             bool isNoBall = arrOfNoBall.Contains(token.position);
             KillToken(token);
 
-            // Ranks the player once all four tokens are home.
+            // Ranks the player once all its tokens are home.
             if (tokens.All(x => x.position == 57))
             {
                 ludoEntity.isWinner = true;

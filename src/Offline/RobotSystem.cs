@@ -172,6 +172,13 @@ namespace Offline
                     var hintData = newToken.hintData;
                     OfflineService.Singleton.KillToken(newToken);
 
+                    // Winning needs all 11 tokens on 57, the moved one at its new square; it is
+                    // set before the turn is decided, so a winner rolls no more.
+                    if (tokens.All(x => (x == token ? newToken : x).position == 57))
+                    {
+                        playerEntity.isWinner = true;
+                    }
+
                     if (GameData.GameType.Contains("classic"))
                     {
                         // A kill, a six or reaching 57 gives another roll, unless the player has
@@ -213,12 +220,6 @@ namespace Offline
                     });
                     _ = tokens.Remove(token);
                     tokens.Add(newToken);
-
-                    // Winning needs all 11 tokens on 57.
-                    if (tokens.All(x => x.position == 57))
-                    {
-                        playerEntity.isWinner = true;
-                    }
                     playerEntity.ReplaceTokens(tokens);
                 }
             }

@@ -73,6 +73,37 @@ public class LudoOfflineTests
         Assert.Equal("Dashboard", Host.Scene);
     }
 
+    [Fact]
+    public void RobotThatBringsItsLastTokenHomeRollsNoMore()
+    {
+        StartVsRobots("classic");
+        Player("1").tokens.Value.ForEach(t => t.position = t.id == 0 ? 56 : 57);
+        // The person's one moves nothing; the robot's one brings its last token home and wins.
+        NextRolls(1, 1);
+        Host.Run("click DiceView.RollDice", "wait 5");
+        Assert.True(Player("1").isWinner);
+        Assert.False(Player("1").isPlayerTurn);
+    }
+
+    [Fact]
+    public void CricketSoundsStayOffWithSoundEffectsOff()
+    {
+        Host.Start();
+        Host.LoginAsGuest();
+        Host.Run("open SettingDialogNew", "wait 0.5", "set SettingDialogNew.soundToggle false", "click SettingDialogNew.OnToggleSound", "wait 1.5",
+            "click GameTypeSelectionDialog.SelectGameType cricket",
+            "click GameVariation.showVsComputer",
+            "click UIPlayWithRobot.OnPlayButtonClick",
+            "wait 1");
+        // The scene's sound list is blank: the four's clip is what the scoring plays.
+        Singleton<LudoCricketSoundManager>.Instance.sounds.list.Add(new Sound { soundType = SoundType.FourRun });
+        Player("0").tokens.Value[0].position = 6;
+        NextRolls(4);
+        Host.Run("click DiceView.RollDice", "wait 1.5");
+        Assert.Equal(4, Player("0").tokens.Value[0].point);
+        Assert.Equal("0", Host.Show("LudoCricketSoundManager.audioSource.volume"));
+    }
+
     static LudoEntity[] StartPassAndPlayCricket()
     {
         Host.Start();
