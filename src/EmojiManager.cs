@@ -19,7 +19,7 @@ public class EmojiManager : MonoBehaviour
     public UnityEvent onMessageSend;
     public UnityEvent onEmojiSend;
 
-    Coroutine _textEmojiCoroutine;
+    Dictionary<GameObject, Coroutine> _textEmojiCoroutines = new Dictionary<GameObject, Coroutine>();
 
     /// <summary>
     /// Each button's name is copied from its prefab, because the name is what gets sent and
@@ -115,14 +115,13 @@ public class EmojiManager : MonoBehaviour
             GameObject valueMessagePopup = playerEntity.ludoPlayerView.value.messagePopup;
             string message = sfsObject.GetUtfString("text");
 
-            // Only one text popup is timed at a time, so a newer message restarts the four-second
-            // window. The popup of the earlier sender stays open, because its hide step is
-            // cancelled.
-            if (_textEmojiCoroutine != null)
+            // Each sender's popup is timed on its own, so a newer message from the same sender
+            // restarts its four-second window and other senders' popups still hide.
+            if (_textEmojiCoroutines.TryGetValue(valueMessagePopup, out var textEmojiCoroutine))
             {
-                StopCoroutine(_textEmojiCoroutine);
+                StopCoroutine(textEmojiCoroutine);
             }
-            _textEmojiCoroutine = StartCoroutine(ShowTextEmoji(valueMessagePopup, message));
+            _textEmojiCoroutines[valueMessagePopup] = StartCoroutine(ShowTextEmoji(valueMessagePopup, message));
         }
     }
 

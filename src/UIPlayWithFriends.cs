@@ -104,8 +104,9 @@ public class UIPlayWithFriends : MonoBehaviour
             })
 			.Catch(err =>
 			{
-				// A failed request only logs, so the loading overlay is not hidden on this path.
+				Loading.Instance.Hide();
 				Debug.LogError("Catch Error : " + err);
+				Toast.Instance.ShowError(err.Message);
 			});
     }
 

@@ -28,8 +28,8 @@ public class LudoOnlineTests
         Host.Run(Profile);
     }
 
-    // Logs in, picks the variant and opens a public table: the server seats the user and a bot (slots 0 and 2).
-    static void JoinPublicTable(string variant)
+    // Logs in, picks the variant and opens a public table of that many seats: the server seats the user and a bot (slots 0 and 2).
+    static void JoinPublicTable(string variant, int seats = 2)
     {
         Login();
         Host.Run("click GameTypeSelectionDialog.SelectGameType " + variant,
@@ -37,7 +37,7 @@ public class LudoOnlineTests
             "click UIPlayOnline.OnAmountPlus",
             "click UIPlayOnline.PlayNowClick",
             "wait 1",
-            "sfs join @ Ludo Ludo_1 2",
+            "sfs join @ Ludo Ludo_1 " + seats,
             "sfs fake Ludo_1 Bot",
             "sfs uservars Bot {\"slot\":2,\"characterName\":\"Girl\",\"displayName\":\"Bot\",\"chips\":100,\"isActive\":true}",
             "sfs uservars @ {\"slot\":0,\"displayName\":\"Ravi\",\"chips\":500,\"isActive\":true}",
@@ -140,6 +140,18 @@ public class LudoOnlineTests
     }
 
     [Fact]
+    public void PrivateTableThatCannotBeCreatedShowsTheError()
+    {
+        Login();
+        Host.Run("rest game/create_table not-json",
+            "click GameTypeSelectionDialog.SelectGameType cricket", "click GameVariation.showPlayWithFriends",
+            "click UIPlayWithFriends.OnCreatePrivateTableClick");
+        Host.WaitFor(() => Host.Show("Toast.messageText") != "\"\"");
+        Assert.Contains("JSON parse error", Host.Show("Toast.messageText"));
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+    }
+
+    [Fact]
     public void CricketScoreboardEmojiChatAndChangeTable()
     {
         JoinPublicTable("cricket");
@@ -162,5 +174,19 @@ public class LudoOnlineTests
         Host.Run("click Ludo.InputManager.OnChangeTable", "wait 1");
         Assert.Equal("Ludo", Host.Scene);
         Assert.Equal(2, SfsServer.Server.Instance.ReceivedRequests.Count(r => r.Command == "req::join::ludo"));
+    }
+
+    [Fact]
+    public void EachSendersMessageHidesAfterItsFourSeconds()
+    {
+        JoinPublicTable("cricket", 4);
+        Host.Run("sfs fake Ludo_1 Asha", "sfs uservars Asha {\"slot\":1,\"characterName\":\"Boy\",\"displayName\":\"Asha\",\"chips\":100,\"isActive\":true}");
+        // Two players write within four seconds of each other; each popup hides four seconds after its own message.
+        Host.Run("sfs push @ send_emoji {\"username\":\"Bot\",\"data\":{\"isTextEmoji\":true,\"text\":\"Thanks\"}}", "wait 1",
+            "sfs push @ send_emoji {\"username\":\"Asha\",\"data\":{\"isTextEmoji\":true,\"text\":\"Hi\"}}", "wait 1");
+        Assert.Equal("active", Host.Show("RawImage#msg2.gameObject"));
+        Assert.Equal("active", Host.Show("RawImage#msg3.gameObject"));
+        Host.Run("wait 3");
+        Assert.Equal("inactive", Host.Show("RawImage#msg2.gameObject"));
     }
 }
