@@ -95,12 +95,13 @@ public class GameHistoryDialog : MonoBehaviour
                     }
                 }
             }
-            // Runs for every status; a failed request goes to Catch instead, which does not hide
-            // the overlay.
+            // Runs for every status; a failed request goes to Catch instead, which hides it too.
             Loading.Instance.Hide();
         }).Catch(err =>
         {
+            Loading.Instance.Hide();
             Debug.LogError("Catch Error : " + err);
+            Toast.Instance.ShowError(err.Message);
         });
 
     }

@@ -288,6 +288,16 @@ public class LobbyTests
     }
 
     [Fact]
+    public void LudoHistoryThatFailsHidesTheLoadingAndShowsTheError()
+    {
+        Lobby();
+        Host.Run("rest game_history not-json");
+        Open("GameHistoryDialog", () => Host.Show("Toast.messageText") != "\"\"");
+        Assert.Contains("JSON parse error", Host.Show("Toast.messageText"));
+        Assert.Equal("inactive", Host.Show("Loading.panel"));
+    }
+
+    [Fact]
     public void BothLeaderboards()
     {
         Lobby();
