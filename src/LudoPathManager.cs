@@ -284,7 +284,7 @@ public class LudoPathManager : MonoBehaviour
         List<Vector3> path = new List<Vector3>();
         if (prevPosition > newPosition)
         {
-            for (int i = prevPosition - 1; i < 52; i++)
+            for (int i = prevPosition; i < 52; i++)
             {
                 path.Add(movePath[i].position);
             }

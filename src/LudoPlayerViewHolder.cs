@@ -256,7 +256,8 @@ public class LudoPlayerViewHolder : MonoBehaviour, ILudoAnyResetGameListener,
         // Needs a child named "Text" with a TextMeshProUGUI, otherwise this throws.
         scoreStatusAnimator.transform.Find("Text").GetComponent<TextMeshProUGUI>().text = message;
         scoreStatusAnimator.SetTrigger("showAnim");
-        // Each call schedules its own hide, and an earlier pending hide is not cancelled.
+        // A newer message cancels the pending hide, so each shows its full 2.5 seconds.
+        CancelInvoke("DisableScoreStatusObj");
         Invoke("DisableScoreStatusObj", 2.5f);
     }
     void DisableScoreStatusObj()
