@@ -360,16 +360,6 @@ public class LobbyTests
     }
 
     [Fact]
-    public void FailedPokerHistoryHidesTheOverlayAndShowsTheError()
-    {
-        Lobby();
-        Program.RestBackend.SetResponse("game/poker/history", 500, "{\"status\":0,\"message\":\"Server error\"}");
-        Open("GameHistoryDialogofPoker", () => Host.Show("Toast.messageText") == "\"HTTP/1.1 500 Internal Server Error\"");
-        Assert.Equal("inactive", Host.Show("Loading.panel"));
-        Assert.Equal("\"HTTP/1.1 500 Internal Server Error\"", Host.Show("Toast.messageText"));
-    }
-
-    [Fact]
     public void RowsHiddenByAShorterLoadShowAgain()
     {
         Lobby();
@@ -389,21 +379,6 @@ public class LobbyTests
     }
 
     [Fact]
-    public void FailedLeaderboardOrReferralLoadHidesTheOverlayAndTells()
-    {
-        Lobby();
-        Host.Run("rest game/ludo/leader_board not json");
-        Open("LeaderboardDialog", () => Host.Show("Toast.messageText").Contains("JSON"));
-        Assert.Equal("inactive", Host.Show("Loading.panel"));
-        Assert.StartsWith("\"JSON parse error", Host.Show("Toast.messageText"));
-        Host.Run("close LeaderboardDialog");
-        Program.RestBackend.SetResponse("referral_records", 500, "");
-        Open("ReferralDialog", () => Host.Show("Toast.messageText").Contains("500"));
-        Assert.Equal("inactive", Host.Show("Loading.panel"));
-        Assert.StartsWith("\"HTTP/1.1 500", Host.Show("Toast.messageText"));
-    }
-
-    [Fact]
     public void LudoHistoryShowsADecimalResult()
     {
         Lobby();
@@ -412,17 +387,29 @@ public class LobbyTests
         Assert.Equal("[\"₹42.5\"]", Host.Show("GameHistoryDialog.RecordsElement.txtwinlossamount"));
     }
 
+    // A list whose request fails hides the loading overlay and shows the error.
     [Fact]
-    public void RummyHistoryFailureHidesTheOverlayAndHistoriesReadDottedAmountsInACommaLocale()
+    public void ListsThatFailToLoadHideTheOverlayAndShowTheError()
     {
         Lobby();
-        Program.RestBackend.SetResponse("rummy/game_history", 500, "{}");
-        Open("GameHistoryDialogofRummy", () => Host.Show("Toast.messageText").Contains("500"));
-        Assert.Equal("inactive", Host.Show("Loading.panel"));
-        Assert.Contains("500", Host.Show("Toast.messageText"));
+        var lists = new[] { ("GameHistoryDialog", "game_history"), ("GameHistoryDialogofPoker", "game/poker/history"),
+            ("GameHistoryDialogofRummy", "rummy/game_history"), ("LeaderboardDialog", "game/ludo/leader_board"), ("ReferralDialog", "referral_records") };
+        foreach (var (dialog, path) in lists)
+        {
+            Program.RestBackend.SetResponse(path, 500, "");
+            Find<Toast>().messageText.text = "";
+            Open(dialog, () => Host.Show("Toast.messageText").Contains("500"));
+            Assert.Equal(dialog + " inactive \"HTTP/1.1 500 Internal Server Error\"", dialog + " " + Host.Show("Loading.panel") + " " + Host.Show("Toast.messageText"));
+            Host.Run("close " + dialog);
+        }
+    }
 
+    [Fact]
+    public void HistoriesReadDottedAmountsInACommaLocale()
+    {
+        Lobby();
         string game = "{\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"R1\",\"fees\":\"10.50\",\"pl\":\"2.5\",\"created_at\":\"0\"}]}";
-        Host.Run("close GameHistoryDialogofRummy", "rest rummy/game_history " + game, "rest game/poker/history " + game, "rest game_history " + game);
+        Host.Run("rest rummy/game_history " + game, "rest game/poker/history " + game, "rest game_history " + game);
         var culture = System.Globalization.CultureInfo.CurrentCulture;
         System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
         try
