@@ -94,10 +94,14 @@ public class RummyUIPlayWithFriends : MonoBehaviour
                 { 
                     txtCreatedRoomInfo.text = response.message;
                 }
-                // The failure path only logs, so it does not hide the loading overlay.
                 Loading.Instance.Hide();
             })
-            .Catch(err => { Debug.LogError("Catch Error : " + err); });
+            .Catch(err =>
+            {
+                Loading.Instance.Hide();
+                Debug.LogError("Catch Error : " + err);
+                Toast.Instance.ShowError(err.Message);
+            });
 
     }
 

@@ -86,7 +86,11 @@ public class RummyTests
         Host.Run(Profile(0), "wait 0.5", "click RummyUIPlayWithFriends.OnCreatePrivateTableClick", "wait 1");
         Assert.Equal("\"Not enough amount in both wallet to create the game.\"", Host.Show("Toast.messageText"));
 
-        Host.Run(Profile(15), "wait 0.5", "set Dropdown#rummyPlayers 2", "click RummyUIPlayWithFriends.OnPlayerSelect Dropdown#rummyPlayers",
+        Host.Run(Profile(15), "wait 0.5", "rest game/create_table not-json", "click RummyUIPlayWithFriends.OnCreatePrivateTableClick");
+        Host.WaitFor(() => Host.Show("Toast.messageText").Contains("JSON"));
+        Assert.Contains("JSON parse error", Host.Show("Toast.messageText"));
+        Program.RestBackend.ClearResponse("game/create_table");
+        Host.Run("set Dropdown#rummyPlayers 2", "click RummyUIPlayWithFriends.OnPlayerSelect Dropdown#rummyPlayers",
             "click RummyUIPlayWithFriends.OnCreatePrivateTableClick");
         Host.WaitFor(() => Host.Show("JoinOwnRoomDialog.txtCode") == "\"100001\"");
         Assert.Contains(Program.RestBackend.Requests, r => r.ToString().Contains("POST /game/create_table") && r.ToString().Contains("no_of_players=4"));
