@@ -16,7 +16,8 @@ internal class DashboardTearDownSystem : ITearDownSystem
             NetworkMatcher.AnyDoubleVarListener,
             NetworkMatcher.AnySFSArrayVarListener,
             NetworkMatcher.AnySFSObjectVarListener,
-            NetworkMatcher.AnyPingPongCommandListener
+            NetworkMatcher.AnyPingPongCommandListener,
+            NetworkMatcher.AnyUserCountListener
         ));
     }
 

@@ -4,7 +4,6 @@ using UnityEngine;
 public class OnlinePlayerTextBinder : MonoBehaviour, IAnyUserCountListener
 {
     private TextMeshProUGUI _onlinePlayerText;
-    private NetworkEntity _listenerEntity;
 
     /// <summary>
     /// The text is looked up in Start, so OnEnable before the first Start is skipped by its null
@@ -13,14 +12,7 @@ public class OnlinePlayerTextBinder : MonoBehaviour, IAnyUserCountListener
     private void Start()
     {
         _onlinePlayerText = GetComponent<TextMeshProUGUI>();
-        _listenerEntity = Contexts.sharedInstance.network.CreateEntity();
-        _listenerEntity.AddAnyUserCountListener(this);
-    }
-
-    private void OnDestroy()
-    {
-        if (_listenerEntity != null && _listenerEntity.hasAnyUserCountListener)
-            _listenerEntity.Destroy();
+        Contexts.sharedInstance.network.CreateEntity().AddAnyUserCountListener(this);
     }
 
     private void OnEnable()
