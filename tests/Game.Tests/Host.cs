@@ -56,6 +56,21 @@ public static class Host
         return exceptions;
     }
 
+    // Runs the body as on a device set to that culture, such as one that writes decimals with a comma.
+    public static void InCulture(string name, Action body)
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo(name);
+        try
+        {
+            body();
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+
     public static string Show(string path)
     {
         return Program.Show(path);

@@ -323,17 +323,11 @@ public class LobbyTests
         Lobby();
         Host.Run("rest transactions_history {\"status\":1,\"message\":\"\",\"data\":[{\"status\":\"S\",\"txn_amount\":\"-5.00\",\"txn_main_amount\":\"-5.00\","
             + "\"txn_win_amount\":\"0.00\",\"extra_Cash\":\"2.00\",\"txn_type\":\"G\",\"payment_mode\":\"\",\"created_at\":\"1767225600000\"}]}");
-        var culture = System.Globalization.CultureInfo.CurrentCulture;
-        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-        try
+        Host.InCulture("de-DE", () =>
         {
             Open("MyTransactionDialog", () => Find<MyTransactionDialog>().TransacationElements.Count > 0);
             Find<MyTransactionDialog>().TransacationElements[0].btnView.onClick.Invoke();
-        }
-        finally
-        {
-            System.Globalization.CultureInfo.CurrentCulture = culture;
-        }
+        });
         Assert.Equal("₹-5", Find<MyTransactionDialog>().TransacationElements[0].txtCreditDebit.text);
         Assert.Equal("\"₹-5\"", Host.Show("TrasnsactionDetails.txttrnasamount"));
         Assert.Equal("\"₹-5\"", Host.Show("TrasnsactionDetails.txttransmainamount"));
@@ -410,9 +404,7 @@ public class LobbyTests
         Lobby();
         string game = "{\"status\":1,\"message\":\"\",\"data\":[{\"room\":\"R1\",\"fees\":\"10.50\",\"pl\":\"2.5\",\"created_at\":\"0\"}]}";
         Host.Run("rest rummy/game_history " + game, "rest game/poker/history " + game, "rest game_history " + game);
-        var culture = System.Globalization.CultureInfo.CurrentCulture;
-        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
-        try
+        Host.InCulture("fr-FR", () =>
         {
             Open("GameHistoryDialogofRummy", () => Host.Show("GameHistoryDialogofRummy.RecordsElement.txtgamecode").StartsWith("[\"R1\""));
             Open("GameHistoryDialogofPoker", () => Host.Show("GameHistoryDialogofPoker.RecordsElement.txtgamecode").StartsWith("[\"R1\""));
@@ -420,11 +412,7 @@ public class LobbyTests
             Assert.Equal("[\"₹10,5\"]", Host.Show("GameHistoryDialogofRummy.RecordsElement.txtmatchamount"));
             Assert.Equal("[\"₹10,5\"]", Host.Show("GameHistoryDialogofPoker.RecordsElement.txtmatchamount"));
             Assert.Equal("[\"₹2.5\"]", Host.Show("GameHistoryDialog.RecordsElement.txtwinlossamount"));
-        }
-        finally
-        {
-            System.Globalization.CultureInfo.CurrentCulture = culture;
-        }
+        });
     }
 
     [Fact]

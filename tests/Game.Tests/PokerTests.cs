@@ -95,17 +95,11 @@ public class PokerTests
     public void WinningAmountsReadTheSameOnADeviceWithADecimalComma()
     {
         Seated();
-        var culture = System.Globalization.CultureInfo.CurrentCulture;
-        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
-        try
+        Host.InCulture("fr-FR", () =>
         {
             Host.Run("sfs fake Poker_5_10 Asha", "sfs uservars Asha {\"slot\":4,\"chips\":200,\"isActive\":true}", "wait 0.3",
                 "sfs uservars Asha {\"winner\":true,\"winningAmounts\":\"0 150, 1 40.5\"}", "wait 0.3");
-        }
-        finally
-        {
-            System.Globalization.CultureInfo.CurrentCulture = culture;
-        }
+        });
         Assert.Equal(new[] { 150f, 40.5f }, Player("Asha").winningAmounts.Value.Select(p => p.amount));
     }
 

@@ -203,17 +203,11 @@ public class TournamentTests
 
         Host.Run("close GameHistoryDialogofTournament",
             "rest tournament/history {\"status\":1,\"message\":\"\",\"data\":[{\"code\":\"T1\",\"fees\":\"10.50\",\"pl\":\"2.5\",\"created_at\":\"0\"}]}");
-        var culture = System.Globalization.CultureInfo.CurrentCulture;
-        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
-        try
+        Host.InCulture("fr-FR", () =>
         {
             Open("GameHistoryDialogofTournament", () => Host.Show("GRecords.txtgamecode") == "\"T1\"");
             Assert.Equal("\"₹10,5\"", Host.Show("GRecords.txtmatchamount"));
             Assert.Equal("\"₹2,5\"", Host.Show("GRecords.txtwinlossamount"));
-        }
-        finally
-        {
-            System.Globalization.CultureInfo.CurrentCulture = culture;
-        }
+        });
     }
 }
