@@ -72,13 +72,13 @@ namespace Poker
                             // The game_over flag travels with the result command so CardShowSystem
                             // can leave final card reveals to the game-result handling.
                             bool isGameOver = data.GetBool("game_over");
-                            PokerEntity runCmd = _contexts.poker.CreateEntity();
-                            runCmd.AddResultDeclareCommand(isGameOver);
-                            runCmd.isDestroy = true;
+                            PokerEntity resultCommand = _contexts.poker.CreateEntity();
+                            resultCommand.AddResultDeclareCommand(isGameOver);
+                            resultCommand.isDestroy = true;
                             
-                            PokerEntity resultReset = _contexts.poker.CreateEntity();
-                            resultReset.isGameOver = true;
-                            resultReset.isDestroy = true;
+                            PokerEntity gameOver = _contexts.poker.CreateEntity();
+                            gameOver.isGameOver = true;
+                            gameOver.isDestroy = true;
                             
                             waitingPanel.SetActive(false);
                             break;
@@ -87,9 +87,9 @@ namespace Poker
                             // and both take effect within the same frame.
                             _contexts.poker.CreateEntity().isDistributeCard = true;
                             
-                            PokerEntity startGameReset = _contexts.poker.CreateEntity();
-                            startGameReset.isGameRunning = true;
-                            startGameReset.isDestroy = true;
+                            PokerEntity gameRunning = _contexts.poker.CreateEntity();
+                            gameRunning.isGameRunning = true;
+                            gameRunning.isDestroy = true;
                             
                             waitingPanel.SetActive(false);
                             break;
