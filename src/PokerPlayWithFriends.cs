@@ -10,8 +10,8 @@ public class PokerPlayWithFriends : MonoBehaviour
 
     public void OnJoinRoomClick()
     {
-        string text = privateCodeInput.text.Trim();
-        if (string.IsNullOrWhiteSpace(text))
+        string code = privateCodeInput.text.Trim();
+        if (string.IsNullOrWhiteSpace(code))
         {
             Toast.Instance.ShowError("Enter private code!!");
             return;
@@ -19,10 +19,10 @@ public class PokerPlayWithFriends : MonoBehaviour
 
         // The code must parse as an int, but the trimmed text is passed on, so a code like "0042"
         // keeps its leading zeros.
-        if (int.TryParse(text, out int privateCode))
+        if (int.TryParse(code, out int privateCode))
         {
             // Joins as a two-player table with a zero entry amount.
-            GameData.PlayWithFriend(text, 2,0);
+            GameData.PlayWithFriend(code, 2,0);
 
             OrientationManager.LoadPoker();
         }
