@@ -5,19 +5,19 @@ using UnityEngine.UI;
 
 public class ContectUsNumberBinder : MonoBehaviour
 {
-    private Text _emailText;
+    private Text _numberText;
 
 
     // Start is called before the first frame update
     void Start()
     {
-        _emailText = GetComponent<Text>();
+        _numberText = GetComponent<Text>();
         SetValue();
     }
 
     private void OnEnable()
     {
-        if(_emailText != null)
+        if(_numberText != null)
             SetValue();
     }
 
@@ -26,7 +26,7 @@ public class ContectUsNumberBinder : MonoBehaviour
         if (ProfileData.Initialized)
         {
             
-            _emailText.text = GameDefaults.WHATSUPNO;
+            _numberText.text = GameDefaults.WHATSUPNO;
         }
     }
 }

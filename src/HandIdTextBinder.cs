@@ -4,13 +4,13 @@ using UnityEngine;
 public class HandIdTextBinder : MonoBehaviour, ILudoAnyHandIdListener, IRummyAnyHandIdListener, IPokerAnyHandIdListener
 {
     [SerializeField] private string textFormat = "Room Code: {0}";
-    private TextMeshProUGUI _amountText;
+    private TextMeshProUGUI _handIdText;
     public bool isLudo;
     public bool isRummy;
     public bool isPoker;
     void Start()
     {
-        _amountText = GetComponent<TextMeshProUGUI>();
+        _handIdText = GetComponent<TextMeshProUGUI>();
         // Each set flag adds its own listener entity, so one label can follow several games.
         if (isLudo)
         {
@@ -37,16 +37,16 @@ public class HandIdTextBinder : MonoBehaviour, ILudoAnyHandIdListener, IRummyAny
     {
         // The localized label is followed by a space and the raw id, e.g. "Room Code: 4821"
         // untranslated.
-        _amountText.text = LocalizeFontManager.Instance.GetStringFor("Room Code:")+" " + value;
+        _handIdText.text = LocalizeFontManager.Instance.GetStringFor("Room Code:")+" " + value;
     }
 
     public void OnAnyHandId(RummyEntity entity, string value)
     {
-        _amountText.text = LocalizeFontManager.Instance.GetStringFor("Room Code:")+" " + value;
+        _handIdText.text = LocalizeFontManager.Instance.GetStringFor("Room Code:")+" " + value;
     }
 
     public void OnAnyHandId(PokerEntity entity, string value)
     {
-        _amountText.text = LocalizeFontManager.Instance.GetStringFor("Room Code:")+" " + value;
+        _handIdText.text = LocalizeFontManager.Instance.GetStringFor("Room Code:")+" " + value;
     }
 }
