@@ -11,7 +11,7 @@ public class ResolutionwiseScaleChange : MonoBehaviour
     void Start()
     {
         _rect = GetComponent<RectTransform>();
-        setHeight();
+        setScale();
     }
 
     private void OnEnable()
@@ -19,11 +19,11 @@ public class ResolutionwiseScaleChange : MonoBehaviour
         // OnEnable runs before Start on first enable, so it skips until Start has cached the rect.
         if (_rect!=null)
         {
-            setHeight();
+            setScale();
         }
     }
 
-    void setHeight()
+    void setScale()
     {
         var currentAspectRatio = Camera.main.aspect;
         // E.g. reference 0.5 at scale 1 on a 0.6 screen gives 0.833, raised to 0.85.

@@ -9,7 +9,7 @@ public class ResolutionwiseVerticalLayoutChange : MonoBehaviour
     void Start()
     {
         _verticalLayout = GetComponent<VerticalLayoutGroup>();
-        setHeight();
+        setSpacing();
     }
 
     private void OnEnable()
@@ -17,11 +17,11 @@ public class ResolutionwiseVerticalLayoutChange : MonoBehaviour
         // The first enable comes before Start caches the layout, so it is skipped here.
         if (_verticalLayout != null)
         {
-            setHeight();
+            setSpacing();
         }
     }
 
-    void setHeight()
+    void setSpacing()
     {
         var currentAspectRatio = Camera.main.aspect;
         // E.g. reference 0.5, spacing 20 on a 0.625 screen gives 16; spacing only shrinks.
