@@ -77,8 +77,8 @@ public class GameHistoryDialog : MonoBehaviour
                         child.transform.SetParent(RecordParent);
                         child.transform.localScale = Vector3.one;
                         child.SetActive(true);
-                        var con = child.GetComponent<GRecords>();
-                        RecordsElement.Add(con);
+                        var records = child.GetComponent<GRecords>();
+                        RecordsElement.Add(records);
                         SetGameData(RecordsElement[index], dataitem[index]);
                     }
                     // Hides rows left over from an earlier, longer load.

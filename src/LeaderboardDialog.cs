@@ -84,9 +84,9 @@ public class LeaderboardDialog : MonoBehaviour
 
                     else
                     {
-                        foreach (var lss in LeaderboardElements)
+                        foreach (var element in LeaderboardElements)
                         {
-                            lss.gameObject.SetActive(false);
+                            element.gameObject.SetActive(false);
                         }
 
                     }
@@ -109,10 +109,10 @@ public class LeaderboardDialog : MonoBehaviour
 
     public void OnDisable()
     {
-        foreach (var lss in LeaderboardElements)
+        foreach (var element in LeaderboardElements)
         {
             // Destroys only the LeaderboardItem components; their GameObjects stay in listOfChild.
-            Destroy(lss);
+            Destroy(element);
         }
 
         LeaderboardElements.Clear();

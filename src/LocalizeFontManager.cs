@@ -94,14 +94,14 @@ using UnityEngine.UI;
             }
         }
 
-        public void TxtFontChange(Text textPro)
+        public void TxtFontChange(Text text)
         {
-            if (textPro != null && currentLocal != null)
+            if (text != null && currentLocal != null)
             {
                 if (currentLocal.LocaleName.ToLower().Contains("hindi"))
-                    textPro.font = hindiFont;
+                    text.font = hindiFont;
                 else if (currentLocal.LocaleName.ToLower().Contains("english"))
-                    textPro.font = defaultFont;
+                    text.font = defaultFont;
             }
         }
     }

@@ -72,14 +72,14 @@ public class ReferralDialog : MonoBehaviour
                             count = RefralElements.Count;
                         }
 
-                        int s = 0;
-                        for (; s < count; s++)
+                        int index = 0;
+                        for (; index < count; index++)
                         {
-                            RefralElements[s].Parent.SetActive(true);
-                            SetRefrealData(RefralElements[s], dataitem[s]);
+                            RefralElements[index].Parent.SetActive(true);
+                            SetRefrealData(RefralElements[index], dataitem[index]);
                         }
 
-                        for (; s < dataitem.Count; s++)
+                        for (; index < dataitem.Count; index++)
                         {
                             GameObject Item = Instantiate(ReferPrefab);
                             Item.transform.SetParent(ReferParent);
@@ -89,15 +89,15 @@ public class ReferralDialog : MonoBehaviour
                             RefralElements.Add(component);
                             // Only newly created rows get their serial number; reused rows keep
                             // the number they already show.
-                            component.txtno.text = (s + 1).ToString();
-                            SetRefrealData(component, dataitem[s]);
+                            component.txtno.text = (index + 1).ToString();
+                            SetRefrealData(component, dataitem[index]);
                         }
 
                         // Starts where the data ran out, so only rows beyond the received records
                         // are hidden.
-                        for (; s < RefralElements.Count; s++)
+                        for (; index < RefralElements.Count; index++)
                         {
-                            RefralElements[s].Parent.SetActive(false);
+                            RefralElements[index].Parent.SetActive(false);
                         }
                     }
                     else

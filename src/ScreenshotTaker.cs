@@ -123,9 +123,9 @@ public class ScreenshotTaker : MonoBehaviour
 
                 if (File.Exists(filename))
                 {
-                    byte[] fileData1 = File.ReadAllBytes(filename);
+                    byte[] savedFileData = File.ReadAllBytes(filename);
                     newTexture = new Texture2D(900, 900, TextureFormat.RGB24, false);
-                    newTexture.LoadImage(fileData1);
+                    newTexture.LoadImage(savedFileData);
                     newTexture.Apply();
 
                     callback(newTexture);

@@ -42,10 +42,10 @@ public class SpinWheelController : MonoBehaviour
 
     void OnReward(int coins)
     {
-        var objlek = new SFSObject();
-        objlek.PutInt("coins", coins);
+        var data = new SFSObject();
+        data.PutInt("coins", coins);
 
-        NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.AddCoins, objlek, RoomType.TheLobby.GetName());
+        NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.AddCoins, data, RoomType.TheLobby.GetName());
 
         onSpinComplete?.Invoke();
     }
