@@ -2,9 +2,7 @@ using Entitas;
 
 /// <summary>
 /// Entity type for the tournament context. Each component sits in a fixed slot of the entity's
-/// component array, and the literal index in every member below names that slot. The getter,
-/// has-check, add, replace and remove for one component must all use the same number, or they read
-/// and write different slots.
+/// component array, named by its TournamentComponentsLookup constant in every member below.
 /// </summary>
 public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity, IButtonClickEntity, IDestroyEntity, IGameOverEntity, IGameStateEntity, IPlayerActiveEntity, IPlayerEntity, IPlayerIdEntity, IPlayerNameEntity, IPlayerProfilePicEntity, IPlayerSelfEntity, IPlayerVariableEntity, IResetGameEntity, IRoomBootEntity, IRoomEntity, IRoomVariableEntity, IStartCountDownEntity, ITimeEntity, IWinnerEntity {
 
@@ -12,15 +10,15 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// GetComponent throws in Entitas when the slot is empty, so check hasBootAmountSelected before
     /// reading this.
     /// </summary>
-    public BootAmountSelectedComponent bootAmountSelected { get { return (BootAmountSelectedComponent)GetComponent(0); } }
-    public bool hasBootAmountSelected { get { return HasComponent(0); } }
+    public BootAmountSelectedComponent bootAmountSelected { get { return (BootAmountSelectedComponent)GetComponent(TournamentComponentsLookup.BootAmountSelected); } }
+    public bool hasBootAmountSelected { get { return HasComponent(TournamentComponentsLookup.BootAmountSelected); } }
 
     /// <summary>
     /// AddComponent throws if the component is already present. Use ReplaceBootAmountSelected when
     /// the stake may already be set.
     /// </summary>
     public void AddBootAmountSelected(float newValue) {
-        var index = 0;
+        var index = TournamentComponentsLookup.BootAmountSelected;
         // CreateComponent may return a pooled instance that still holds the value from its last
         // use, so value is always assigned before the component is attached.
         var component = (BootAmountSelectedComponent)CreateComponent(index, typeof(BootAmountSelectedComponent));
@@ -34,39 +32,39 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// absent, it is added and an added event fires.
     /// </summary>
     public void ReplaceBootAmountSelected(float newValue) {
-        var index = 0;
+        var index = TournamentComponentsLookup.BootAmountSelected;
         var component = (BootAmountSelectedComponent)CreateComponent(index, typeof(BootAmountSelectedComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveBootAmountSelected() {
-        RemoveComponent(0);
+        RemoveComponent(TournamentComponentsLookup.BootAmountSelected);
     }
 
-    public ButtonClickComponent buttonClick { get { return (ButtonClickComponent)GetComponent(1); } }
-    public bool hasButtonClick { get { return HasComponent(1); } }
+    public ButtonClickComponent buttonClick { get { return (ButtonClickComponent)GetComponent(TournamentComponentsLookup.ButtonClick); } }
+    public bool hasButtonClick { get { return HasComponent(TournamentComponentsLookup.ButtonClick); } }
 
     /// <summary>
     /// The parameter is System.Enum, so any enum type can be stored. Readers must know which enum
     /// type to cast back to.
     /// </summary>
     public void AddButtonClick(System.Enum newValue) {
-        var index = 1;
+        var index = TournamentComponentsLookup.ButtonClick;
         var component = (ButtonClickComponent)CreateComponent(index, typeof(ButtonClickComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceButtonClick(System.Enum newValue) {
-        var index = 1;
+        var index = TournamentComponentsLookup.ButtonClick;
         var component = (ButtonClickComponent)CreateComponent(index, typeof(ButtonClickComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveButtonClick() {
-        RemoveComponent(1);
+        RemoveComponent(TournamentComponentsLookup.ButtonClick);
     }
 
     /// <summary>
@@ -76,13 +74,13 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     static readonly DestroyComponent destroyComponent = new DestroyComponent();
 
     public bool isDestroy {
-        get { return HasComponent(2); }
+        get { return HasComponent(TournamentComponentsLookup.Destroy); }
         set {
             // This guard makes repeated sets harmless. Without it, setting true twice would call
             // AddComponent on an occupied slot and throw. Setting false on an entity without the
             // flag would call RemoveComponent on an empty slot, which also throws.
             if (value != isDestroy) {
-                var index = 2;
+                var index = TournamentComponentsLookup.Destroy;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     // A pooled instance from an earlier removal is preferred. The static instance
@@ -105,10 +103,10 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// Same add/remove pattern as isDestroy, on slot 3.
     /// </summary>
     public bool isGameOver {
-        get { return HasComponent(3); }
+        get { return HasComponent(TournamentComponentsLookup.GameOver); }
         set {
             if (value != isGameOver) {
-                var index = 3;
+                var index = TournamentComponentsLookup.GameOver;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -123,25 +121,25 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
         }
     }
 
-    public GameStateComponent gameState { get { return (GameStateComponent)GetComponent(4); } }
-    public bool hasGameState { get { return HasComponent(4); } }
+    public GameStateComponent gameState { get { return (GameStateComponent)GetComponent(TournamentComponentsLookup.GameState); } }
+    public bool hasGameState { get { return HasComponent(TournamentComponentsLookup.GameState); } }
 
     public void AddGameState(string newValue) {
-        var index = 4;
+        var index = TournamentComponentsLookup.GameState;
         var component = (GameStateComponent)CreateComponent(index, typeof(GameStateComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceGameState(string newValue) {
-        var index = 4;
+        var index = TournamentComponentsLookup.GameState;
         var component = (GameStateComponent)CreateComponent(index, typeof(GameStateComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGameState() {
-        RemoveComponent(4);
+        RemoveComponent(TournamentComponentsLookup.GameState);
     }
 
 
@@ -156,10 +154,10 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// throw without it.
     /// </summary>
     public bool isMainWinner {
-        get { return HasComponent(20); }
+        get { return HasComponent(TournamentComponentsLookup.MainWinner); }
         set {
             if (value != isMainWinner) {
-                var index = 20;
+                var index = TournamentComponentsLookup.MainWinner;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -180,10 +178,10 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// Slot 5, same flag pattern as isDestroy.
     /// </summary>
     public bool isPlayerActive {
-        get { return HasComponent(5); }
+        get { return HasComponent(TournamentComponentsLookup.PlayerActive); }
         set {
             if (value != isPlayerActive) {
-                var index = 5;
+                var index = TournamentComponentsLookup.PlayerActive;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -204,10 +202,10 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// Slot 6, same flag pattern as isDestroy.
     /// </summary>
     public bool isPlayer {
-        get { return HasComponent(6); }
+        get { return HasComponent(TournamentComponentsLookup.Player); }
         set {
             if (value != isPlayer) {
-                var index = 6;
+                var index = TournamentComponentsLookup.Player;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -226,11 +224,11 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// This component's field is Value with a capital V, unlike most components here, which use
     /// value.
     /// </summary>
-    public PlayerIdComponent playerId { get { return (PlayerIdComponent)GetComponent(7); } }
-    public bool hasPlayerId { get { return HasComponent(7); } }
+    public PlayerIdComponent playerId { get { return (PlayerIdComponent)GetComponent(TournamentComponentsLookup.PlayerId); } }
+    public bool hasPlayerId { get { return HasComponent(TournamentComponentsLookup.PlayerId); } }
 
     public void AddPlayerId(string newValue) {
-        var index = 7;
+        var index = TournamentComponentsLookup.PlayerId;
         var component = (PlayerIdComponent)CreateComponent(index, typeof(PlayerIdComponent));
         component.Value = newValue;
         AddComponent(index, component);
@@ -240,89 +238,89 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// Replacing the id fires a replaced event on slot 7 even when the string is unchanged.
     /// </summary>
     public void ReplacePlayerId(string newValue) {
-        var index = 7;
+        var index = TournamentComponentsLookup.PlayerId;
         var component = (PlayerIdComponent)CreateComponent(index, typeof(PlayerIdComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerId() {
-        RemoveComponent(7);
+        RemoveComponent(TournamentComponentsLookup.PlayerId);
     }
 
-    public PlayerNameComponent playerName { get { return (PlayerNameComponent)GetComponent(8); } }
-    public bool hasPlayerName { get { return HasComponent(8); } }
+    public PlayerNameComponent playerName { get { return (PlayerNameComponent)GetComponent(TournamentComponentsLookup.PlayerName); } }
+    public bool hasPlayerName { get { return HasComponent(TournamentComponentsLookup.PlayerName); } }
 
     public void AddPlayerName(string newValue) {
-        var index = 8;
+        var index = TournamentComponentsLookup.PlayerName;
         var component = (PlayerNameComponent)CreateComponent(index, typeof(PlayerNameComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerName(string newValue) {
-        var index = 8;
+        var index = TournamentComponentsLookup.PlayerName;
         var component = (PlayerNameComponent)CreateComponent(index, typeof(PlayerNameComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerName() {
-        RemoveComponent(8);
+        RemoveComponent(TournamentComponentsLookup.PlayerName);
     }
 
     /// <summary>
     /// Seat number as an int. The typed listener list for it lives in slot 10, right after this
     /// slot 9.
     /// </summary>
-    public PlayerPlaceComponent playerPlace { get { return (PlayerPlaceComponent)GetComponent(9); } }
-    public bool hasPlayerPlace { get { return HasComponent(9); } }
+    public PlayerPlaceComponent playerPlace { get { return (PlayerPlaceComponent)GetComponent(TournamentComponentsLookup.PlayerPlace); } }
+    public bool hasPlayerPlace { get { return HasComponent(TournamentComponentsLookup.PlayerPlace); } }
 
     public void AddPlayerPlace(int newValue) {
-        var index = 9;
+        var index = TournamentComponentsLookup.PlayerPlace;
         var component = (PlayerPlaceComponent)CreateComponent(index, typeof(PlayerPlaceComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerPlace(int newValue) {
-        var index = 9;
+        var index = TournamentComponentsLookup.PlayerPlace;
         var component = (PlayerPlaceComponent)CreateComponent(index, typeof(PlayerPlaceComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerPlace() {
-        RemoveComponent(9);
+        RemoveComponent(TournamentComponentsLookup.PlayerPlace);
     }
 
     /// <summary>
     /// Holds the listeners for the seat value. The list object is shared with whoever passed it in,
     /// not copied.
     /// </summary>
-    public PlayerPlaceListenerComponent playerPlaceListener { get { return (PlayerPlaceListenerComponent)GetComponent(10); } }
-    public bool hasPlayerPlaceListener { get { return HasComponent(10); } }
+    public PlayerPlaceListenerComponent playerPlaceListener { get { return (PlayerPlaceListenerComponent)GetComponent(TournamentComponentsLookup.PlayerPlaceListener); } }
+    public bool hasPlayerPlaceListener { get { return HasComponent(TournamentComponentsLookup.PlayerPlaceListener); } }
 
     /// <summary>
     /// The list is stored by reference. Later changes to the caller's list show through without any
     /// event firing.
     /// </summary>
     public void AddPlayerPlaceListener(System.Collections.Generic.List<IPlayerPlaceListener> newValue) {
-        var index = 10;
+        var index = TournamentComponentsLookup.PlayerPlaceListener;
         var component = (PlayerPlaceListenerComponent)CreateComponent(index, typeof(PlayerPlaceListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerPlaceListener(System.Collections.Generic.List<IPlayerPlaceListener> newValue) {
-        var index = 10;
+        var index = TournamentComponentsLookup.PlayerPlaceListener;
         var component = (PlayerPlaceListenerComponent)CreateComponent(index, typeof(PlayerPlaceListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerPlaceListener() {
-        RemoveComponent(10);
+        RemoveComponent(TournamentComponentsLookup.PlayerPlaceListener);
     }
 
     /// <summary>
@@ -361,11 +359,11 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
         }
     }
 
-    public PlayerProfilePicComponent playerProfilePic { get { return (PlayerProfilePicComponent)GetComponent(11); } }
-    public bool hasPlayerProfilePic { get { return HasComponent(11); } }
+    public PlayerProfilePicComponent playerProfilePic { get { return (PlayerProfilePicComponent)GetComponent(TournamentComponentsLookup.PlayerProfilePic); } }
+    public bool hasPlayerProfilePic { get { return HasComponent(TournamentComponentsLookup.PlayerProfilePic); } }
 
     public void AddPlayerProfilePic(string newValue) {
-        var index = 11;
+        var index = TournamentComponentsLookup.PlayerProfilePic;
         var component = (PlayerProfilePicComponent)CreateComponent(index, typeof(PlayerProfilePicComponent));
         // This component also uses Value, as PlayerId does.
         component.Value = newValue;
@@ -373,14 +371,14 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     }
 
     public void ReplacePlayerProfilePic(string newValue) {
-        var index = 11;
+        var index = TournamentComponentsLookup.PlayerProfilePic;
         var component = (PlayerProfilePicComponent)CreateComponent(index, typeof(PlayerProfilePicComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerProfilePic() {
-        RemoveComponent(11);
+        RemoveComponent(TournamentComponentsLookup.PlayerProfilePic);
     }
 
     static readonly PlayerSelfComponent playerSelfComponent = new PlayerSelfComponent();
@@ -389,10 +387,10 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// Slot 12, same flag pattern as isDestroy.
     /// </summary>
     public bool isPlayerSelf {
-        get { return HasComponent(12); }
+        get { return HasComponent(TournamentComponentsLookup.PlayerSelf); }
         set {
             if (value != isPlayerSelf) {
-                var index = 12;
+                var index = TournamentComponentsLookup.PlayerSelf;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -407,15 +405,15 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
         }
     }
 
-    public PlayerVariableComponent playerVariable { get { return (PlayerVariableComponent)GetComponent(13); } }
-    public bool hasPlayerVariable { get { return HasComponent(13); } }
+    public PlayerVariableComponent playerVariable { get { return (PlayerVariableComponent)GetComponent(TournamentComponentsLookup.PlayerVariable); } }
+    public bool hasPlayerVariable { get { return HasComponent(TournamentComponentsLookup.PlayerVariable); } }
 
     /// <summary>
     /// Two fields make up this component. Both are assigned on every add and replace, so a pooled
     /// instance never keeps a stale userId or variable from earlier use.
     /// </summary>
     public void AddPlayerVariable(string newUserId, Sfs2X.Entities.Variables.UserVariable newValue) {
-        var index = 13;
+        var index = TournamentComponentsLookup.PlayerVariable;
         var component = (PlayerVariableComponent)CreateComponent(index, typeof(PlayerVariableComponent));
         component.userId = newUserId;
         component.value = newValue;
@@ -427,7 +425,7 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// again.
     /// </summary>
     public void ReplacePlayerVariable(string newUserId, Sfs2X.Entities.Variables.UserVariable newValue) {
-        var index = 13;
+        var index = TournamentComponentsLookup.PlayerVariable;
         var component = (PlayerVariableComponent)CreateComponent(index, typeof(PlayerVariableComponent));
         component.userId = newUserId;
         component.value = newValue;
@@ -435,34 +433,34 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     }
 
     public void RemovePlayerVariable() {
-        RemoveComponent(13);
+        RemoveComponent(TournamentComponentsLookup.PlayerVariable);
     }
 
     /// <summary>
     /// Refs use slot 21, after the main winner slot 20. Like PlayerId, the field is Value.
     /// </summary>
-    public Tournament.RefsComponent refs { get { return (Tournament.RefsComponent)GetComponent(21); } }
-    public bool hasRefs { get { return HasComponent(21); } }
+    public Tournament.RefsComponent refs { get { return (Tournament.RefsComponent)GetComponent(TournamentComponentsLookup.Refs); } }
+    public bool hasRefs { get { return HasComponent(TournamentComponentsLookup.Refs); } }
 
     /// <summary>
     /// AddComponent throws if slot 21 is occupied. Use ReplaceRefs to overwrite.
     /// </summary>
     public void AddRefs(Tournament.Refs newValue) {
-        var index = 21;
+        var index = TournamentComponentsLookup.Refs;
         var component = (Tournament.RefsComponent)CreateComponent(index, typeof(Tournament.RefsComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRefs(Tournament.Refs newValue) {
-        var index = 21;
+        var index = TournamentComponentsLookup.Refs;
         var component = (Tournament.RefsComponent)CreateComponent(index, typeof(Tournament.RefsComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRefs() {
-        RemoveComponent(21);
+        RemoveComponent(TournamentComponentsLookup.Refs);
     }
     static readonly ResetGameComponent resetGameComponent = new ResetGameComponent();
 
@@ -470,10 +468,10 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// Slot 14, same flag pattern as isDestroy.
     /// </summary>
     public bool isResetGame {
-        get { return HasComponent(14); }
+        get { return HasComponent(TournamentComponentsLookup.ResetGame); }
         set {
             if (value != isResetGame) {
-                var index = 14;
+                var index = TournamentComponentsLookup.ResetGame;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -491,25 +489,25 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// <summary>
     /// Room stake as a float, kept apart from the chosen stake in slot 0.
     /// </summary>
-    public RoomBootComponent roomBoot { get { return (RoomBootComponent)GetComponent(15); } }
-    public bool hasRoomBoot { get { return HasComponent(15); } }
+    public RoomBootComponent roomBoot { get { return (RoomBootComponent)GetComponent(TournamentComponentsLookup.RoomBoot); } }
+    public bool hasRoomBoot { get { return HasComponent(TournamentComponentsLookup.RoomBoot); } }
 
     public void AddRoomBoot(float newValue) {
-        var index = 15;
+        var index = TournamentComponentsLookup.RoomBoot;
         var component = (RoomBootComponent)CreateComponent(index, typeof(RoomBootComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRoomBoot(float newValue) {
-        var index = 15;
+        var index = TournamentComponentsLookup.RoomBoot;
         var component = (RoomBootComponent)CreateComponent(index, typeof(RoomBootComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRoomBoot() {
-        RemoveComponent(15);
+        RemoveComponent(TournamentComponentsLookup.RoomBoot);
     }
 
     static readonly RoomComponent roomComponent = new RoomComponent();
@@ -518,10 +516,10 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// Slot 16, same flag pattern as isDestroy.
     /// </summary>
     public bool isRoom {
-        get { return HasComponent(16); }
+        get { return HasComponent(TournamentComponentsLookup.Room); }
         set {
             if (value != isRoom) {
-                var index = 16;
+                var index = TournamentComponentsLookup.Room;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -540,100 +538,100 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// Holds one SmartFoxServer room variable per entity. Replacing it swaps the whole variable,
     /// not a field inside it.
     /// </summary>
-    public RoomVariableComponent roomVariable { get { return (RoomVariableComponent)GetComponent(17); } }
-    public bool hasRoomVariable { get { return HasComponent(17); } }
+    public RoomVariableComponent roomVariable { get { return (RoomVariableComponent)GetComponent(TournamentComponentsLookup.RoomVariable); } }
+    public bool hasRoomVariable { get { return HasComponent(TournamentComponentsLookup.RoomVariable); } }
 
     public void AddRoomVariable(Sfs2X.Entities.Variables.RoomVariable newValue) {
-        var index = 17;
+        var index = TournamentComponentsLookup.RoomVariable;
         var component = (RoomVariableComponent)CreateComponent(index, typeof(RoomVariableComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRoomVariable(Sfs2X.Entities.Variables.RoomVariable newValue) {
-        var index = 17;
+        var index = TournamentComponentsLookup.RoomVariable;
         var component = (RoomVariableComponent)CreateComponent(index, typeof(RoomVariableComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRoomVariable() {
-        RemoveComponent(17);
+        RemoveComponent(TournamentComponentsLookup.RoomVariable);
     }
 
     /// <summary>
     /// Countdown value as an int in slot 18. Each tick written through ReplaceStartCountDown fires
     /// a replaced event.
     /// </summary>
-    public StartCountDownComponent startCountDown { get { return (StartCountDownComponent)GetComponent(18); } }
-    public bool hasStartCountDown { get { return HasComponent(18); } }
+    public StartCountDownComponent startCountDown { get { return (StartCountDownComponent)GetComponent(TournamentComponentsLookup.StartCountDown); } }
+    public bool hasStartCountDown { get { return HasComponent(TournamentComponentsLookup.StartCountDown); } }
 
     public void AddStartCountDown(int newValue) {
-        var index = 18;
+        var index = TournamentComponentsLookup.StartCountDown;
         var component = (StartCountDownComponent)CreateComponent(index, typeof(StartCountDownComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceStartCountDown(int newValue) {
-        var index = 18;
+        var index = TournamentComponentsLookup.StartCountDown;
         var component = (StartCountDownComponent)CreateComponent(index, typeof(StartCountDownComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveStartCountDown() {
-        RemoveComponent(18);
+        RemoveComponent(TournamentComponentsLookup.StartCountDown);
     }
 
     /// <summary>
     /// Timer value as an int in slot 19. Like the countdown, every Replace fires an event, even
     /// with an unchanged number.
     /// </summary>
-    public TimeComponent time { get { return (TimeComponent)GetComponent(19); } }
-    public bool hasTime { get { return HasComponent(19); } }
+    public TimeComponent time { get { return (TimeComponent)GetComponent(TournamentComponentsLookup.Time); } }
+    public bool hasTime { get { return HasComponent(TournamentComponentsLookup.Time); } }
 
     public void AddTime(int newValue) {
-        var index = 19;
+        var index = TournamentComponentsLookup.Time;
         var component = (TimeComponent)CreateComponent(index, typeof(TimeComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTime(int newValue) {
-        var index = 19;
+        var index = TournamentComponentsLookup.Time;
         var component = (TimeComponent)CreateComponent(index, typeof(TimeComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTime() {
-        RemoveComponent(19);
+        RemoveComponent(TournamentComponentsLookup.Time);
     }
 
     /// <summary>
     /// Listener lists run from slot 22 to slot 29. They follow the same list, add and remove rules
     /// as the seat listener in slot 10.
     /// </summary>
-    public TournamentAnyGameOverListenerComponent tournamentAnyGameOverListener { get { return (TournamentAnyGameOverListenerComponent)GetComponent(22); } }
-    public bool hasTournamentAnyGameOverListener { get { return HasComponent(22); } }
+    public TournamentAnyGameOverListenerComponent tournamentAnyGameOverListener { get { return (TournamentAnyGameOverListenerComponent)GetComponent(TournamentComponentsLookup.TournamentAnyGameOverListener); } }
+    public bool hasTournamentAnyGameOverListener { get { return HasComponent(TournamentComponentsLookup.TournamentAnyGameOverListener); } }
 
     public void AddTournamentAnyGameOverListener(System.Collections.Generic.List<ITournamentAnyGameOverListener> newValue) {
-        var index = 22;
+        var index = TournamentComponentsLookup.TournamentAnyGameOverListener;
         var component = (TournamentAnyGameOverListenerComponent)CreateComponent(index, typeof(TournamentAnyGameOverListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTournamentAnyGameOverListener(System.Collections.Generic.List<ITournamentAnyGameOverListener> newValue) {
-        var index = 22;
+        var index = TournamentComponentsLookup.TournamentAnyGameOverListener;
         var component = (TournamentAnyGameOverListenerComponent)CreateComponent(index, typeof(TournamentAnyGameOverListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTournamentAnyGameOverListener() {
-        RemoveComponent(22);
+        RemoveComponent(TournamentComponentsLookup.TournamentAnyGameOverListener);
     }
 
     /// <summary>
@@ -660,25 +658,25 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
         }
     }
 
-    public TournamentAnyGameStateListenerComponent tournamentAnyGameStateListener { get { return (TournamentAnyGameStateListenerComponent)GetComponent(23); } }
-    public bool hasTournamentAnyGameStateListener { get { return HasComponent(23); } }
+    public TournamentAnyGameStateListenerComponent tournamentAnyGameStateListener { get { return (TournamentAnyGameStateListenerComponent)GetComponent(TournamentComponentsLookup.TournamentAnyGameStateListener); } }
+    public bool hasTournamentAnyGameStateListener { get { return HasComponent(TournamentComponentsLookup.TournamentAnyGameStateListener); } }
 
     public void AddTournamentAnyGameStateListener(System.Collections.Generic.List<ITournamentAnyGameStateListener> newValue) {
-        var index = 23;
+        var index = TournamentComponentsLookup.TournamentAnyGameStateListener;
         var component = (TournamentAnyGameStateListenerComponent)CreateComponent(index, typeof(TournamentAnyGameStateListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTournamentAnyGameStateListener(System.Collections.Generic.List<ITournamentAnyGameStateListener> newValue) {
-        var index = 23;
+        var index = TournamentComponentsLookup.TournamentAnyGameStateListener;
         var component = (TournamentAnyGameStateListenerComponent)CreateComponent(index, typeof(TournamentAnyGameStateListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTournamentAnyGameStateListener() {
-        RemoveComponent(23);
+        RemoveComponent(TournamentComponentsLookup.TournamentAnyGameStateListener);
     }
 
     /// <summary>
@@ -703,25 +701,25 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
         }
     }
 
-    public TournamentAnyResetGameListenerComponent tournamentAnyResetGameListener { get { return (TournamentAnyResetGameListenerComponent)GetComponent(24); } }
-    public bool hasTournamentAnyResetGameListener { get { return HasComponent(24); } }
+    public TournamentAnyResetGameListenerComponent tournamentAnyResetGameListener { get { return (TournamentAnyResetGameListenerComponent)GetComponent(TournamentComponentsLookup.TournamentAnyResetGameListener); } }
+    public bool hasTournamentAnyResetGameListener { get { return HasComponent(TournamentComponentsLookup.TournamentAnyResetGameListener); } }
 
     public void AddTournamentAnyResetGameListener(System.Collections.Generic.List<ITournamentAnyResetGameListener> newValue) {
-        var index = 24;
+        var index = TournamentComponentsLookup.TournamentAnyResetGameListener;
         var component = (TournamentAnyResetGameListenerComponent)CreateComponent(index, typeof(TournamentAnyResetGameListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTournamentAnyResetGameListener(System.Collections.Generic.List<ITournamentAnyResetGameListener> newValue) {
-        var index = 24;
+        var index = TournamentComponentsLookup.TournamentAnyResetGameListener;
         var component = (TournamentAnyResetGameListenerComponent)CreateComponent(index, typeof(TournamentAnyResetGameListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTournamentAnyResetGameListener() {
-        RemoveComponent(24);
+        RemoveComponent(TournamentComponentsLookup.TournamentAnyResetGameListener);
     }
 
     /// <summary>
@@ -746,25 +744,25 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
         }
     }
 
-    public TournamentAnyRoomBootListenerComponent tournamentAnyRoomBootListener { get { return (TournamentAnyRoomBootListenerComponent)GetComponent(25); } }
-    public bool hasTournamentAnyRoomBootListener { get { return HasComponent(25); } }
+    public TournamentAnyRoomBootListenerComponent tournamentAnyRoomBootListener { get { return (TournamentAnyRoomBootListenerComponent)GetComponent(TournamentComponentsLookup.TournamentAnyRoomBootListener); } }
+    public bool hasTournamentAnyRoomBootListener { get { return HasComponent(TournamentComponentsLookup.TournamentAnyRoomBootListener); } }
 
     public void AddTournamentAnyRoomBootListener(System.Collections.Generic.List<ITournamentAnyRoomBootListener> newValue) {
-        var index = 25;
+        var index = TournamentComponentsLookup.TournamentAnyRoomBootListener;
         var component = (TournamentAnyRoomBootListenerComponent)CreateComponent(index, typeof(TournamentAnyRoomBootListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTournamentAnyRoomBootListener(System.Collections.Generic.List<ITournamentAnyRoomBootListener> newValue) {
-        var index = 25;
+        var index = TournamentComponentsLookup.TournamentAnyRoomBootListener;
         var component = (TournamentAnyRoomBootListenerComponent)CreateComponent(index, typeof(TournamentAnyRoomBootListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTournamentAnyRoomBootListener() {
-        RemoveComponent(25);
+        RemoveComponent(TournamentComponentsLookup.TournamentAnyRoomBootListener);
     }
 
     /// <summary>
@@ -789,25 +787,25 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
         }
     }
 
-    public TournamentAnyStartCountDownListenerComponent tournamentAnyStartCountDownListener { get { return (TournamentAnyStartCountDownListenerComponent)GetComponent(26); } }
-    public bool hasTournamentAnyStartCountDownListener { get { return HasComponent(26); } }
+    public TournamentAnyStartCountDownListenerComponent tournamentAnyStartCountDownListener { get { return (TournamentAnyStartCountDownListenerComponent)GetComponent(TournamentComponentsLookup.TournamentAnyStartCountDownListener); } }
+    public bool hasTournamentAnyStartCountDownListener { get { return HasComponent(TournamentComponentsLookup.TournamentAnyStartCountDownListener); } }
 
     public void AddTournamentAnyStartCountDownListener(System.Collections.Generic.List<ITournamentAnyStartCountDownListener> newValue) {
-        var index = 26;
+        var index = TournamentComponentsLookup.TournamentAnyStartCountDownListener;
         var component = (TournamentAnyStartCountDownListenerComponent)CreateComponent(index, typeof(TournamentAnyStartCountDownListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTournamentAnyStartCountDownListener(System.Collections.Generic.List<ITournamentAnyStartCountDownListener> newValue) {
-        var index = 26;
+        var index = TournamentComponentsLookup.TournamentAnyStartCountDownListener;
         var component = (TournamentAnyStartCountDownListenerComponent)CreateComponent(index, typeof(TournamentAnyStartCountDownListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTournamentAnyStartCountDownListener() {
-        RemoveComponent(26);
+        RemoveComponent(TournamentComponentsLookup.TournamentAnyStartCountDownListener);
     }
 
     /// <summary>
@@ -832,25 +830,25 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
         }
     }
 
-    public TournamentAnyTimeListenerComponent tournamentAnyTimeListener { get { return (TournamentAnyTimeListenerComponent)GetComponent(27); } }
-    public bool hasTournamentAnyTimeListener { get { return HasComponent(27); } }
+    public TournamentAnyTimeListenerComponent tournamentAnyTimeListener { get { return (TournamentAnyTimeListenerComponent)GetComponent(TournamentComponentsLookup.TournamentAnyTimeListener); } }
+    public bool hasTournamentAnyTimeListener { get { return HasComponent(TournamentComponentsLookup.TournamentAnyTimeListener); } }
 
     public void AddTournamentAnyTimeListener(System.Collections.Generic.List<ITournamentAnyTimeListener> newValue) {
-        var index = 27;
+        var index = TournamentComponentsLookup.TournamentAnyTimeListener;
         var component = (TournamentAnyTimeListenerComponent)CreateComponent(index, typeof(TournamentAnyTimeListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTournamentAnyTimeListener(System.Collections.Generic.List<ITournamentAnyTimeListener> newValue) {
-        var index = 27;
+        var index = TournamentComponentsLookup.TournamentAnyTimeListener;
         var component = (TournamentAnyTimeListenerComponent)CreateComponent(index, typeof(TournamentAnyTimeListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTournamentAnyTimeListener() {
-        RemoveComponent(27);
+        RemoveComponent(TournamentComponentsLookup.TournamentAnyTimeListener);
     }
 
     /// <summary>
@@ -875,25 +873,25 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
         }
     }
 
-    public TournamentPlayerNameListenerComponent tournamentPlayerNameListener { get { return (TournamentPlayerNameListenerComponent)GetComponent(28); } }
-    public bool hasTournamentPlayerNameListener { get { return HasComponent(28); } }
+    public TournamentPlayerNameListenerComponent tournamentPlayerNameListener { get { return (TournamentPlayerNameListenerComponent)GetComponent(TournamentComponentsLookup.TournamentPlayerNameListener); } }
+    public bool hasTournamentPlayerNameListener { get { return HasComponent(TournamentComponentsLookup.TournamentPlayerNameListener); } }
 
     public void AddTournamentPlayerNameListener(System.Collections.Generic.List<ITournamentPlayerNameListener> newValue) {
-        var index = 28;
+        var index = TournamentComponentsLookup.TournamentPlayerNameListener;
         var component = (TournamentPlayerNameListenerComponent)CreateComponent(index, typeof(TournamentPlayerNameListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTournamentPlayerNameListener(System.Collections.Generic.List<ITournamentPlayerNameListener> newValue) {
-        var index = 28;
+        var index = TournamentComponentsLookup.TournamentPlayerNameListener;
         var component = (TournamentPlayerNameListenerComponent)CreateComponent(index, typeof(TournamentPlayerNameListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTournamentPlayerNameListener() {
-        RemoveComponent(28);
+        RemoveComponent(TournamentComponentsLookup.TournamentPlayerNameListener);
     }
 
     /// <summary>
@@ -918,25 +916,25 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
         }
     }
 
-    public TournamentPlayerProfilePicListenerComponent tournamentPlayerProfilePicListener { get { return (TournamentPlayerProfilePicListenerComponent)GetComponent(29); } }
-    public bool hasTournamentPlayerProfilePicListener { get { return HasComponent(29); } }
+    public TournamentPlayerProfilePicListenerComponent tournamentPlayerProfilePicListener { get { return (TournamentPlayerProfilePicListenerComponent)GetComponent(TournamentComponentsLookup.TournamentPlayerProfilePicListener); } }
+    public bool hasTournamentPlayerProfilePicListener { get { return HasComponent(TournamentComponentsLookup.TournamentPlayerProfilePicListener); } }
 
     public void AddTournamentPlayerProfilePicListener(System.Collections.Generic.List<ITournamentPlayerProfilePicListener> newValue) {
-        var index = 29;
+        var index = TournamentComponentsLookup.TournamentPlayerProfilePicListener;
         var component = (TournamentPlayerProfilePicListenerComponent)CreateComponent(index, typeof(TournamentPlayerProfilePicListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTournamentPlayerProfilePicListener(System.Collections.Generic.List<ITournamentPlayerProfilePicListener> newValue) {
-        var index = 29;
+        var index = TournamentComponentsLookup.TournamentPlayerProfilePicListener;
         var component = (TournamentPlayerProfilePicListenerComponent)CreateComponent(index, typeof(TournamentPlayerProfilePicListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTournamentPlayerProfilePicListener() {
-        RemoveComponent(29);
+        RemoveComponent(TournamentComponentsLookup.TournamentPlayerProfilePicListener);
     }
 
     /// <summary>
@@ -971,11 +969,11 @@ public sealed class TournamentEntity : Entitas.Entity, IBootAmountSelectedEntity
     /// Slot 30 is separate from the main winner flag in slot 20. Each flag can be set on its own.
     /// </summary>
     public bool isWinner {
-        get { return HasComponent(30); }
+        get { return HasComponent(TournamentComponentsLookup.Winner); }
         set {
             // The equality guard keeps repeated sets from throwing on an occupied or empty slot.
             if (value != isWinner) {
-                var index = 30;
+                var index = TournamentComponentsLookup.Winner;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
