@@ -77,8 +77,8 @@ public class CardGroupLabelView : MonoBehaviour
 
     public void SetValid()
     {
-        var colorRed = Contexts.sharedInstance.rummy.rummyConfigs.value.ColorValid;
-        imageBackground.color = colorRed;
+        var colorGreen = Contexts.sharedInstance.rummy.rummyConfigs.value.ColorValid;
+        imageBackground.color = colorGreen;
         textDescription.text = "";
     }
 }

@@ -72,8 +72,8 @@ public class DiscardHistoryManager : MonoBehaviour
             return;
         }
 
-        var jsonList = _selectedPlayer.discardHistory.Value;
-        var cardList = rummyContext.cards.value.GetCards(jsonList);
+        var discardedCards = _selectedPlayer.discardHistory.Value;
+        var cardList = rummyContext.cards.value.GetCards(discardedCards);
 
         // The room joker is passed to each card view, presumably so matching cards render as
         // jokers.

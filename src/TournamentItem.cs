@@ -32,12 +32,12 @@ public class TournamentItem : MonoBehaviour
         textPlayer.text = data.players.Count.ToString() + "/" + data.total_player.ToString();
         textWinAmount.text = data.win_amount.ToString();
         textFee.text = data.fees.ToString();
-        var dateTime = data.start_time;
-        var switchText = dateTime.FromUnixTime().ToString("dd\nMMM");
-        var switchDate = dateTime.FromUnixTime().ToString("t");
-        Debug.LogError("Data Time ==> "+ dateTime+" :: "+switchText+" :: "+switchDate);
-        textDate.text = switchText;
-        textTime.text = switchDate;
+        var startTime = data.start_time;
+        var dateText = startTime.FromUnixTime().ToString("dd\nMMM");
+        var timeText = startTime.FromUnixTime().ToString("t");
+        Debug.LogError("Data Time ==> "+ startTime+" :: "+dateText+" :: "+timeText);
+        textDate.text = dateText;
+        textTime.text = timeText;
         isIamInTournament = isInTournament;
         // Drops the listener of an earlier Bind, so a reused row starts the join once per click.
         cloneButton.onClick.RemoveAllListeners();

@@ -109,10 +109,10 @@ namespace Rummy
             // GetWorldCorners returns bottom-left, top-left, top-right, bottom-right, so index 1
             // and index 2 are the top edge.
             var topLeftCorner = corners[1];
-            var rightBottomCorner = corners[2];
+            var topRightCorner = corners[2];
 
             var leftX = topLeftCorner.x;
-            var rightX = rightBottomCorner.x;
+            var rightX = topRightCorner.x;
 
             var cardX = cardView.transform.position.x;
 
