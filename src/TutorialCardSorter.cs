@@ -62,8 +62,7 @@ public class TutorialCardSorter : MonoBehaviour
         // used by setSequenceLabel.
         var cardGroups = cardGroupString.Split('|').Select(x =>
             {
-                var cards = cardsConfig.GetCards(x);
-                return cards;
+                return cardsConfig.GetCards(x);
             }).ToList();
 
         int i = 1;
