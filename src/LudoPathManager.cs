@@ -229,7 +229,7 @@ public class LudoPathManager : MonoBehaviour
         var originalPosition = tokenView.transform.position;
         // This matches tokens standing here and tokens already grouped here, whose x was shifted
         // away from the square. The tolerance is 0.1 units.
-        var tokenPen = tokenViews.GetComponentsInChildren<TokenView>()
+        var tokensAtPosition = tokenViews.GetComponentsInChildren<TokenView>()
             .Where(
                 view =>
                     view.IsPlaying() &&
@@ -237,13 +237,13 @@ public class LudoPathManager : MonoBehaviour
                      Vector3.Distance(view.mergedAtPosition, originalPosition) < 0.1f))
             .Distinct()
             .ToList();
-        if (tokenPen.Count <= 1)
+        if (tokensAtPosition.Count <= 1)
         {
             // No need to move as no collision occurred
             return;
         }
 
-        ApplyMerge(tokenPen, originalPosition);
+        ApplyMerge(tokensAtPosition, originalPosition);
     }
 
     /// <summary>

@@ -71,11 +71,11 @@ public class LudoShop : MonoBehaviour, IAnySFSObjectVarListener
             return;
         }
 
-        var objlek = new SFSObject();
-        objlek.PutInt("coins", price);
-        objlek.PutUtfString("category", inventoryCategory);
-        objlek.PutUtfString("subcategory", inventoryId);
-        NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.UnlockItem, objlek);
+        var sfsObject = new SFSObject();
+        sfsObject.PutInt("coins", price);
+        sfsObject.PutUtfString("category", inventoryCategory);
+        sfsObject.PutUtfString("subcategory", inventoryId);
+        NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.UnlockItem, sfsObject);
         Loading.Instance.Show();
     }
 

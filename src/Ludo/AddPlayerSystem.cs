@@ -23,14 +23,14 @@ namespace Ludo
 		{
 			// Works over the whole group, so players who joined before the local player are seated
 			// once the local player arrives.
-			var teenPattiPlayerList = _players.GetEntities().ToList();
-			var mainPlayerExist = teenPattiPlayerList.Exists(player => player.isPlayerSelf);
+			var playerList = _players.GetEntities().ToList();
+			var mainPlayerExist = playerList.Exists(player => player.isPlayerSelf);
 			// Seat mapping needs mySlot, so nothing is seated until the local player is present.
 			if (!mainPlayerExist)
 				return;
 			var slots = _contexts.ludo.ludoSlots.value;
 			var mySlot = _contexts.ludo.mySlot.value;
-			teenPattiPlayerList.ForEach(entity =>
+			playerList.ForEach(entity =>
 			{
 				// Players who are already seated are skipped, which makes repeated runs harmless.
 				if (entity.hasLudoPlayerView) return;

@@ -17,9 +17,9 @@ namespace Ludo
 		{
 			entities.ForEach((entity) =>
 			{
-				var batView = entity.ludoPlayerView.value;
+				var playerView = entity.ludoPlayerView.value;
 				var diceView = entity.ludoPlayerView.value.diceView;
-				batView.SetTurnHighlight(entity.isEnableRoll);
+				playerView.SetTurnHighlight(entity.isEnableRoll);
 				diceView.ButtonEnable(entity.isPlayerSelf && entity.isEnableRoll);
 			});
 		}

@@ -20,7 +20,7 @@ namespace Ludo
             entities.ForEach(entity =>
             {
                 LudoPlayerViewHolder playerView = entity.ludoPlayerView.value;
-                UnityEngine.UI.Image handIndicatoe = playerView.diceView.diceActiveIndicator;
+                UnityEngine.UI.Image diceActiveIndicator = playerView.diceView.diceActiveIndicator;
                 DiceView dice = entity.ludoPlayerView.value.diceView;
                 if (entity.isPlayerTurn)
                 {
@@ -36,15 +36,15 @@ namespace Ludo
                     playerView.StartProgress();
                     // Finishes any running fade first, so the new fade does not stack on an
                     // unfinished one.
-                    handIndicatoe.DOComplete();
-                    handIndicatoe.DOFade(0, 0.1f).From(1);
+                    diceActiveIndicator.DOComplete();
+                    diceActiveIndicator.DOFade(0, 0.1f).From(1);
                 }
                 else
                 {
                     playerView.StopProgress();
                     // The delay of 1.5 seconds keeps the indicator hidden briefly after the turn
                     // ends before it fades back in.
-                    handIndicatoe.DOFade(1, 0.3f).From(0).SetDelay(1.5f);
+                    diceActiveIndicator.DOFade(1, 0.3f).From(0).SetDelay(1.5f);
                 }
                 dice.DiceEnable(entity.isPlayerTurn);
             });

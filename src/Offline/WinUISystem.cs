@@ -29,9 +29,8 @@ namespace Offline
                     }
                     else
                     {
-                        // The name says winPlayers, but it holds the players who have not won yet.
-                        var winPlayers = _contexts.ludo.GetEntities(LudoMatcher.AllOf(LudoMatcher.Player).NoneOf(LudoMatcher.Winner));
-                        if (winPlayers.Length == 1)
+                        var activePlayers = _contexts.ludo.GetEntities(LudoMatcher.AllOf(LudoMatcher.Player).NoneOf(LudoMatcher.Winner));
+                        if (activePlayers.Length == 1)
                         {
                             // Names are sorted by winRank, so ranks must be set on the winners
                             // before this runs.
