@@ -22,7 +22,7 @@ namespace Ludo
             // This relies on InitializeRoomSystem having already created the room entity.
             LudoEntity roomEntity = contexts.ludo.roomEntity;
             entities.ForEach(entity => {
-                var variable = (RoomVariable)entity.roomVariable.value;
+                var variable = entity.roomVariable.value;
                 if (variable != null)
                 {
                     switch (variable.Name)
