@@ -405,7 +405,7 @@ public class LudoPathManager : MonoBehaviour
     {
         // Slot-relative squares 1, 9, 14, 22 and so on repeat every 13 squares. Position 57 is
         // also included.
-        return position % 13 == 9 || position % 13 == 1 || position == 57;
+        return position % 13 == 9 || position % 13 == 1 || position == Ludo.Token.WonPosition;
     }
 
     public void KillToken(int killTokenId, string killPlayerId, int delayCount)

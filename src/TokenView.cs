@@ -191,7 +191,7 @@ public class TokenView : MonoBehaviour
                 token.wicket = token.wicket + 1;
                 token.isOut = true;
             }
-            else if(token.position == 57)
+            else if(token.position == Token.WonPosition)
             {
                 token.point = token.point + 20;
                 token.isBonus = true;
@@ -303,7 +303,7 @@ public class TokenView : MonoBehaviour
 
     public void MoveEnd()
     {
-        if (_token.position == 57)
+        if (_token.position == Token.WonPosition)
         {
             AudioService.Singleton.Play(SoundType.TokenReachHome);
             animator.PlayWin();

@@ -96,12 +96,12 @@ namespace Offline
             tokens.ForEach(t1 =>
             {
                 // Tokens in base or already home are never blockers.
-                if (t1.position == 0 || t1.position >= 57) return;
+                if (t1.position == 0 || t1.position >= Token.WonPosition) return;
 
                 tokens.ForEach(t2 =>
                 {
                     // Skip if token 2 is a safe position, in base, home, or behind token 1
-                    if (t2.IsSafePosition() || t2.position == 0 || t2.position == 57 || t2.position <= t1.position) return;
+                    if (t2.IsSafePosition() || t2.position == 0 || t2.position == Token.WonPosition || t2.position <= t1.position) return;
 
                     var moveBetweenTokens = t2.position - t1.position;
 
@@ -156,7 +156,7 @@ namespace Offline
             }
 
             var extrapolatedPosition = token.position + diceNumber;
-            if (extrapolatedPosition <= 57)
+            if (extrapolatedPosition <= Token.WonPosition)
             {
                 return extrapolatedPosition;
             }
@@ -375,7 +375,7 @@ namespace Offline
             KillToken(token);
 
             // Ranks the player once all its tokens are home.
-            if (tokens.All(x => x.position == 57))
+            if (tokens.All(x => x.position == Token.WonPosition))
             {
                 ludoEntity.isWinner = true;
                 var rank = _ranks.First();
@@ -393,7 +393,7 @@ namespace Offline
                 RobotSystem.ScoreClassic(token);
                 // Classic rules: a capture, a six or reaching home grants another roll; otherwise
                 // the turn passes unless only one active player is left.
-                if (ludoEntity.isWinner || hintData.killTokenId == -1 && token.position != 57 && ludoEntity.lastDiceNumber.Value != 6)
+                if (ludoEntity.isWinner || hintData.killTokenId == -1 && token.position != Token.WonPosition && ludoEntity.lastDiceNumber.Value != 6)
                 {
                     var activePlayers = _contexts.ludo.GetEntities(LudoMatcher.AllOf(LudoMatcher.Player).NoneOf(LudoMatcher.Winner));
                     // Is Finished ?

@@ -155,7 +155,7 @@ namespace Offline
                             newToken.wicket++;
                             newToken.isOut = true;
                         }
-                        else if (newToken.position == 57)
+                        else if (newToken.position == Token.WonPosition)
                         {
                             newToken.point += 20;
                             newToken.isBonus = true;
@@ -174,7 +174,7 @@ namespace Offline
 
                     // Winning needs all 11 tokens on 57, the moved one at its new square; it is
                     // set before the turn is decided, so a winner rolls no more.
-                    if (tokens.All(x => (x == token ? newToken : x).position == 57))
+                    if (tokens.All(x => (x == token ? newToken : x).position == Token.WonPosition))
                     {
                         playerEntity.isWinner = true;
                     }
@@ -183,7 +183,7 @@ namespace Offline
                     {
                         // A kill, a six or reaching 57 gives another roll, unless the player has
                         // already won.
-                        if (playerEntity.isWinner || (hintData.killTokenId == -1 && newToken.position != 57 && diceNumber != 6))
+                        if (playerEntity.isWinner || (hintData.killTokenId == -1 && newToken.position != Token.WonPosition && diceNumber != 6))
                         {//If newTocken be in a win position then no next playServer.( Win --> newToken.position == 57 )
                             OfflineService.Singleton.NextPlayer(playerEntity.slot.value);
                         }
@@ -232,7 +232,7 @@ namespace Offline
         public static void ScoreClassic(Token token)
         {
             token.point = token.position;
-            if (token.position == 57)
+            if (token.position == Token.WonPosition)
             {
                 token.point = token.point + 20;
             }
