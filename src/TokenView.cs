@@ -339,9 +339,7 @@ public class TokenView : MonoBehaviour
             }
             else
             {
-                int _lbwCount =token.lbwCount;
-                int _lookUp = recursiveCount(_lbwCount, token);
-                lookUp = _lookUp;
+                lookUp = recursiveCount(token.lbwCount, token);
             }
             return token.lbwPossiblity[lookUp] == "1";
         }
