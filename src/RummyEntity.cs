@@ -3,19 +3,17 @@ using Sfs2X.Entities.Variables;
 using UnityEngine;
 
 /// <summary>
-/// One entity type for rooms, players, cards and one-shot commands. Every component has a fixed
-/// integer index hard-coded in its members. The indices follow the ordinal order of full type
-/// names: RoomVariableComponent is 33, Rummy.CardRequestedComponent is 34 and
-/// RummyAnyDistributeCardListenerComponent is 53, because '.' sorts before 'A'. If an index stops
-/// matching its type, the casting getters throw InvalidCastException.
+/// One entity type for rooms, players, cards and one-shot commands. Each component sits in a fixed
+/// slot of the entity's component array, named by its RummyComponentsLookup constant in every
+/// member below.
 /// </summary>
 public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IButtonClickEntity, ICardsEntity, IDestroyEntity, IDistributeCardEntity, IGameOverEntity, IGameRunningEntity, IGameStateEntity, IHandIdEntity, IMySlotEntity, INotificationEntity, IPlayerActiveEntity, IPlayerCardsEntity, IPlayerChipsEntity, IPlayerEntity, IPlayerDealerEntity, IPlayerIdEntity, IPlayerLastActionEntity, IPlayerNameEntity, IPlayerPackEntity, IPlayerProfilePicEntity, IPlayerSelfEntity, IPlayerSitOutEntity, IPlayerTurnEntity, IPlayerVariableEntity, IResetGameEntity, IResultDeclareCommandEntity, IRoomBootEntity, IRoomEntity, IRoomVariableEntity, ISlotEntity, IStartCountDownEntity, ITimeEntity, ITurnTimeEntity, IViewIndexEntity, IWinnerEntity {
 
     /// <summary>
     /// Reading an absent component fails in Entitas, so check hasAnyDeclaringListener first.
     /// </summary>
-    public AnyDeclaringListenerComponent anyDeclaringListener { get { return (AnyDeclaringListenerComponent)GetComponent(0); } }
-    public bool hasAnyDeclaringListener { get { return HasComponent(0); } }
+    public AnyDeclaringListenerComponent anyDeclaringListener { get { return (AnyDeclaringListenerComponent)GetComponent(RummyComponentsLookup.AnyDeclaringListener); } }
+    public bool hasAnyDeclaringListener { get { return HasComponent(RummyComponentsLookup.AnyDeclaringListener); } }
 
     /// <summary>
     /// Add fails in Entitas if index 0 is already present; use Replace where that can happen.
@@ -23,7 +21,7 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// always assigned before AddComponent.
     /// </summary>
     public void AddAnyDeclaringListener(System.Collections.Generic.List<IAnyDeclaringListener> newValue) {
-        var index = 0;
+        var index = RummyComponentsLookup.AnyDeclaringListener;
         var component = (AnyDeclaringListenerComponent)CreateComponent(index, typeof(AnyDeclaringListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -35,7 +33,7 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// adds the component when it is absent.
     /// </summary>
     public void ReplaceAnyDeclaringListener(System.Collections.Generic.List<IAnyDeclaringListener> newValue) {
-        var index = 0;
+        var index = RummyComponentsLookup.AnyDeclaringListener;
         var component = (AnyDeclaringListenerComponent)CreateComponent(index, typeof(AnyDeclaringListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -47,7 +45,7 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// overwritten.
     /// </summary>
     public void RemoveAnyDeclaringListener() {
-        RemoveComponent(0);
+        RemoveComponent(RummyComponentsLookup.AnyDeclaringListener);
     }
 
     /// <summary>
@@ -86,25 +84,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Same shape as the index 0 listener members, at index 1.
     /// </summary>
-    public AnySelectedCardsListenerComponent anySelectedCardsListener { get { return (AnySelectedCardsListenerComponent)GetComponent(1); } }
-    public bool hasAnySelectedCardsListener { get { return HasComponent(1); } }
+    public AnySelectedCardsListenerComponent anySelectedCardsListener { get { return (AnySelectedCardsListenerComponent)GetComponent(RummyComponentsLookup.AnySelectedCardsListener); } }
+    public bool hasAnySelectedCardsListener { get { return HasComponent(RummyComponentsLookup.AnySelectedCardsListener); } }
 
     public void AddAnySelectedCardsListener(System.Collections.Generic.List<IAnySelectedCardsListener> newValue) {
-        var index = 1;
+        var index = RummyComponentsLookup.AnySelectedCardsListener;
         var component = (AnySelectedCardsListenerComponent)CreateComponent(index, typeof(AnySelectedCardsListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceAnySelectedCardsListener(System.Collections.Generic.List<IAnySelectedCardsListener> newValue) {
-        var index = 1;
+        var index = RummyComponentsLookup.AnySelectedCardsListener;
         var component = (AnySelectedCardsListenerComponent)CreateComponent(index, typeof(AnySelectedCardsListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveAnySelectedCardsListener() {
-        RemoveComponent(1);
+        RemoveComponent(RummyComponentsLookup.AnySelectedCardsListener);
     }
 
     /// <summary>
@@ -136,53 +134,53 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Index 2, a float. It is separate from RoomBoot at index 31, and nothing here keeps the two
     /// equal.
     /// </summary>
-    public BootAmountSelectedComponent bootAmountSelected { get { return (BootAmountSelectedComponent)GetComponent(2); } }
-    public bool hasBootAmountSelected { get { return HasComponent(2); } }
+    public BootAmountSelectedComponent bootAmountSelected { get { return (BootAmountSelectedComponent)GetComponent(RummyComponentsLookup.BootAmountSelected); } }
+    public bool hasBootAmountSelected { get { return HasComponent(RummyComponentsLookup.BootAmountSelected); } }
 
     public void AddBootAmountSelected(float newValue) {
-        var index = 2;
+        var index = RummyComponentsLookup.BootAmountSelected;
         var component = (BootAmountSelectedComponent)CreateComponent(index, typeof(BootAmountSelectedComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceBootAmountSelected(float newValue) {
-        var index = 2;
+        var index = RummyComponentsLookup.BootAmountSelected;
         var component = (BootAmountSelectedComponent)CreateComponent(index, typeof(BootAmountSelectedComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveBootAmountSelected() {
-        RemoveComponent(2);
+        RemoveComponent(RummyComponentsLookup.BootAmountSelected);
     }
 
     /// <summary>
     /// Index 3. The boxed enum can be of any enum type, so readers must know which type to expect.
     /// </summary>
-    public ButtonClickComponent buttonClick { get { return (ButtonClickComponent)GetComponent(3); } }
-    public bool hasButtonClick { get { return HasComponent(3); } }
+    public ButtonClickComponent buttonClick { get { return (ButtonClickComponent)GetComponent(RummyComponentsLookup.ButtonClick); } }
+    public bool hasButtonClick { get { return HasComponent(RummyComponentsLookup.ButtonClick); } }
 
     /// <summary>
     /// Fails when a click is already pending on this entity. ReplaceButtonClick overwrites the
     /// pending click instead.
     /// </summary>
     public void AddButtonClick(System.Enum newValue) {
-        var index = 3;
+        var index = RummyComponentsLookup.ButtonClick;
         var component = (ButtonClickComponent)CreateComponent(index, typeof(ButtonClickComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceButtonClick(System.Enum newValue) {
-        var index = 3;
+        var index = RummyComponentsLookup.ButtonClick;
         var component = (ButtonClickComponent)CreateComponent(index, typeof(ButtonClickComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveButtonClick() {
-        RemoveComponent(3);
+        RemoveComponent(RummyComponentsLookup.ButtonClick);
     }
 
     /// <summary>
@@ -192,13 +190,13 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     static readonly Rummy.CardRequestedComponent cardRequestedComponent = new Rummy.CardRequestedComponent();
 
     public bool isCardRequested {
-        get { return HasComponent(34); }
+        get { return HasComponent(RummyComponentsLookup.CardRequested); }
         set {
             // Acts only on a change of state. Setting true when the flag is present, or false when
             // it is absent, does nothing. This keeps AddComponent from failing on a duplicate and
             // RemoveComponent from failing on a missing component.
             if (value != isCardRequested) {
-                var index = 34;
+                var index = RummyComponentsLookup.CardRequested;
                 if (value) {
                     // An instance pooled from an earlier removal is preferred over the shared
                     // static one.
@@ -218,50 +216,50 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 4, holding a Cards value. It is separate from PlayerCards, the string at index 15.
     /// </summary>
-    public CardsComponent cards { get { return (CardsComponent)GetComponent(4); } }
-    public bool hasCards { get { return HasComponent(4); } }
+    public CardsComponent cards { get { return (CardsComponent)GetComponent(RummyComponentsLookup.Cards); } }
+    public bool hasCards { get { return HasComponent(RummyComponentsLookup.Cards); } }
 
     public void AddCards(Cards newValue) {
-        var index = 4;
+        var index = RummyComponentsLookup.Cards;
         var component = (CardsComponent)CreateComponent(index, typeof(CardsComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceCards(Cards newValue) {
-        var index = 4;
+        var index = RummyComponentsLookup.Cards;
         var component = (CardsComponent)CreateComponent(index, typeof(CardsComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveCards() {
-        RemoveComponent(4);
+        RemoveComponent(RummyComponentsLookup.Cards);
     }
 
     /// <summary>
     /// Index 35. The stored Transform can become a destroyed object while hasCardSpawnPosition
     /// stays true.
     /// </summary>
-    public Rummy.CardSpawnPositionComponent cardSpawnPosition { get { return (Rummy.CardSpawnPositionComponent)GetComponent(35); } }
-    public bool hasCardSpawnPosition { get { return HasComponent(35); } }
+    public Rummy.CardSpawnPositionComponent cardSpawnPosition { get { return (Rummy.CardSpawnPositionComponent)GetComponent(RummyComponentsLookup.CardSpawnPosition); } }
+    public bool hasCardSpawnPosition { get { return HasComponent(RummyComponentsLookup.CardSpawnPosition); } }
 
     public void AddCardSpawnPosition(Transform newValue) {
-        var index = 35;
+        var index = RummyComponentsLookup.CardSpawnPosition;
         var component = (Rummy.CardSpawnPositionComponent)CreateComponent(index, typeof(Rummy.CardSpawnPositionComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceCardSpawnPosition(Transform newValue) {
-        var index = 35;
+        var index = RummyComponentsLookup.CardSpawnPosition;
         var component = (Rummy.CardSpawnPositionComponent)CreateComponent(index, typeof(Rummy.CardSpawnPositionComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveCardSpawnPosition() {
-        RemoveComponent(35);
+        RemoveComponent(RummyComponentsLookup.CardSpawnPosition);
     }
 
     static readonly Rummy.DeclaredComponent declaredComponent = new Rummy.DeclaredComponent();
@@ -271,10 +269,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// setting one never clears another.
     /// </summary>
     public bool isDeclared {
-        get { return HasComponent(36); }
+        get { return HasComponent(RummyComponentsLookup.Declared); }
         set {
             if (value != isDeclared) {
-                var index = 36;
+                var index = RummyComponentsLookup.Declared;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -292,25 +290,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 5. This listener list is separate from the isDeclared flag at index 36.
     /// </summary>
-    public DeclaredListenerComponent declaredListener { get { return (DeclaredListenerComponent)GetComponent(5); } }
-    public bool hasDeclaredListener { get { return HasComponent(5); } }
+    public DeclaredListenerComponent declaredListener { get { return (DeclaredListenerComponent)GetComponent(RummyComponentsLookup.DeclaredListener); } }
+    public bool hasDeclaredListener { get { return HasComponent(RummyComponentsLookup.DeclaredListener); } }
 
     public void AddDeclaredListener(System.Collections.Generic.List<IDeclaredListener> newValue) {
-        var index = 5;
+        var index = RummyComponentsLookup.DeclaredListener;
         var component = (DeclaredListenerComponent)CreateComponent(index, typeof(DeclaredListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceDeclaredListener(System.Collections.Generic.List<IDeclaredListener> newValue) {
-        var index = 5;
+        var index = RummyComponentsLookup.DeclaredListener;
         var component = (DeclaredListenerComponent)CreateComponent(index, typeof(DeclaredListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveDeclaredListener() {
-        RemoveComponent(5);
+        RemoveComponent(RummyComponentsLookup.DeclaredListener);
     }
 
     /// <summary>
@@ -344,10 +342,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 37. Nothing here limits it to one entity.
     /// </summary>
     public bool isDeclarer {
-        get { return HasComponent(37); }
+        get { return HasComponent(RummyComponentsLookup.Declarer); }
         set {
             if (value != isDeclarer) {
-                var index = 37;
+                var index = RummyComponentsLookup.Declarer;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -368,10 +366,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 38. It can be set together with isDeclared and isDeclarer.
     /// </summary>
     public bool isDeclaring {
-        get { return HasComponent(38); }
+        get { return HasComponent(RummyComponentsLookup.Declaring); }
         set {
             if (value != isDeclaring) {
-                var index = 38;
+                var index = RummyComponentsLookup.Declaring;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -392,10 +390,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 6. Setting it only adds the flag; nothing in this class destroys the entity.
     /// </summary>
     public bool isDestroy {
-        get { return HasComponent(6); }
+        get { return HasComponent(RummyComponentsLookup.Destroy); }
         set {
             if (value != isDestroy) {
-                var index = 6;
+                var index = RummyComponentsLookup.Destroy;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -410,15 +408,15 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
         }
     }
 
-    public Rummy.DiscardCardCommandComponent discardCardCommand { get { return (Rummy.DiscardCardCommandComponent)GetComponent(39); } }
-    public bool hasDiscardCardCommand { get { return HasComponent(39); } }
+    public Rummy.DiscardCardCommandComponent discardCardCommand { get { return (Rummy.DiscardCardCommandComponent)GetComponent(RummyComponentsLookup.DiscardCardCommand); } }
+    public bool hasDiscardCardCommand { get { return HasComponent(RummyComponentsLookup.DiscardCardCommand); } }
 
     /// <summary>
     /// Both fields are written before AddComponent, so anything reacting to the add sees a complete
     /// command. Add fails if a discard command is already on this entity.
     /// </summary>
     public void AddDiscardCardCommand(string newPlayerId, string newCard) {
-        var index = 39;
+        var index = RummyComponentsLookup.DiscardCardCommand;
         var component = (Rummy.DiscardCardCommandComponent)CreateComponent(index, typeof(Rummy.DiscardCardCommandComponent));
         component.PlayerId = newPlayerId;
         component.Card = newCard;
@@ -430,7 +428,7 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// either one stores null.
     /// </summary>
     public void ReplaceDiscardCardCommand(string newPlayerId, string newCard) {
-        var index = 39;
+        var index = RummyComponentsLookup.DiscardCardCommand;
         var component = (Rummy.DiscardCardCommandComponent)CreateComponent(index, typeof(Rummy.DiscardCardCommandComponent));
         component.PlayerId = newPlayerId;
         component.Card = newCard;
@@ -438,55 +436,55 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     }
 
     public void RemoveDiscardCardCommand() {
-        RemoveComponent(39);
+        RemoveComponent(RummyComponentsLookup.DiscardCardCommand);
     }
 
     /// <summary>
     /// Index 40. The whole history is a single string and is replaced as a whole.
     /// </summary>
-    public Rummy.DiscardHistoryComponent discardHistory { get { return (Rummy.DiscardHistoryComponent)GetComponent(40); } }
-    public bool hasDiscardHistory { get { return HasComponent(40); } }
+    public Rummy.DiscardHistoryComponent discardHistory { get { return (Rummy.DiscardHistoryComponent)GetComponent(RummyComponentsLookup.DiscardHistory); } }
+    public bool hasDiscardHistory { get { return HasComponent(RummyComponentsLookup.DiscardHistory); } }
 
     public void AddDiscardHistory(string newValue) {
-        var index = 40;
+        var index = RummyComponentsLookup.DiscardHistory;
         var component = (Rummy.DiscardHistoryComponent)CreateComponent(index, typeof(Rummy.DiscardHistoryComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceDiscardHistory(string newValue) {
-        var index = 40;
+        var index = RummyComponentsLookup.DiscardHistory;
         var component = (Rummy.DiscardHistoryComponent)CreateComponent(index, typeof(Rummy.DiscardHistoryComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveDiscardHistory() {
-        RemoveComponent(40);
+        RemoveComponent(RummyComponentsLookup.DiscardHistory);
     }
 
     /// <summary>
     /// Index 41. The pile is a single string and is replaced as a whole, never edited piecewise.
     /// </summary>
-    public Rummy.DiscardPileComponent discardPile { get { return (Rummy.DiscardPileComponent)GetComponent(41); } }
-    public bool hasDiscardPile { get { return HasComponent(41); } }
+    public Rummy.DiscardPileComponent discardPile { get { return (Rummy.DiscardPileComponent)GetComponent(RummyComponentsLookup.DiscardPile); } }
+    public bool hasDiscardPile { get { return HasComponent(RummyComponentsLookup.DiscardPile); } }
 
     public void AddDiscardPile(string newValue) {
-        var index = 41;
+        var index = RummyComponentsLookup.DiscardPile;
         var component = (Rummy.DiscardPileComponent)CreateComponent(index, typeof(Rummy.DiscardPileComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceDiscardPile(string newValue) {
-        var index = 41;
+        var index = RummyComponentsLookup.DiscardPile;
         var component = (Rummy.DiscardPileComponent)CreateComponent(index, typeof(Rummy.DiscardPileComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveDiscardPile() {
-        RemoveComponent(41);
+        RemoveComponent(RummyComponentsLookup.DiscardPile);
     }
 
     static readonly DistributeCardComponent distributeCardComponent = new DistributeCardComponent();
@@ -495,10 +493,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 7.
     /// </summary>
     public bool isDistributeCard {
-        get { return HasComponent(7); }
+        get { return HasComponent(RummyComponentsLookup.DistributeCard); }
         set {
             if (value != isDistributeCard) {
-                var index = 7;
+                var index = RummyComponentsLookup.DistributeCard;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -516,25 +514,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 42, a float, so decimal amounts are approximate.
     /// </summary>
-    public Rummy.DropAmountComponent dropAmount { get { return (Rummy.DropAmountComponent)GetComponent(42); } }
-    public bool hasDropAmount { get { return HasComponent(42); } }
+    public Rummy.DropAmountComponent dropAmount { get { return (Rummy.DropAmountComponent)GetComponent(RummyComponentsLookup.DropAmount); } }
+    public bool hasDropAmount { get { return HasComponent(RummyComponentsLookup.DropAmount); } }
 
     public void AddDropAmount(float newValue) {
-        var index = 42;
+        var index = RummyComponentsLookup.DropAmount;
         var component = (Rummy.DropAmountComponent)CreateComponent(index, typeof(Rummy.DropAmountComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceDropAmount(float newValue) {
-        var index = 42;
+        var index = RummyComponentsLookup.DropAmount;
         var component = (Rummy.DropAmountComponent)CreateComponent(index, typeof(Rummy.DropAmountComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveDropAmount() {
-        RemoveComponent(42);
+        RemoveComponent(RummyComponentsLookup.DropAmount);
     }
 
     static readonly GameOverComponent gameOverComponent = new GameOverComponent();
@@ -544,10 +542,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// at index 30.
     /// </summary>
     public bool isGameOver {
-        get { return HasComponent(8); }
+        get { return HasComponent(RummyComponentsLookup.GameOver); }
         set {
             if (value != isGameOver) {
-                var index = 8;
+                var index = RummyComponentsLookup.GameOver;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -569,10 +567,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// time.
     /// </summary>
     public bool isGameRunning {
-        get { return HasComponent(9); }
+        get { return HasComponent(RummyComponentsLookup.GameRunning); }
         set {
             if (value != isGameRunning) {
-                var index = 9;
+                var index = RummyComponentsLookup.GameRunning;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -591,169 +589,169 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Index 10, a string. Replacing with an equal string still raises a change, because no value
     /// comparison happens here.
     /// </summary>
-    public GameStateComponent gameState { get { return (GameStateComponent)GetComponent(10); } }
-    public bool hasGameState { get { return HasComponent(10); } }
+    public GameStateComponent gameState { get { return (GameStateComponent)GetComponent(RummyComponentsLookup.GameState); } }
+    public bool hasGameState { get { return HasComponent(RummyComponentsLookup.GameState); } }
 
     public void AddGameState(string newValue) {
-        var index = 10;
+        var index = RummyComponentsLookup.GameState;
         var component = (GameStateComponent)CreateComponent(index, typeof(GameStateComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceGameState(string newValue) {
-        var index = 10;
+        var index = RummyComponentsLookup.GameState;
         var component = (GameStateComponent)CreateComponent(index, typeof(GameStateComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGameState() {
-        RemoveComponent(10);
+        RemoveComponent(RummyComponentsLookup.GameState);
     }
 
     /// <summary>
     /// Index 43, a single string replaced as a whole.
     /// </summary>
-    public Rummy.HandHistoryComponent handHistory { get { return (Rummy.HandHistoryComponent)GetComponent(43); } }
-    public bool hasHandHistory { get { return HasComponent(43); } }
+    public Rummy.HandHistoryComponent handHistory { get { return (Rummy.HandHistoryComponent)GetComponent(RummyComponentsLookup.HandHistory); } }
+    public bool hasHandHistory { get { return HasComponent(RummyComponentsLookup.HandHistory); } }
 
     public void AddHandHistory(string newValue) {
-        var index = 43;
+        var index = RummyComponentsLookup.HandHistory;
         var component = (Rummy.HandHistoryComponent)CreateComponent(index, typeof(Rummy.HandHistoryComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceHandHistory(string newValue) {
-        var index = 43;
+        var index = RummyComponentsLookup.HandHistory;
         var component = (Rummy.HandHistoryComponent)CreateComponent(index, typeof(Rummy.HandHistoryComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveHandHistory() {
-        RemoveComponent(43);
+        RemoveComponent(RummyComponentsLookup.HandHistory);
     }
 
     /// <summary>
     /// Index 11. Replacing with the same id still raises a change.
     /// </summary>
-    public HandIdComponent handId { get { return (HandIdComponent)GetComponent(11); } }
-    public bool hasHandId { get { return HasComponent(11); } }
+    public HandIdComponent handId { get { return (HandIdComponent)GetComponent(RummyComponentsLookup.HandId); } }
+    public bool hasHandId { get { return HasComponent(RummyComponentsLookup.HandId); } }
 
     public void AddHandId(string newValue) {
-        var index = 11;
+        var index = RummyComponentsLookup.HandId;
         var component = (HandIdComponent)CreateComponent(index, typeof(HandIdComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceHandId(string newValue) {
-        var index = 11;
+        var index = RummyComponentsLookup.HandId;
         var component = (HandIdComponent)CreateComponent(index, typeof(HandIdComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveHandId() {
-        RemoveComponent(11);
+        RemoveComponent(RummyComponentsLookup.HandId);
     }
 
     /// <summary>
     /// Index 44, a string.
     /// </summary>
-    public Rummy.JokerCardComponent jokerCard { get { return (Rummy.JokerCardComponent)GetComponent(44); } }
-    public bool hasJokerCard { get { return HasComponent(44); } }
+    public Rummy.JokerCardComponent jokerCard { get { return (Rummy.JokerCardComponent)GetComponent(RummyComponentsLookup.JokerCard); } }
+    public bool hasJokerCard { get { return HasComponent(RummyComponentsLookup.JokerCard); } }
 
     public void AddJokerCard(string newValue) {
-        var index = 44;
+        var index = RummyComponentsLookup.JokerCard;
         var component = (Rummy.JokerCardComponent)CreateComponent(index, typeof(Rummy.JokerCardComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceJokerCard(string newValue) {
-        var index = 44;
+        var index = RummyComponentsLookup.JokerCard;
         var component = (Rummy.JokerCardComponent)CreateComponent(index, typeof(Rummy.JokerCardComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveJokerCard() {
-        RemoveComponent(44);
+        RemoveComponent(RummyComponentsLookup.JokerCard);
     }
 
     /// <summary>
     /// Index 45, a string.
     /// </summary>
-    public Rummy.LastHandComponent lastHand { get { return (Rummy.LastHandComponent)GetComponent(45); } }
-    public bool hasLastHand { get { return HasComponent(45); } }
+    public Rummy.LastHandComponent lastHand { get { return (Rummy.LastHandComponent)GetComponent(RummyComponentsLookup.LastHand); } }
+    public bool hasLastHand { get { return HasComponent(RummyComponentsLookup.LastHand); } }
 
     public void AddLastHand(string newValue) {
-        var index = 45;
+        var index = RummyComponentsLookup.LastHand;
         var component = (Rummy.LastHandComponent)CreateComponent(index, typeof(Rummy.LastHandComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceLastHand(string newValue) {
-        var index = 45;
+        var index = RummyComponentsLookup.LastHand;
         var component = (Rummy.LastHandComponent)CreateComponent(index, typeof(Rummy.LastHandComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveLastHand() {
-        RemoveComponent(45);
+        RemoveComponent(RummyComponentsLookup.LastHand);
     }
 
     /// <summary>
     /// Index 12. MySlot and Slot (index 70) are separate ints, and nothing here keeps them in step.
     /// </summary>
-    public MySlotComponent mySlot { get { return (MySlotComponent)GetComponent(12); } }
-    public bool hasMySlot { get { return HasComponent(12); } }
+    public MySlotComponent mySlot { get { return (MySlotComponent)GetComponent(RummyComponentsLookup.MySlot); } }
+    public bool hasMySlot { get { return HasComponent(RummyComponentsLookup.MySlot); } }
 
     public void AddMySlot(int newValue) {
-        var index = 12;
+        var index = RummyComponentsLookup.MySlot;
         var component = (MySlotComponent)CreateComponent(index, typeof(MySlotComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceMySlot(int newValue) {
-        var index = 12;
+        var index = RummyComponentsLookup.MySlot;
         var component = (MySlotComponent)CreateComponent(index, typeof(MySlotComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveMySlot() {
-        RemoveComponent(12);
+        RemoveComponent(RummyComponentsLookup.MySlot);
     }
 
     /// <summary>
     /// Index 13. The ISFSObject is held by reference, so later edits to it show through.
     /// </summary>
-    public NotificationComponent notification { get { return (NotificationComponent)GetComponent(13); } }
-    public bool hasNotification { get { return HasComponent(13); } }
+    public NotificationComponent notification { get { return (NotificationComponent)GetComponent(RummyComponentsLookup.Notification); } }
+    public bool hasNotification { get { return HasComponent(RummyComponentsLookup.Notification); } }
 
     public void AddNotification(ISFSObject newValue) {
-        var index = 13;
+        var index = RummyComponentsLookup.Notification;
         var component = (NotificationComponent)CreateComponent(index, typeof(NotificationComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceNotification(ISFSObject newValue) {
-        var index = 13;
+        var index = RummyComponentsLookup.Notification;
         var component = (NotificationComponent)CreateComponent(index, typeof(NotificationComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveNotification() {
-        RemoveComponent(13);
+        RemoveComponent(RummyComponentsLookup.Notification);
     }
 
     static readonly PlayerActiveComponent playerActiveComponent = new PlayerActiveComponent();
@@ -762,10 +760,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 14. It is independent of isPlayerSitOut (26) and isPlayerPack (22).
     /// </summary>
     public bool isPlayerActive {
-        get { return HasComponent(14); }
+        get { return HasComponent(RummyComponentsLookup.PlayerActive); }
         set {
             if (value != isPlayerActive) {
-                var index = 14;
+                var index = RummyComponentsLookup.PlayerActive;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -783,49 +781,49 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 15. The cards are one string, separate from the Cards value at index 4.
     /// </summary>
-    public PlayerCardsComponent playerCards { get { return (PlayerCardsComponent)GetComponent(15); } }
-    public bool hasPlayerCards { get { return HasComponent(15); } }
+    public PlayerCardsComponent playerCards { get { return (PlayerCardsComponent)GetComponent(RummyComponentsLookup.PlayerCards); } }
+    public bool hasPlayerCards { get { return HasComponent(RummyComponentsLookup.PlayerCards); } }
 
     public void AddPlayerCards(string newValue) {
-        var index = 15;
+        var index = RummyComponentsLookup.PlayerCards;
         var component = (PlayerCardsComponent)CreateComponent(index, typeof(PlayerCardsComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerCards(string newValue) {
-        var index = 15;
+        var index = RummyComponentsLookup.PlayerCards;
         var component = (PlayerCardsComponent)CreateComponent(index, typeof(PlayerCardsComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerCards() {
-        RemoveComponent(15);
+        RemoveComponent(RummyComponentsLookup.PlayerCards);
     }
 
     /// <summary>
     /// Index 16, a float. A balance such as 0.1 is stored as about 0.100000001.
     /// </summary>
-    public PlayerChipsComponent playerChips { get { return (PlayerChipsComponent)GetComponent(16); } }
-    public bool hasPlayerChips { get { return HasComponent(16); } }
+    public PlayerChipsComponent playerChips { get { return (PlayerChipsComponent)GetComponent(RummyComponentsLookup.PlayerChips); } }
+    public bool hasPlayerChips { get { return HasComponent(RummyComponentsLookup.PlayerChips); } }
 
     public void AddPlayerChips(float newValue) {
-        var index = 16;
+        var index = RummyComponentsLookup.PlayerChips;
         var component = (PlayerChipsComponent)CreateComponent(index, typeof(PlayerChipsComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerChips(float newValue) {
-        var index = 16;
+        var index = RummyComponentsLookup.PlayerChips;
         var component = (PlayerChipsComponent)CreateComponent(index, typeof(PlayerChipsComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerChips() {
-        RemoveComponent(16);
+        RemoveComponent(RummyComponentsLookup.PlayerChips);
     }
 
     static readonly PlayerComponent playerComponent = new PlayerComponent();
@@ -834,10 +832,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 17.
     /// </summary>
     public bool isPlayer {
-        get { return HasComponent(17); }
+        get { return HasComponent(RummyComponentsLookup.Player); }
         set {
             if (value != isPlayer) {
-                var index = 17;
+                var index = RummyComponentsLookup.Player;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -859,10 +857,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// both being dealer.
     /// </summary>
     public bool isPlayerDealer {
-        get { return HasComponent(18); }
+        get { return HasComponent(RummyComponentsLookup.PlayerDealer); }
         set {
             if (value != isPlayerDealer) {
-                var index = 18;
+                var index = RummyComponentsLookup.PlayerDealer;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -880,73 +878,73 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 19. Nothing here checks that a player id is unique across entities.
     /// </summary>
-    public PlayerIdComponent playerId { get { return (PlayerIdComponent)GetComponent(19); } }
-    public bool hasPlayerId { get { return HasComponent(19); } }
+    public PlayerIdComponent playerId { get { return (PlayerIdComponent)GetComponent(RummyComponentsLookup.PlayerId); } }
+    public bool hasPlayerId { get { return HasComponent(RummyComponentsLookup.PlayerId); } }
 
     public void AddPlayerId(string newValue) {
-        var index = 19;
+        var index = RummyComponentsLookup.PlayerId;
         var component = (PlayerIdComponent)CreateComponent(index, typeof(PlayerIdComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerId(string newValue) {
-        var index = 19;
+        var index = RummyComponentsLookup.PlayerId;
         var component = (PlayerIdComponent)CreateComponent(index, typeof(PlayerIdComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerId() {
-        RemoveComponent(19);
+        RemoveComponent(RummyComponentsLookup.PlayerId);
     }
 
     /// <summary>
     /// Index 20, a string replaced as a whole.
     /// </summary>
-    public PlayerLastActionComponent playerLastAction { get { return (PlayerLastActionComponent)GetComponent(20); } }
-    public bool hasPlayerLastAction { get { return HasComponent(20); } }
+    public PlayerLastActionComponent playerLastAction { get { return (PlayerLastActionComponent)GetComponent(RummyComponentsLookup.PlayerLastAction); } }
+    public bool hasPlayerLastAction { get { return HasComponent(RummyComponentsLookup.PlayerLastAction); } }
 
     public void AddPlayerLastAction(string newValue) {
-        var index = 20;
+        var index = RummyComponentsLookup.PlayerLastAction;
         var component = (PlayerLastActionComponent)CreateComponent(index, typeof(PlayerLastActionComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerLastAction(string newValue) {
-        var index = 20;
+        var index = RummyComponentsLookup.PlayerLastAction;
         var component = (PlayerLastActionComponent)CreateComponent(index, typeof(PlayerLastActionComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerLastAction() {
-        RemoveComponent(20);
+        RemoveComponent(RummyComponentsLookup.PlayerLastAction);
     }
 
     /// <summary>
     /// Index 21, a string.
     /// </summary>
-    public PlayerNameComponent playerName { get { return (PlayerNameComponent)GetComponent(21); } }
-    public bool hasPlayerName { get { return HasComponent(21); } }
+    public PlayerNameComponent playerName { get { return (PlayerNameComponent)GetComponent(RummyComponentsLookup.PlayerName); } }
+    public bool hasPlayerName { get { return HasComponent(RummyComponentsLookup.PlayerName); } }
 
     public void AddPlayerName(string newValue) {
-        var index = 21;
+        var index = RummyComponentsLookup.PlayerName;
         var component = (PlayerNameComponent)CreateComponent(index, typeof(PlayerNameComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerName(string newValue) {
-        var index = 21;
+        var index = RummyComponentsLookup.PlayerName;
         var component = (PlayerNameComponent)CreateComponent(index, typeof(PlayerNameComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerName() {
-        RemoveComponent(21);
+        RemoveComponent(RummyComponentsLookup.PlayerName);
     }
 
     static readonly PlayerPackComponent playerPackComponent = new PlayerPackComponent();
@@ -955,10 +953,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 22.
     /// </summary>
     public bool isPlayerPack {
-        get { return HasComponent(22); }
+        get { return HasComponent(RummyComponentsLookup.PlayerPack); }
         set {
             if (value != isPlayerPack) {
-                var index = 22;
+                var index = RummyComponentsLookup.PlayerPack;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -976,50 +974,50 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 46, an int. It is separate from the points listener list at index 23.
     /// </summary>
-    public Rummy.PlayerPointsComponent playerPoints { get { return (Rummy.PlayerPointsComponent)GetComponent(46); } }
-    public bool hasPlayerPoints { get { return HasComponent(46); } }
+    public Rummy.PlayerPointsComponent playerPoints { get { return (Rummy.PlayerPointsComponent)GetComponent(RummyComponentsLookup.PlayerPoints); } }
+    public bool hasPlayerPoints { get { return HasComponent(RummyComponentsLookup.PlayerPoints); } }
 
     public void AddPlayerPoints(int newValue) {
-        var index = 46;
+        var index = RummyComponentsLookup.PlayerPoints;
         var component = (Rummy.PlayerPointsComponent)CreateComponent(index, typeof(Rummy.PlayerPointsComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerPoints(int newValue) {
-        var index = 46;
+        var index = RummyComponentsLookup.PlayerPoints;
         var component = (Rummy.PlayerPointsComponent)CreateComponent(index, typeof(Rummy.PlayerPointsComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerPoints() {
-        RemoveComponent(46);
+        RemoveComponent(RummyComponentsLookup.PlayerPoints);
     }
 
     /// <summary>
     /// Index 23. This listener list sorts before the Rummy namespace, so its index is far below
     /// Rummy.PlayerPointsComponent at 46.
     /// </summary>
-    public PlayerPointsListenerComponent playerPointsListener { get { return (PlayerPointsListenerComponent)GetComponent(23); } }
-    public bool hasPlayerPointsListener { get { return HasComponent(23); } }
+    public PlayerPointsListenerComponent playerPointsListener { get { return (PlayerPointsListenerComponent)GetComponent(RummyComponentsLookup.PlayerPointsListener); } }
+    public bool hasPlayerPointsListener { get { return HasComponent(RummyComponentsLookup.PlayerPointsListener); } }
 
     public void AddPlayerPointsListener(System.Collections.Generic.List<IPlayerPointsListener> newValue) {
-        var index = 23;
+        var index = RummyComponentsLookup.PlayerPointsListener;
         var component = (PlayerPointsListenerComponent)CreateComponent(index, typeof(PlayerPointsListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerPointsListener(System.Collections.Generic.List<IPlayerPointsListener> newValue) {
-        var index = 23;
+        var index = RummyComponentsLookup.PlayerPointsListener;
         var component = (PlayerPointsListenerComponent)CreateComponent(index, typeof(PlayerPointsListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerPointsListener() {
-        RemoveComponent(23);
+        RemoveComponent(RummyComponentsLookup.PlayerPointsListener);
     }
 
     /// <summary>
@@ -1050,25 +1048,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 24, a string.
     /// </summary>
-    public PlayerProfilePicComponent playerProfilePic { get { return (PlayerProfilePicComponent)GetComponent(24); } }
-    public bool hasPlayerProfilePic { get { return HasComponent(24); } }
+    public PlayerProfilePicComponent playerProfilePic { get { return (PlayerProfilePicComponent)GetComponent(RummyComponentsLookup.PlayerProfilePic); } }
+    public bool hasPlayerProfilePic { get { return HasComponent(RummyComponentsLookup.PlayerProfilePic); } }
 
     public void AddPlayerProfilePic(string newValue) {
-        var index = 24;
+        var index = RummyComponentsLookup.PlayerProfilePic;
         var component = (PlayerProfilePicComponent)CreateComponent(index, typeof(PlayerProfilePicComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerProfilePic(string newValue) {
-        var index = 24;
+        var index = RummyComponentsLookup.PlayerProfilePic;
         var component = (PlayerProfilePicComponent)CreateComponent(index, typeof(PlayerProfilePicComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerProfilePic() {
-        RemoveComponent(24);
+        RemoveComponent(RummyComponentsLookup.PlayerProfilePic);
     }
 
     static readonly PlayerSelfComponent playerSelfComponent = new PlayerSelfComponent();
@@ -1077,10 +1075,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 25. Nothing here limits it to a single entity.
     /// </summary>
     public bool isPlayerSelf {
-        get { return HasComponent(25); }
+        get { return HasComponent(RummyComponentsLookup.PlayerSelf); }
         set {
             if (value != isPlayerSelf) {
-                var index = 25;
+                var index = RummyComponentsLookup.PlayerSelf;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -1101,10 +1099,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 26.
     /// </summary>
     public bool isPlayerSitOut {
-        get { return HasComponent(26); }
+        get { return HasComponent(RummyComponentsLookup.PlayerSitOut); }
         set {
             if (value != isPlayerSitOut) {
-                var index = 26;
+                var index = RummyComponentsLookup.PlayerSitOut;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -1126,10 +1124,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// touches only its own entity.
     /// </summary>
     public bool isPlayerTurn {
-        get { return HasComponent(27); }
+        get { return HasComponent(RummyComponentsLookup.PlayerTurn); }
         set {
             if (value != isPlayerTurn) {
-                var index = 27;
+                var index = RummyComponentsLookup.PlayerTurn;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -1147,15 +1145,15 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 28, holding two fields that are replaced together.
     /// </summary>
-    public PlayerVariableComponent playerVariable { get { return (PlayerVariableComponent)GetComponent(28); } }
-    public bool hasPlayerVariable { get { return HasComponent(28); } }
+    public PlayerVariableComponent playerVariable { get { return (PlayerVariableComponent)GetComponent(RummyComponentsLookup.PlayerVariable); } }
+    public bool hasPlayerVariable { get { return HasComponent(RummyComponentsLookup.PlayerVariable); } }
 
     /// <summary>
     /// userId and the UserVariable are stored together exactly as given. Nothing here checks that
     /// they belong to the same user.
     /// </summary>
     public void AddPlayerVariable(string newUserId, UserVariable newValue) {
-        var index = 28;
+        var index = RummyComponentsLookup.PlayerVariable;
         var component = (PlayerVariableComponent)CreateComponent(index, typeof(PlayerVariableComponent));
         component.userId = newUserId;
         component.value = newValue;
@@ -1163,7 +1161,7 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     }
 
     public void ReplacePlayerVariable(string newUserId, UserVariable newValue) {
-        var index = 28;
+        var index = RummyComponentsLookup.PlayerVariable;
         var component = (PlayerVariableComponent)CreateComponent(index, typeof(PlayerVariableComponent));
         component.userId = newUserId;
         component.value = newValue;
@@ -1171,55 +1169,55 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     }
 
     public void RemovePlayerVariable() {
-        RemoveComponent(28);
+        RemoveComponent(RummyComponentsLookup.PlayerVariable);
     }
 
     /// <summary>
     /// Index 47. The view object is held by reference.
     /// </summary>
-    public Rummy.PlayerViewComponent playerView { get { return (Rummy.PlayerViewComponent)GetComponent(47); } }
-    public bool hasPlayerView { get { return HasComponent(47); } }
+    public Rummy.PlayerViewComponent playerView { get { return (Rummy.PlayerViewComponent)GetComponent(RummyComponentsLookup.PlayerView); } }
+    public bool hasPlayerView { get { return HasComponent(RummyComponentsLookup.PlayerView); } }
 
     public void AddPlayerView(Rummy.RummyPlayerView newValue) {
-        var index = 47;
+        var index = RummyComponentsLookup.PlayerView;
         var component = (Rummy.PlayerViewComponent)CreateComponent(index, typeof(Rummy.PlayerViewComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerView(Rummy.RummyPlayerView newValue) {
-        var index = 47;
+        var index = RummyComponentsLookup.PlayerView;
         var component = (Rummy.PlayerViewComponent)CreateComponent(index, typeof(Rummy.PlayerViewComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerView() {
-        RemoveComponent(47);
+        RemoveComponent(RummyComponentsLookup.PlayerView);
     }
 
     /// <summary>
     /// Index 48. The Refs value is held as given.
     /// </summary>
-    public Rummy.RefsComponent refs { get { return (Rummy.RefsComponent)GetComponent(48); } }
-    public bool hasRefs { get { return HasComponent(48); } }
+    public Rummy.RefsComponent refs { get { return (Rummy.RefsComponent)GetComponent(RummyComponentsLookup.Refs); } }
+    public bool hasRefs { get { return HasComponent(RummyComponentsLookup.Refs); } }
 
     public void AddRefs(Rummy.Refs newValue) {
-        var index = 48;
+        var index = RummyComponentsLookup.Refs;
         var component = (Rummy.RefsComponent)CreateComponent(index, typeof(Rummy.RefsComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRefs(Rummy.Refs newValue) {
-        var index = 48;
+        var index = RummyComponentsLookup.Refs;
         var component = (Rummy.RefsComponent)CreateComponent(index, typeof(Rummy.RefsComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRefs() {
-        RemoveComponent(48);
+        RemoveComponent(RummyComponentsLookup.Refs);
     }
 
     static readonly ResetGameComponent resetGameComponent = new ResetGameComponent();
@@ -1228,10 +1226,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 29.
     /// </summary>
     public bool isResetGame {
-        get { return HasComponent(29); }
+        get { return HasComponent(RummyComponentsLookup.ResetGame); }
         set {
             if (value != isResetGame) {
-                var index = 29;
+                var index = RummyComponentsLookup.ResetGame;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -1250,49 +1248,49 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Index 30. Its isGameOver field is independent of the isGameOver flag at index 8; setting one
     /// never touches the other.
     /// </summary>
-    public ResultDeclareCommandComponent resultDeclareCommand { get { return (ResultDeclareCommandComponent)GetComponent(30); } }
-    public bool hasResultDeclareCommand { get { return HasComponent(30); } }
+    public ResultDeclareCommandComponent resultDeclareCommand { get { return (ResultDeclareCommandComponent)GetComponent(RummyComponentsLookup.ResultDeclareCommand); } }
+    public bool hasResultDeclareCommand { get { return HasComponent(RummyComponentsLookup.ResultDeclareCommand); } }
 
     public void AddResultDeclareCommand(bool newIsGameOver) {
-        var index = 30;
+        var index = RummyComponentsLookup.ResultDeclareCommand;
         var component = (ResultDeclareCommandComponent)CreateComponent(index, typeof(ResultDeclareCommandComponent));
         component.isGameOver = newIsGameOver;
         AddComponent(index, component);
     }
 
     public void ReplaceResultDeclareCommand(bool newIsGameOver) {
-        var index = 30;
+        var index = RummyComponentsLookup.ResultDeclareCommand;
         var component = (ResultDeclareCommandComponent)CreateComponent(index, typeof(ResultDeclareCommandComponent));
         component.isGameOver = newIsGameOver;
         ReplaceComponent(index, component);
     }
 
     public void RemoveResultDeclareCommand() {
-        RemoveComponent(30);
+        RemoveComponent(RummyComponentsLookup.ResultDeclareCommand);
     }
 
     /// <summary>
     /// Index 31, a float, separate from BootAmountSelected at index 2.
     /// </summary>
-    public RoomBootComponent roomBoot { get { return (RoomBootComponent)GetComponent(31); } }
-    public bool hasRoomBoot { get { return HasComponent(31); } }
+    public RoomBootComponent roomBoot { get { return (RoomBootComponent)GetComponent(RummyComponentsLookup.RoomBoot); } }
+    public bool hasRoomBoot { get { return HasComponent(RummyComponentsLookup.RoomBoot); } }
 
     public void AddRoomBoot(float newValue) {
-        var index = 31;
+        var index = RummyComponentsLookup.RoomBoot;
         var component = (RoomBootComponent)CreateComponent(index, typeof(RoomBootComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRoomBoot(float newValue) {
-        var index = 31;
+        var index = RummyComponentsLookup.RoomBoot;
         var component = (RoomBootComponent)CreateComponent(index, typeof(RoomBootComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRoomBoot() {
-        RemoveComponent(31);
+        RemoveComponent(RummyComponentsLookup.RoomBoot);
     }
 
     static readonly RoomComponent roomComponent = new RoomComponent();
@@ -1301,10 +1299,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 32.
     /// </summary>
     public bool isRoom {
-        get { return HasComponent(32); }
+        get { return HasComponent(RummyComponentsLookup.Room); }
         set {
             if (value != isRoom) {
-                var index = 32;
+                var index = RummyComponentsLookup.Room;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -1322,50 +1320,50 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 33. The RoomVariable is stored by reference.
     /// </summary>
-    public RoomVariableComponent roomVariable { get { return (RoomVariableComponent)GetComponent(33); } }
-    public bool hasRoomVariable { get { return HasComponent(33); } }
+    public RoomVariableComponent roomVariable { get { return (RoomVariableComponent)GetComponent(RummyComponentsLookup.RoomVariable); } }
+    public bool hasRoomVariable { get { return HasComponent(RummyComponentsLookup.RoomVariable); } }
 
     public void AddRoomVariable(RoomVariable newValue) {
-        var index = 33;
+        var index = RummyComponentsLookup.RoomVariable;
         var component = (RoomVariableComponent)CreateComponent(index, typeof(RoomVariableComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRoomVariable(RoomVariable newValue) {
-        var index = 33;
+        var index = RummyComponentsLookup.RoomVariable;
         var component = (RoomVariableComponent)CreateComponent(index, typeof(RoomVariableComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRoomVariable() {
-        RemoveComponent(33);
+        RemoveComponent(RummyComponentsLookup.RoomVariable);
     }
 
     /// <summary>
     /// Index 53. It starts the block of RummyAny and RummyPlayer listener lists, which runs to 69
     /// except for 63.
     /// </summary>
-    public RummyAnyDistributeCardListenerComponent rummyAnyDistributeCardListener { get { return (RummyAnyDistributeCardListenerComponent)GetComponent(53); } }
-    public bool hasRummyAnyDistributeCardListener { get { return HasComponent(53); } }
+    public RummyAnyDistributeCardListenerComponent rummyAnyDistributeCardListener { get { return (RummyAnyDistributeCardListenerComponent)GetComponent(RummyComponentsLookup.RummyAnyDistributeCardListener); } }
+    public bool hasRummyAnyDistributeCardListener { get { return HasComponent(RummyComponentsLookup.RummyAnyDistributeCardListener); } }
 
     public void AddRummyAnyDistributeCardListener(System.Collections.Generic.List<IRummyAnyDistributeCardListener> newValue) {
-        var index = 53;
+        var index = RummyComponentsLookup.RummyAnyDistributeCardListener;
         var component = (RummyAnyDistributeCardListenerComponent)CreateComponent(index, typeof(RummyAnyDistributeCardListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyAnyDistributeCardListener(System.Collections.Generic.List<IRummyAnyDistributeCardListener> newValue) {
-        var index = 53;
+        var index = RummyComponentsLookup.RummyAnyDistributeCardListener;
         var component = (RummyAnyDistributeCardListenerComponent)CreateComponent(index, typeof(RummyAnyDistributeCardListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyAnyDistributeCardListener() {
-        RemoveComponent(53);
+        RemoveComponent(RummyComponentsLookup.RummyAnyDistributeCardListener);
     }
 
     /// <summary>
@@ -1396,25 +1394,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 54.
     /// </summary>
-    public RummyAnyGameOverListenerComponent rummyAnyGameOverListener { get { return (RummyAnyGameOverListenerComponent)GetComponent(54); } }
-    public bool hasRummyAnyGameOverListener { get { return HasComponent(54); } }
+    public RummyAnyGameOverListenerComponent rummyAnyGameOverListener { get { return (RummyAnyGameOverListenerComponent)GetComponent(RummyComponentsLookup.RummyAnyGameOverListener); } }
+    public bool hasRummyAnyGameOverListener { get { return HasComponent(RummyComponentsLookup.RummyAnyGameOverListener); } }
 
     public void AddRummyAnyGameOverListener(System.Collections.Generic.List<IRummyAnyGameOverListener> newValue) {
-        var index = 54;
+        var index = RummyComponentsLookup.RummyAnyGameOverListener;
         var component = (RummyAnyGameOverListenerComponent)CreateComponent(index, typeof(RummyAnyGameOverListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyAnyGameOverListener(System.Collections.Generic.List<IRummyAnyGameOverListener> newValue) {
-        var index = 54;
+        var index = RummyComponentsLookup.RummyAnyGameOverListener;
         var component = (RummyAnyGameOverListenerComponent)CreateComponent(index, typeof(RummyAnyGameOverListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyAnyGameOverListener() {
-        RemoveComponent(54);
+        RemoveComponent(RummyComponentsLookup.RummyAnyGameOverListener);
     }
 
     /// <summary>
@@ -1444,25 +1442,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 55.
     /// </summary>
-    public RummyAnyGameStateListenerComponent rummyAnyGameStateListener { get { return (RummyAnyGameStateListenerComponent)GetComponent(55); } }
-    public bool hasRummyAnyGameStateListener { get { return HasComponent(55); } }
+    public RummyAnyGameStateListenerComponent rummyAnyGameStateListener { get { return (RummyAnyGameStateListenerComponent)GetComponent(RummyComponentsLookup.RummyAnyGameStateListener); } }
+    public bool hasRummyAnyGameStateListener { get { return HasComponent(RummyComponentsLookup.RummyAnyGameStateListener); } }
 
     public void AddRummyAnyGameStateListener(System.Collections.Generic.List<IRummyAnyGameStateListener> newValue) {
-        var index = 55;
+        var index = RummyComponentsLookup.RummyAnyGameStateListener;
         var component = (RummyAnyGameStateListenerComponent)CreateComponent(index, typeof(RummyAnyGameStateListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyAnyGameStateListener(System.Collections.Generic.List<IRummyAnyGameStateListener> newValue) {
-        var index = 55;
+        var index = RummyComponentsLookup.RummyAnyGameStateListener;
         var component = (RummyAnyGameStateListenerComponent)CreateComponent(index, typeof(RummyAnyGameStateListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyAnyGameStateListener() {
-        RemoveComponent(55);
+        RemoveComponent(RummyComponentsLookup.RummyAnyGameStateListener);
     }
 
     /// <summary>
@@ -1492,25 +1490,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 56.
     /// </summary>
-    public RummyAnyHandIdListenerComponent rummyAnyHandIdListener { get { return (RummyAnyHandIdListenerComponent)GetComponent(56); } }
-    public bool hasRummyAnyHandIdListener { get { return HasComponent(56); } }
+    public RummyAnyHandIdListenerComponent rummyAnyHandIdListener { get { return (RummyAnyHandIdListenerComponent)GetComponent(RummyComponentsLookup.RummyAnyHandIdListener); } }
+    public bool hasRummyAnyHandIdListener { get { return HasComponent(RummyComponentsLookup.RummyAnyHandIdListener); } }
 
     public void AddRummyAnyHandIdListener(System.Collections.Generic.List<IRummyAnyHandIdListener> newValue) {
-        var index = 56;
+        var index = RummyComponentsLookup.RummyAnyHandIdListener;
         var component = (RummyAnyHandIdListenerComponent)CreateComponent(index, typeof(RummyAnyHandIdListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyAnyHandIdListener(System.Collections.Generic.List<IRummyAnyHandIdListener> newValue) {
-        var index = 56;
+        var index = RummyComponentsLookup.RummyAnyHandIdListener;
         var component = (RummyAnyHandIdListenerComponent)CreateComponent(index, typeof(RummyAnyHandIdListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyAnyHandIdListener() {
-        RemoveComponent(56);
+        RemoveComponent(RummyComponentsLookup.RummyAnyHandIdListener);
     }
 
     /// <summary>
@@ -1540,25 +1538,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 57.
     /// </summary>
-    public RummyAnyPlayerSitOutListenerComponent rummyAnyPlayerSitOutListener { get { return (RummyAnyPlayerSitOutListenerComponent)GetComponent(57); } }
-    public bool hasRummyAnyPlayerSitOutListener { get { return HasComponent(57); } }
+    public RummyAnyPlayerSitOutListenerComponent rummyAnyPlayerSitOutListener { get { return (RummyAnyPlayerSitOutListenerComponent)GetComponent(RummyComponentsLookup.RummyAnyPlayerSitOutListener); } }
+    public bool hasRummyAnyPlayerSitOutListener { get { return HasComponent(RummyComponentsLookup.RummyAnyPlayerSitOutListener); } }
 
     public void AddRummyAnyPlayerSitOutListener(System.Collections.Generic.List<IRummyAnyPlayerSitOutListener> newValue) {
-        var index = 57;
+        var index = RummyComponentsLookup.RummyAnyPlayerSitOutListener;
         var component = (RummyAnyPlayerSitOutListenerComponent)CreateComponent(index, typeof(RummyAnyPlayerSitOutListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyAnyPlayerSitOutListener(System.Collections.Generic.List<IRummyAnyPlayerSitOutListener> newValue) {
-        var index = 57;
+        var index = RummyComponentsLookup.RummyAnyPlayerSitOutListener;
         var component = (RummyAnyPlayerSitOutListenerComponent)CreateComponent(index, typeof(RummyAnyPlayerSitOutListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyAnyPlayerSitOutListener() {
-        RemoveComponent(57);
+        RemoveComponent(RummyComponentsLookup.RummyAnyPlayerSitOutListener);
     }
 
     /// <summary>
@@ -1588,25 +1586,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 58.
     /// </summary>
-    public RummyAnyResetGameListenerComponent rummyAnyResetGameListener { get { return (RummyAnyResetGameListenerComponent)GetComponent(58); } }
-    public bool hasRummyAnyResetGameListener { get { return HasComponent(58); } }
+    public RummyAnyResetGameListenerComponent rummyAnyResetGameListener { get { return (RummyAnyResetGameListenerComponent)GetComponent(RummyComponentsLookup.RummyAnyResetGameListener); } }
+    public bool hasRummyAnyResetGameListener { get { return HasComponent(RummyComponentsLookup.RummyAnyResetGameListener); } }
 
     public void AddRummyAnyResetGameListener(System.Collections.Generic.List<IRummyAnyResetGameListener> newValue) {
-        var index = 58;
+        var index = RummyComponentsLookup.RummyAnyResetGameListener;
         var component = (RummyAnyResetGameListenerComponent)CreateComponent(index, typeof(RummyAnyResetGameListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyAnyResetGameListener(System.Collections.Generic.List<IRummyAnyResetGameListener> newValue) {
-        var index = 58;
+        var index = RummyComponentsLookup.RummyAnyResetGameListener;
         var component = (RummyAnyResetGameListenerComponent)CreateComponent(index, typeof(RummyAnyResetGameListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyAnyResetGameListener() {
-        RemoveComponent(58);
+        RemoveComponent(RummyComponentsLookup.RummyAnyResetGameListener);
     }
 
     /// <summary>
@@ -1636,25 +1634,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 59.
     /// </summary>
-    public RummyAnyRoomBootListenerComponent rummyAnyRoomBootListener { get { return (RummyAnyRoomBootListenerComponent)GetComponent(59); } }
-    public bool hasRummyAnyRoomBootListener { get { return HasComponent(59); } }
+    public RummyAnyRoomBootListenerComponent rummyAnyRoomBootListener { get { return (RummyAnyRoomBootListenerComponent)GetComponent(RummyComponentsLookup.RummyAnyRoomBootListener); } }
+    public bool hasRummyAnyRoomBootListener { get { return HasComponent(RummyComponentsLookup.RummyAnyRoomBootListener); } }
 
     public void AddRummyAnyRoomBootListener(System.Collections.Generic.List<IRummyAnyRoomBootListener> newValue) {
-        var index = 59;
+        var index = RummyComponentsLookup.RummyAnyRoomBootListener;
         var component = (RummyAnyRoomBootListenerComponent)CreateComponent(index, typeof(RummyAnyRoomBootListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyAnyRoomBootListener(System.Collections.Generic.List<IRummyAnyRoomBootListener> newValue) {
-        var index = 59;
+        var index = RummyComponentsLookup.RummyAnyRoomBootListener;
         var component = (RummyAnyRoomBootListenerComponent)CreateComponent(index, typeof(RummyAnyRoomBootListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyAnyRoomBootListener() {
-        RemoveComponent(59);
+        RemoveComponent(RummyComponentsLookup.RummyAnyRoomBootListener);
     }
 
     /// <summary>
@@ -1684,25 +1682,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 60.
     /// </summary>
-    public RummyAnySlotListenerComponent rummyAnySlotListener { get { return (RummyAnySlotListenerComponent)GetComponent(60); } }
-    public bool hasRummyAnySlotListener { get { return HasComponent(60); } }
+    public RummyAnySlotListenerComponent rummyAnySlotListener { get { return (RummyAnySlotListenerComponent)GetComponent(RummyComponentsLookup.RummyAnySlotListener); } }
+    public bool hasRummyAnySlotListener { get { return HasComponent(RummyComponentsLookup.RummyAnySlotListener); } }
 
     public void AddRummyAnySlotListener(System.Collections.Generic.List<IRummyAnySlotListener> newValue) {
-        var index = 60;
+        var index = RummyComponentsLookup.RummyAnySlotListener;
         var component = (RummyAnySlotListenerComponent)CreateComponent(index, typeof(RummyAnySlotListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyAnySlotListener(System.Collections.Generic.List<IRummyAnySlotListener> newValue) {
-        var index = 60;
+        var index = RummyComponentsLookup.RummyAnySlotListener;
         var component = (RummyAnySlotListenerComponent)CreateComponent(index, typeof(RummyAnySlotListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyAnySlotListener() {
-        RemoveComponent(60);
+        RemoveComponent(RummyComponentsLookup.RummyAnySlotListener);
     }
 
     /// <summary>
@@ -1732,25 +1730,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 61.
     /// </summary>
-    public RummyAnyStartCountDownListenerComponent rummyAnyStartCountDownListener { get { return (RummyAnyStartCountDownListenerComponent)GetComponent(61); } }
-    public bool hasRummyAnyStartCountDownListener { get { return HasComponent(61); } }
+    public RummyAnyStartCountDownListenerComponent rummyAnyStartCountDownListener { get { return (RummyAnyStartCountDownListenerComponent)GetComponent(RummyComponentsLookup.RummyAnyStartCountDownListener); } }
+    public bool hasRummyAnyStartCountDownListener { get { return HasComponent(RummyComponentsLookup.RummyAnyStartCountDownListener); } }
 
     public void AddRummyAnyStartCountDownListener(System.Collections.Generic.List<IRummyAnyStartCountDownListener> newValue) {
-        var index = 61;
+        var index = RummyComponentsLookup.RummyAnyStartCountDownListener;
         var component = (RummyAnyStartCountDownListenerComponent)CreateComponent(index, typeof(RummyAnyStartCountDownListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyAnyStartCountDownListener(System.Collections.Generic.List<IRummyAnyStartCountDownListener> newValue) {
-        var index = 61;
+        var index = RummyComponentsLookup.RummyAnyStartCountDownListener;
         var component = (RummyAnyStartCountDownListenerComponent)CreateComponent(index, typeof(RummyAnyStartCountDownListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyAnyStartCountDownListener() {
-        RemoveComponent(61);
+        RemoveComponent(RummyComponentsLookup.RummyAnyStartCountDownListener);
     }
 
     /// <summary>
@@ -1780,25 +1778,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 62.
     /// </summary>
-    public RummyAnyTimeListenerComponent rummyAnyTimeListener { get { return (RummyAnyTimeListenerComponent)GetComponent(62); } }
-    public bool hasRummyAnyTimeListener { get { return HasComponent(62); } }
+    public RummyAnyTimeListenerComponent rummyAnyTimeListener { get { return (RummyAnyTimeListenerComponent)GetComponent(RummyComponentsLookup.RummyAnyTimeListener); } }
+    public bool hasRummyAnyTimeListener { get { return HasComponent(RummyComponentsLookup.RummyAnyTimeListener); } }
 
     public void AddRummyAnyTimeListener(System.Collections.Generic.List<IRummyAnyTimeListener> newValue) {
-        var index = 62;
+        var index = RummyComponentsLookup.RummyAnyTimeListener;
         var component = (RummyAnyTimeListenerComponent)CreateComponent(index, typeof(RummyAnyTimeListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyAnyTimeListener(System.Collections.Generic.List<IRummyAnyTimeListener> newValue) {
-        var index = 62;
+        var index = RummyComponentsLookup.RummyAnyTimeListener;
         var component = (RummyAnyTimeListenerComponent)CreateComponent(index, typeof(RummyAnyTimeListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyAnyTimeListener() {
-        RemoveComponent(62);
+        RemoveComponent(RummyComponentsLookup.RummyAnyTimeListener);
     }
 
     /// <summary>
@@ -1829,49 +1827,49 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Index 63. RummyConfigsComponent sorts between RummyAnyTime and RummyPlayerCards, so it sits
     /// inside the listener block.
     /// </summary>
-    public RummyConfigsComponent rummyConfigs { get { return (RummyConfigsComponent)GetComponent(63); } }
-    public bool hasRummyConfigs { get { return HasComponent(63); } }
+    public RummyConfigsComponent rummyConfigs { get { return (RummyConfigsComponent)GetComponent(RummyComponentsLookup.RummyConfigs); } }
+    public bool hasRummyConfigs { get { return HasComponent(RummyComponentsLookup.RummyConfigs); } }
 
     public void AddRummyConfigs(Rummy.RummyConfigs newValue) {
-        var index = 63;
+        var index = RummyComponentsLookup.RummyConfigs;
         var component = (RummyConfigsComponent)CreateComponent(index, typeof(RummyConfigsComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyConfigs(Rummy.RummyConfigs newValue) {
-        var index = 63;
+        var index = RummyComponentsLookup.RummyConfigs;
         var component = (RummyConfigsComponent)CreateComponent(index, typeof(RummyConfigsComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyConfigs() {
-        RemoveComponent(63);
+        RemoveComponent(RummyComponentsLookup.RummyConfigs);
     }
 
     /// <summary>
     /// Index 64.
     /// </summary>
-    public RummyPlayerCardsListenerComponent rummyPlayerCardsListener { get { return (RummyPlayerCardsListenerComponent)GetComponent(64); } }
-    public bool hasRummyPlayerCardsListener { get { return HasComponent(64); } }
+    public RummyPlayerCardsListenerComponent rummyPlayerCardsListener { get { return (RummyPlayerCardsListenerComponent)GetComponent(RummyComponentsLookup.RummyPlayerCardsListener); } }
+    public bool hasRummyPlayerCardsListener { get { return HasComponent(RummyComponentsLookup.RummyPlayerCardsListener); } }
 
     public void AddRummyPlayerCardsListener(System.Collections.Generic.List<IRummyPlayerCardsListener> newValue) {
-        var index = 64;
+        var index = RummyComponentsLookup.RummyPlayerCardsListener;
         var component = (RummyPlayerCardsListenerComponent)CreateComponent(index, typeof(RummyPlayerCardsListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyPlayerCardsListener(System.Collections.Generic.List<IRummyPlayerCardsListener> newValue) {
-        var index = 64;
+        var index = RummyComponentsLookup.RummyPlayerCardsListener;
         var component = (RummyPlayerCardsListenerComponent)CreateComponent(index, typeof(RummyPlayerCardsListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyPlayerCardsListener() {
-        RemoveComponent(64);
+        RemoveComponent(RummyComponentsLookup.RummyPlayerCardsListener);
     }
 
     /// <summary>
@@ -1901,25 +1899,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 65.
     /// </summary>
-    public RummyPlayerChipsListenerComponent rummyPlayerChipsListener { get { return (RummyPlayerChipsListenerComponent)GetComponent(65); } }
-    public bool hasRummyPlayerChipsListener { get { return HasComponent(65); } }
+    public RummyPlayerChipsListenerComponent rummyPlayerChipsListener { get { return (RummyPlayerChipsListenerComponent)GetComponent(RummyComponentsLookup.RummyPlayerChipsListener); } }
+    public bool hasRummyPlayerChipsListener { get { return HasComponent(RummyComponentsLookup.RummyPlayerChipsListener); } }
 
     public void AddRummyPlayerChipsListener(System.Collections.Generic.List<IRummyPlayerChipsListener> newValue) {
-        var index = 65;
+        var index = RummyComponentsLookup.RummyPlayerChipsListener;
         var component = (RummyPlayerChipsListenerComponent)CreateComponent(index, typeof(RummyPlayerChipsListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyPlayerChipsListener(System.Collections.Generic.List<IRummyPlayerChipsListener> newValue) {
-        var index = 65;
+        var index = RummyComponentsLookup.RummyPlayerChipsListener;
         var component = (RummyPlayerChipsListenerComponent)CreateComponent(index, typeof(RummyPlayerChipsListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyPlayerChipsListener() {
-        RemoveComponent(65);
+        RemoveComponent(RummyComponentsLookup.RummyPlayerChipsListener);
     }
 
     /// <summary>
@@ -1949,25 +1947,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 66.
     /// </summary>
-    public RummyPlayerLastActionListenerComponent rummyPlayerLastActionListener { get { return (RummyPlayerLastActionListenerComponent)GetComponent(66); } }
-    public bool hasRummyPlayerLastActionListener { get { return HasComponent(66); } }
+    public RummyPlayerLastActionListenerComponent rummyPlayerLastActionListener { get { return (RummyPlayerLastActionListenerComponent)GetComponent(RummyComponentsLookup.RummyPlayerLastActionListener); } }
+    public bool hasRummyPlayerLastActionListener { get { return HasComponent(RummyComponentsLookup.RummyPlayerLastActionListener); } }
 
     public void AddRummyPlayerLastActionListener(System.Collections.Generic.List<IRummyPlayerLastActionListener> newValue) {
-        var index = 66;
+        var index = RummyComponentsLookup.RummyPlayerLastActionListener;
         var component = (RummyPlayerLastActionListenerComponent)CreateComponent(index, typeof(RummyPlayerLastActionListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyPlayerLastActionListener(System.Collections.Generic.List<IRummyPlayerLastActionListener> newValue) {
-        var index = 66;
+        var index = RummyComponentsLookup.RummyPlayerLastActionListener;
         var component = (RummyPlayerLastActionListenerComponent)CreateComponent(index, typeof(RummyPlayerLastActionListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyPlayerLastActionListener() {
-        RemoveComponent(66);
+        RemoveComponent(RummyComponentsLookup.RummyPlayerLastActionListener);
     }
 
     /// <summary>
@@ -1997,25 +1995,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 67.
     /// </summary>
-    public RummyPlayerNameListenerComponent rummyPlayerNameListener { get { return (RummyPlayerNameListenerComponent)GetComponent(67); } }
-    public bool hasRummyPlayerNameListener { get { return HasComponent(67); } }
+    public RummyPlayerNameListenerComponent rummyPlayerNameListener { get { return (RummyPlayerNameListenerComponent)GetComponent(RummyComponentsLookup.RummyPlayerNameListener); } }
+    public bool hasRummyPlayerNameListener { get { return HasComponent(RummyComponentsLookup.RummyPlayerNameListener); } }
 
     public void AddRummyPlayerNameListener(System.Collections.Generic.List<IRummyPlayerNameListener> newValue) {
-        var index = 67;
+        var index = RummyComponentsLookup.RummyPlayerNameListener;
         var component = (RummyPlayerNameListenerComponent)CreateComponent(index, typeof(RummyPlayerNameListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyPlayerNameListener(System.Collections.Generic.List<IRummyPlayerNameListener> newValue) {
-        var index = 67;
+        var index = RummyComponentsLookup.RummyPlayerNameListener;
         var component = (RummyPlayerNameListenerComponent)CreateComponent(index, typeof(RummyPlayerNameListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyPlayerNameListener() {
-        RemoveComponent(67);
+        RemoveComponent(RummyComponentsLookup.RummyPlayerNameListener);
     }
 
     /// <summary>
@@ -2045,25 +2043,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 68.
     /// </summary>
-    public RummyPlayerPackListenerComponent rummyPlayerPackListener { get { return (RummyPlayerPackListenerComponent)GetComponent(68); } }
-    public bool hasRummyPlayerPackListener { get { return HasComponent(68); } }
+    public RummyPlayerPackListenerComponent rummyPlayerPackListener { get { return (RummyPlayerPackListenerComponent)GetComponent(RummyComponentsLookup.RummyPlayerPackListener); } }
+    public bool hasRummyPlayerPackListener { get { return HasComponent(RummyComponentsLookup.RummyPlayerPackListener); } }
 
     public void AddRummyPlayerPackListener(System.Collections.Generic.List<IRummyPlayerPackListener> newValue) {
-        var index = 68;
+        var index = RummyComponentsLookup.RummyPlayerPackListener;
         var component = (RummyPlayerPackListenerComponent)CreateComponent(index, typeof(RummyPlayerPackListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyPlayerPackListener(System.Collections.Generic.List<IRummyPlayerPackListener> newValue) {
-        var index = 68;
+        var index = RummyComponentsLookup.RummyPlayerPackListener;
         var component = (RummyPlayerPackListenerComponent)CreateComponent(index, typeof(RummyPlayerPackListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyPlayerPackListener() {
-        RemoveComponent(68);
+        RemoveComponent(RummyComponentsLookup.RummyPlayerPackListener);
     }
 
     /// <summary>
@@ -2093,25 +2091,25 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 69, the last listener list.
     /// </summary>
-    public RummyPlayerProfilePicListenerComponent rummyPlayerProfilePicListener { get { return (RummyPlayerProfilePicListenerComponent)GetComponent(69); } }
-    public bool hasRummyPlayerProfilePicListener { get { return HasComponent(69); } }
+    public RummyPlayerProfilePicListenerComponent rummyPlayerProfilePicListener { get { return (RummyPlayerProfilePicListenerComponent)GetComponent(RummyComponentsLookup.RummyPlayerProfilePicListener); } }
+    public bool hasRummyPlayerProfilePicListener { get { return HasComponent(RummyComponentsLookup.RummyPlayerProfilePicListener); } }
 
     public void AddRummyPlayerProfilePicListener(System.Collections.Generic.List<IRummyPlayerProfilePicListener> newValue) {
-        var index = 69;
+        var index = RummyComponentsLookup.RummyPlayerProfilePicListener;
         var component = (RummyPlayerProfilePicListenerComponent)CreateComponent(index, typeof(RummyPlayerProfilePicListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRummyPlayerProfilePicListener(System.Collections.Generic.List<IRummyPlayerProfilePicListener> newValue) {
-        var index = 69;
+        var index = RummyComponentsLookup.RummyPlayerProfilePicListener;
         var component = (RummyPlayerProfilePicListenerComponent)CreateComponent(index, typeof(RummyPlayerProfilePicListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRummyPlayerProfilePicListener() {
-        RemoveComponent(69);
+        RemoveComponent(RummyComponentsLookup.RummyPlayerProfilePicListener);
     }
 
     /// <summary>
@@ -2142,90 +2140,90 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Index 49. Adding or removing cards in this list in place raises no event; call
     /// ReplaceSelectedCards to notify.
     /// </summary>
-    public Rummy.SelectedCardsComponent selectedCards { get { return (Rummy.SelectedCardsComponent)GetComponent(49); } }
-    public bool hasSelectedCards { get { return HasComponent(49); } }
+    public Rummy.SelectedCardsComponent selectedCards { get { return (Rummy.SelectedCardsComponent)GetComponent(RummyComponentsLookup.SelectedCards); } }
+    public bool hasSelectedCards { get { return HasComponent(RummyComponentsLookup.SelectedCards); } }
 
     /// <summary>
     /// The list is stored as passed, not copied, so the caller and the component share it.
     /// </summary>
     public void AddSelectedCards(System.Collections.Generic.List<Rummy.CardView> newValue) {
-        var index = 49;
+        var index = RummyComponentsLookup.SelectedCards;
         var component = (Rummy.SelectedCardsComponent)CreateComponent(index, typeof(Rummy.SelectedCardsComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceSelectedCards(System.Collections.Generic.List<Rummy.CardView> newValue) {
-        var index = 49;
+        var index = RummyComponentsLookup.SelectedCards;
         var component = (Rummy.SelectedCardsComponent)CreateComponent(index, typeof(Rummy.SelectedCardsComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveSelectedCards() {
-        RemoveComponent(49);
+        RemoveComponent(RummyComponentsLookup.SelectedCards);
     }
 
     /// <summary>
     /// Index 70, an int seat number separate from MySlot at index 12.
     /// </summary>
-    public SlotComponent slot { get { return (SlotComponent)GetComponent(70); } }
-    public bool hasSlot { get { return HasComponent(70); } }
+    public SlotComponent slot { get { return (SlotComponent)GetComponent(RummyComponentsLookup.Slot); } }
+    public bool hasSlot { get { return HasComponent(RummyComponentsLookup.Slot); } }
 
     public void AddSlot(int newValue) {
-        var index = 70;
+        var index = RummyComponentsLookup.Slot;
         var component = (SlotComponent)CreateComponent(index, typeof(SlotComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceSlot(int newValue) {
-        var index = 70;
+        var index = RummyComponentsLookup.Slot;
         var component = (SlotComponent)CreateComponent(index, typeof(SlotComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveSlot() {
-        RemoveComponent(70);
+        RemoveComponent(RummyComponentsLookup.Slot);
     }
 
     /// <summary>
     /// Index 71, an int. Each replace raises a change even when the count is unchanged.
     /// </summary>
-    public StartCountDownComponent startCountDown { get { return (StartCountDownComponent)GetComponent(71); } }
-    public bool hasStartCountDown { get { return HasComponent(71); } }
+    public StartCountDownComponent startCountDown { get { return (StartCountDownComponent)GetComponent(RummyComponentsLookup.StartCountDown); } }
+    public bool hasStartCountDown { get { return HasComponent(RummyComponentsLookup.StartCountDown); } }
 
     public void AddStartCountDown(int newValue) {
-        var index = 71;
+        var index = RummyComponentsLookup.StartCountDown;
         var component = (StartCountDownComponent)CreateComponent(index, typeof(StartCountDownComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceStartCountDown(int newValue) {
-        var index = 71;
+        var index = RummyComponentsLookup.StartCountDown;
         var component = (StartCountDownComponent)CreateComponent(index, typeof(StartCountDownComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveStartCountDown() {
-        RemoveComponent(71);
+        RemoveComponent(RummyComponentsLookup.StartCountDown);
     }
 
     /// <summary>
     /// Index 50. All three fields are strings.
     /// </summary>
-    public Rummy.TakeCardCommandComponent takeCardCommand { get { return (Rummy.TakeCardCommandComponent)GetComponent(50); } }
-    public bool hasTakeCardCommand { get { return HasComponent(50); } }
+    public Rummy.TakeCardCommandComponent takeCardCommand { get { return (Rummy.TakeCardCommandComponent)GetComponent(RummyComponentsLookup.TakeCardCommand); } }
+    public bool hasTakeCardCommand { get { return HasComponent(RummyComponentsLookup.TakeCardCommand); } }
 
     /// <summary>
     /// All three fields are written before AddComponent, so observers never see a partly filled
     /// command. Add fails when one is already present.
     /// </summary>
     public void AddTakeCardCommand(string newPlayerId, string newFrom, string newCard) {
-        var index = 50;
+        var index = RummyComponentsLookup.TakeCardCommand;
         var component = (Rummy.TakeCardCommandComponent)CreateComponent(index, typeof(Rummy.TakeCardCommandComponent));
         component.PlayerId = newPlayerId;
         component.From = newFrom;
@@ -2234,7 +2232,7 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     }
 
     public void ReplaceTakeCardCommand(string newPlayerId, string newFrom, string newCard) {
-        var index = 50;
+        var index = RummyComponentsLookup.TakeCardCommand;
         var component = (Rummy.TakeCardCommandComponent)CreateComponent(index, typeof(Rummy.TakeCardCommandComponent));
         component.PlayerId = newPlayerId;
         component.From = newFrom;
@@ -2243,31 +2241,31 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     }
 
     public void RemoveTakeCardCommand() {
-        RemoveComponent(50);
+        RemoveComponent(RummyComponentsLookup.TakeCardCommand);
     }
 
     /// <summary>
     /// Index 72, an int. It is separate from TurnTime at index 73.
     /// </summary>
-    public TimeComponent time { get { return (TimeComponent)GetComponent(72); } }
-    public bool hasTime { get { return HasComponent(72); } }
+    public TimeComponent time { get { return (TimeComponent)GetComponent(RummyComponentsLookup.Time); } }
+    public bool hasTime { get { return HasComponent(RummyComponentsLookup.Time); } }
 
     public void AddTime(int newValue) {
-        var index = 72;
+        var index = RummyComponentsLookup.Time;
         var component = (TimeComponent)CreateComponent(index, typeof(TimeComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTime(int newValue) {
-        var index = 72;
+        var index = RummyComponentsLookup.Time;
         var component = (TimeComponent)CreateComponent(index, typeof(TimeComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTime() {
-        RemoveComponent(72);
+        RemoveComponent(RummyComponentsLookup.Time);
     }
 
     static readonly Rummy.TurnArrangeCardsComponent turnArrangeCardsComponent = new Rummy.TurnArrangeCardsComponent();
@@ -2276,10 +2274,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 51.
     /// </summary>
     public bool isTurnArrangeCards {
-        get { return HasComponent(51); }
+        get { return HasComponent(RummyComponentsLookup.TurnArrangeCards); }
         set {
             if (value != isTurnArrangeCards) {
-                var index = 51;
+                var index = RummyComponentsLookup.TurnArrangeCards;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -2297,49 +2295,49 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 73, an int.
     /// </summary>
-    public TurnTimeComponent turnTime { get { return (TurnTimeComponent)GetComponent(73); } }
-    public bool hasTurnTime { get { return HasComponent(73); } }
+    public TurnTimeComponent turnTime { get { return (TurnTimeComponent)GetComponent(RummyComponentsLookup.TurnTime); } }
+    public bool hasTurnTime { get { return HasComponent(RummyComponentsLookup.TurnTime); } }
 
     public void AddTurnTime(int newValue) {
-        var index = 73;
+        var index = RummyComponentsLookup.TurnTime;
         var component = (TurnTimeComponent)CreateComponent(index, typeof(TurnTimeComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTurnTime(int newValue) {
-        var index = 73;
+        var index = RummyComponentsLookup.TurnTime;
         var component = (TurnTimeComponent)CreateComponent(index, typeof(TurnTimeComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTurnTime() {
-        RemoveComponent(73);
+        RemoveComponent(RummyComponentsLookup.TurnTime);
     }
 
     /// <summary>
     /// Index 74, an int.
     /// </summary>
-    public ViewIndexComponent viewIndex { get { return (ViewIndexComponent)GetComponent(74); } }
-    public bool hasViewIndex { get { return HasComponent(74); } }
+    public ViewIndexComponent viewIndex { get { return (ViewIndexComponent)GetComponent(RummyComponentsLookup.ViewIndex); } }
+    public bool hasViewIndex { get { return HasComponent(RummyComponentsLookup.ViewIndex); } }
 
     public void AddViewIndex(int newValue) {
-        var index = 74;
+        var index = RummyComponentsLookup.ViewIndex;
         var component = (ViewIndexComponent)CreateComponent(index, typeof(ViewIndexComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceViewIndex(int newValue) {
-        var index = 74;
+        var index = RummyComponentsLookup.ViewIndex;
         var component = (ViewIndexComponent)CreateComponent(index, typeof(ViewIndexComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveViewIndex() {
-        RemoveComponent(74);
+        RemoveComponent(RummyComponentsLookup.ViewIndex);
     }
 
     static readonly WinnerComponent winnerComponent = new WinnerComponent();
@@ -2348,10 +2346,10 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// Flag at index 75, the highest index used here. Indices run from 0 to 75, 76 in all.
     /// </summary>
     public bool isWinner {
-        get { return HasComponent(75); }
+        get { return HasComponent(RummyComponentsLookup.Winner); }
         set {
             if (value != isWinner) {
-                var index = 75;
+                var index = RummyComponentsLookup.Winner;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -2369,24 +2367,24 @@ public sealed class RummyEntity : Entitas.Entity, IBootAmountSelectedEntity, IBu
     /// <summary>
     /// Index 52, a float, so a winning amount such as 0.1 is stored only approximately.
     /// </summary>
-    public Rummy.WinningAmountComponent winningAmount { get { return (Rummy.WinningAmountComponent)GetComponent(52); } }
-    public bool hasWinningAmount { get { return HasComponent(52); } }
+    public Rummy.WinningAmountComponent winningAmount { get { return (Rummy.WinningAmountComponent)GetComponent(RummyComponentsLookup.WinningAmount); } }
+    public bool hasWinningAmount { get { return HasComponent(RummyComponentsLookup.WinningAmount); } }
 
     public void AddWinningAmount(float newValue) {
-        var index = 52;
+        var index = RummyComponentsLookup.WinningAmount;
         var component = (Rummy.WinningAmountComponent)CreateComponent(index, typeof(Rummy.WinningAmountComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceWinningAmount(float newValue) {
-        var index = 52;
+        var index = RummyComponentsLookup.WinningAmount;
         var component = (Rummy.WinningAmountComponent)CreateComponent(index, typeof(Rummy.WinningAmountComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveWinningAmount() {
-        RemoveComponent(52);
+        RemoveComponent(RummyComponentsLookup.WinningAmount);
     }
 }
