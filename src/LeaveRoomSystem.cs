@@ -18,11 +18,11 @@ public class LeaveRoomSystem : ReactiveSystem<NetworkEntity>
     {
         entities.ForEach((entity) =>
         {
-            var sfx = _contexts.network.connection.value;
+            var sfs = _contexts.network.connection.value;
             // Sends one leave request per non-lobby room.
-            sfx.JoinedRooms.FindAll((x) => x.Name != "The Lobby").ForEach((x) =>
+            sfs.JoinedRooms.FindAll((x) => x.Name != "The Lobby").ForEach((x) =>
             {
-               sfx.Send(new LeaveRoomRequest(x));
+               sfs.Send(new LeaveRoomRequest(x));
             });
 
             if (VoiceChatManager.instance != null)
@@ -33,9 +33,9 @@ public class LeaveRoomSystem : ReactiveSystem<NetworkEntity>
            
             
             // Clears the local user's variables so stale values do not carry into the next scene.
-            sfx.MySelf.GetVariables().ForEach((x) =>
+            sfs.MySelf.GetVariables().ForEach((x) =>
             {
-                sfx.MySelf.SetVariable((new SFSUserVariable(x.Name, null)));
+                sfs.MySelf.SetVariable((new SFSUserVariable(x.Name, null)));
             });
              // Requires sceneToLoad to be set before the LeaveRoomCommand entity is created.
              SceneManager.LoadScene(_contexts.network.sceneToLoad.value);
