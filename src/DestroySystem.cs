@@ -8,7 +8,7 @@ public class DestroySystem : MultiReactiveSystem<IDestroyEntity, Contexts>
     {
         // Each collected entity already passed Filter, so only entities still flagged for
         // destruction are destroyed here.
-        foreach (var entity in (List<IDestroyEntity>)entities)
+        foreach (var entity in entities)
             entity.Destroy();
     }
 
