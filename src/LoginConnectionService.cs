@@ -149,7 +149,7 @@ public class LoginConnectionService
         parameters.Add("os", SystemInfo.operatingSystem);
         parameters.Add("processorType", SystemInfo.processorType);
         parameters.Add("systemMemorySize", SystemInfo.systemMemorySize.ToString());
-        parameters.Add("app_version", 9.ToString());
+        parameters.Add("app_version", GameDefaults.VERSION.ToString());
         parameters.Add("userName", user.Name);
         trace("Login successful");
         trace("Username is: " + user.Name);

@@ -59,9 +59,9 @@ public class LoginManager : Singleton<LoginManager>
             Debug.LogError("Login ========> " + configs.apiUrl);
             GameDefaults.FireBaseToken = tokenAsync.Result;
             var request = new RequestHelper();
-            // The client build number is 9; the same value is compared against the server's
-            // Android version and sent at login, so all three must change together.
-            request.Uri = configs.apiUrl + "app_version?token=" + tokenAsync.Result + "&app_version=" + 9;
+            // The client build number is compared against the server's Android version and sent
+            // at login.
+            request.Uri = configs.apiUrl + "app_version?token=" + tokenAsync.Result + "&app_version=" + GameDefaults.VERSION;
             request.EnableDebug = true;
             RestClient.Get<BaseResponse<VersionData>>(request).Then(response =>
            {
@@ -74,7 +74,7 @@ public class LoginManager : Singleton<LoginManager>
                GameVersionController.Instance.SetData(response.data);
                // A newer server build blocks login by showing the update dialog and aborting the
                // chain.
-               if (response.data.version_code_android > 9)
+               if (response.data.version_code_android > GameDefaults.VERSION)
                {
                    VersionUI.SetActive(true);
                    if (response.data.release_note != "")
@@ -141,7 +141,7 @@ public class LoginManager : Singleton<LoginManager>
                        {"os", SystemInfo.operatingSystem},
                        {"processorType", SystemInfo.processorType},
                        {"systemMemorySize", SystemInfo.systemMemorySize.ToString()},
-                       {"app_version", 9.ToString()},
+                       {"app_version", GameDefaults.VERSION.ToString()},
                        {"platform", isPlatform},
                        {"fcm_token", fcmToken}
                    },
@@ -231,7 +231,7 @@ public class LoginManager : Singleton<LoginManager>
                 {"os", SystemInfo.operatingSystem},
                 {"processorType", SystemInfo.processorType},
                 {"systemMemorySize", SystemInfo.systemMemorySize.ToString()},
-                {"app_version", 9.ToString()},
+                {"app_version", GameDefaults.VERSION.ToString()},
                 {"platform", isPlatform},
                 {"fcm_token", fcmToken}
             },

@@ -84,7 +84,7 @@ public class SignUPController : MonoBehaviour
         form.AddField("mobile_no", inpmobile.text.Trim());
         // Name and username are both filled from the username field.
         form.AddField("name", inpsignusername.text.Trim());
-        form.AddField("app_version", 9);
+        form.AddField("app_version", GameDefaults.VERSION);
         form.AddField("referral_code", inprefcode.text.Trim());
         form.AddField("username", inpsignusername.text.Trim());
         form.AddField("platform", "Android");
