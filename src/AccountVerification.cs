@@ -174,8 +174,8 @@ public class AccountVerification : MonoBehaviour
             Debug.LogError(err.Message);
             // Only a RestClient request error hides the loader and shows the size hint; any other
             // exception leaves the loading overlay on screen.
-            var cfs = err.GetType().ToString();
-            if (cfs.Contains("Proyecto26.RequestException"))
+            var errorType = err.GetType().ToString();
+            if (errorType.Contains("Proyecto26.RequestException"))
             {
                 Loading.Instance.Hide();
                 AlertDialog.Instance.Show(LocalizeFontManager.Instance.GetStringFor("Alert"), "Upload Small Size Image", () => { });

@@ -55,15 +55,15 @@ public class ChipsTextBinder : MonoBehaviour, IAnySFSObjectVarListener
         float step;
         step = coinsDiff / 20f;
 
-        var s = SingletonScriptableObject<GameConstants>.Instance;
+        var constants = SingletonScriptableObject<GameConstants>.Instance;
 
-        await Task.Delay(TimeSpan.FromMilliseconds(s.collectDelayInMills));
+        await Task.Delay(TimeSpan.FromMilliseconds(constants.collectDelayInMills));
 
         for (int i = 0; i < 20; i++)
         {
             _coins += step;
             _chipsText.text = $"{_coins}";
-            await Task.Delay(TimeSpan.FromMilliseconds(s.collectStepDelayInMills));
+            await Task.Delay(TimeSpan.FromMilliseconds(constants.collectStepDelayInMills));
         }
 
         _coins = ProfileData.MainWallet;

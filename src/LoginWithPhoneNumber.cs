@@ -23,8 +23,8 @@ public class LoginWithPhoneNumber : MonoBehaviour
         Singleton<AuthManager>.Instance.SignOut();
         // The country prefix is fixed and added here, so the field must hold only the local digits
         // without a leading plus.
-        string text = "+91 " + PhoneNumberInput.text;
-        Debug.LogError((object)("Number :::: " + text));
-        Singleton<AuthManager>.Instance.VerifyPhoneNumber(text);
+        string phoneNumber = "+91 " + PhoneNumberInput.text;
+        Debug.LogError("Number :::: " + phoneNumber);
+        Singleton<AuthManager>.Instance.VerifyPhoneNumber(phoneNumber);
     }
 }

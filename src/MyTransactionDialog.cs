@@ -70,8 +70,8 @@ public class MyTransactionDialog : MonoBehaviour
                         item.btnView.onClick.RemoveAllListeners();
                         // Copies index so each button keeps its own value instead of the loop's
                         // final one.
-                        int xxx = index;
-                        item.btnView.onClick.AddListener(() => Action_TransDetail_Open(xxx));
+                        int rowIndex = index;
+                        item.btnView.onClick.AddListener(() => Action_TransDetail_Open(rowIndex));
                         TransacationElements[index].Bind(TransactionRecord[index]);
                     }
                     for (; index < TransacationElements.Count; index++)

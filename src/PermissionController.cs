@@ -45,25 +45,25 @@ public class PermissionController : MonoBehaviour
     {
         try
         {
-            using (AndroidJavaClass class2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                using (AndroidJavaObject obj2 = class2.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
-                    string package_name = obj2.Call<string>("getPackageName", new object[0]);
-                    using (AndroidJavaClass class3 = new AndroidJavaClass("android.net.Uri"))
+                    string package_name = currentActivity.Call<string>("getPackageName", new object[0]);
+                    using (AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri"))
                     {
                         // The null third part leaves the URI with no fragment, giving
                         // "package:<name>", which the settings screen uses to pick the app.
-                        using (AndroidJavaObject obj3 = class3.CallStatic<AndroidJavaObject>("fromParts", new object[] { "package", package_name, null }))
+                        using (AndroidJavaObject packageUri = uriClass.CallStatic<AndroidJavaObject>("fromParts", new object[] { "package", package_name, null }))
                         {
-                            using (AndroidJavaObject obj4 = new AndroidJavaObject("android.content.Intent", new object[] { "android.settings.APPLICATION_DETAILS_SETTINGS", obj3 }))
+                            using (AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent", new object[] { "android.settings.APPLICATION_DETAILS_SETTINGS", packageUri }))
                             {
-                                obj4.Call<AndroidJavaObject>("addCategory", new object[] { "android.intent.category.DEFAULT" });
+                                intent.Call<AndroidJavaObject>("addCategory", new object[] { "android.intent.category.DEFAULT" });
                                 // 0x10000000 is Intent.FLAG_ACTIVITY_NEW_TASK, so the settings
                                 // screen opens as its own task above the game.
-                                obj4.Call<AndroidJavaObject>("setFlags", new object[] { 0x10000000 });
+                                intent.Call<AndroidJavaObject>("setFlags", new object[] { 0x10000000 });
                                 
-                                obj2.Call("startActivity", new object[] { obj4 });
+                                currentActivity.Call("startActivity", new object[] { intent });
                             }
                         }
                     }

@@ -33,7 +33,7 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
 
         var connection = Contexts.sharedInstance.network.connectionConfigs.value;
 
-        var hr = new RequestHelper
+        var request = new RequestHelper
         {
             Uri = connection.apiUrl + "check_number",
             SimpleForm = new Dictionary<string, string>()
@@ -44,7 +44,7 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
             EnableDebug = true
         };
 
-        RestClient.Post<BaseResponse<string>>(hr)
+        RestClient.Post<BaseResponse<string>>(request)
         .Then((BaseResponse<string> response) =>
         {
 
@@ -82,7 +82,7 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
 
         var connection = Contexts.sharedInstance.network.connectionConfigs.value;
 
-        var hr = new RequestHelper
+        var request = new RequestHelper
         {
             Uri = connection.apiUrl + "number_update",
             SimpleForm = new Dictionary<string, string>()
@@ -93,7 +93,7 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
             EnableDebug = true
         };
 
-        RestClient.Post<BaseResponse<string>>(hr)
+        RestClient.Post<BaseResponse<string>>(request)
         .Then((BaseResponse<string> response) =>
         {
             NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.SyncProfileReload, roomName: RoomType.TheLobby.GetName());

@@ -35,8 +35,8 @@ public class SmsVerification : MonoBehaviour
         panel.SetActive(true);
         // Substring throws if the field holds fewer than five characters, so Show must only run
         // after a full number is entered.
-        string text = PhoneNumberInput.text.Substring(0, 5);
-        otp_messate_txt.text = "Code is sent to " + text + "xxxxx";
+        string firstDigits = PhoneNumberInput.text.Substring(0, 5);
+        otp_messate_txt.text = "Code is sent to " + firstDigits + "xxxxx";
         timerCount = 0;
         Otp_RendTimer();
     }

@@ -29,7 +29,7 @@ public class WithdrawalRecords : MonoBehaviour
         // The date is shown on two lines, with the day above the short month name.
         var date = ExtensionMethods.FromUnixTime(time).ToString("dd\nMMM");
         // "t" gives the short time pattern of the current culture.
-        var time1 = ExtensionMethods.FromUnixTime(time).ToString("t");
+        var shortTime = ExtensionMethods.FromUnixTime(time).ToString("t");
 
         // The amount and status fields are filled only for the codes A, P, PRO and R, and any
         // other code leaves them as they were.
@@ -66,6 +66,6 @@ public class WithdrawalRecords : MonoBehaviour
         }
         this.textMode.text = (mode);
         this.textDate.text = (date);
-        this.textTime.text = (time1);
+        this.textTime.text = (shortTime);
     }
 }
