@@ -50,12 +50,11 @@ public class LoginConnectionService
     public void Connect()
     {
         var connectionConfig = _contexts.network.connectionConfigs.value;
-        var x = connectionConfig.port;
         var cfg = new ConfigData
         {
             Host = connectionConfig.host,
             Zone = connectionConfig.zone,
-            Port = x,
+            Port = connectionConfig.port,
             Debug = true
         };
         sfs.Connect(cfg);
