@@ -107,10 +107,10 @@ public class LoginManager : Singleton<LoginManager>
                    throw new RequestException("Under maintenance");
                }
                
-               string isPlatform = "Unknown";
+               string platform = "Unknown";
 
                // The platform is always reported as Android, even on iOS.
-               isPlatform = "Android";
+               platform = "Android";
                
                string fcmToken = "ABC";
                // The push token is cached once; off-device builds send a placeholder.
@@ -142,7 +142,7 @@ public class LoginManager : Singleton<LoginManager>
                        {"processorType", SystemInfo.processorType},
                        {"systemMemorySize", SystemInfo.systemMemorySize.ToString()},
                        {"app_version", GameDefaults.VERSION.ToString()},
-                       {"platform", isPlatform},
+                       {"platform", platform},
                        {"fcm_token", fcmToken}
                    },
                    EnableDebug = true
@@ -199,9 +199,9 @@ public class LoginManager : Singleton<LoginManager>
         var configs = Contexts.sharedInstance.network.connectionConfigs.value;
 
 
-        string isPlatform = "Unknown";
+        string platform = "Unknown";
 
-        isPlatform = "Android";
+        platform = "Android";
 
         string fcmToken = "ABC";
         if (string.IsNullOrEmpty(GameDefaults.PUSHID))
@@ -232,7 +232,7 @@ public class LoginManager : Singleton<LoginManager>
                 {"processorType", SystemInfo.processorType},
                 {"systemMemorySize", SystemInfo.systemMemorySize.ToString()},
                 {"app_version", GameDefaults.VERSION.ToString()},
-                {"platform", isPlatform},
+                {"platform", platform},
                 {"fcm_token", fcmToken}
             },
             EnableDebug = true

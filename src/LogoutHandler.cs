@@ -14,15 +14,15 @@ public class LogoutHandler : MonoBehaviour
         GameDefaults.AUTH_KEY = "";
         // The language index is read before DeleteAll and written back after, so the chosen
         // language survives logout.
-        int actionIndex = PlayerPrefs.GetInt("LocalizeIndex", 0);
+        int languageIndex = PlayerPrefs.GetInt("LocalizeIndex", 0);
         PlayerPrefs.DeleteAll();
         Singleton<InitializeFirebase>.Instance.Set_FireBaseToken();
         Singleton<AuthManager>.Instance.SignOut();
         Contexts.sharedInstance.network.connection.value.Disconnect();
         // Marks the intro as seen so the intro screen does not appear again after a logout.
         PlayerPrefs.SetInt("introScreen", 1);
-        PlayerPrefs.SetInt("LocalizeIndex", actionIndex);
-        Debug.LogError("Sign-out ==> language index : " + actionIndex.ToString() + " :: " + PlayerPrefs.GetInt("LocalizeIndex", 0).ToString());
+        PlayerPrefs.SetInt("LocalizeIndex", languageIndex);
+        Debug.LogError("Sign-out ==> language index : " + languageIndex.ToString() + " :: " + PlayerPrefs.GetInt("LocalizeIndex", 0).ToString());
         SceneManager.LoadScene(0);
     }
 }

@@ -34,7 +34,7 @@ public class UpdateProfilePic : MonoBehaviour
             {
                 // A cancelled or failed pick gives a null texture, and no upload is made.
                 if (textureCallBack == null) return;
-                this.UpdateKycPic(textureCallBack);
+                this.UploadProfilePic(textureCallBack);
             }
            
         }
@@ -42,7 +42,7 @@ public class UpdateProfilePic : MonoBehaviour
     /// <summary>
     /// Posts the token and the image as PNG form data to profile_update.
     /// </summary>
-    void UpdateKycPic(Texture2D texture)
+    void UploadProfilePic(Texture2D texture)
     {
         var form = new WWWForm();
         form.AddField("token", GameDefaults.AUTH_KEY);

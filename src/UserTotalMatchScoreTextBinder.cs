@@ -3,11 +3,11 @@ using UnityEngine;
 
 public class UserTotalMatchScoreTextBinder : MonoBehaviour, IAnySFSObjectVarListener
 {
-    TextMeshProUGUI _nameText;
+    TextMeshProUGUI _totalMatchText;
     // Start is called before the first frame update
     void Start()
     {
-        _nameText = GetComponent<TextMeshProUGUI>();
+        _totalMatchText = GetComponent<TextMeshProUGUI>();
         // Registers for profile pushes before the first draw.
         Contexts.sharedInstance.network.CreateEntity().AddAnySFSObjectVarListener(this);
         SetValue();
@@ -28,10 +28,10 @@ public class UserTotalMatchScoreTextBinder : MonoBehaviour, IAnySFSObjectVarList
 
     void SetValue()
     {
-        if (_nameText != null)
+        if (_totalMatchText != null)
         {
             // Shows the total match count as a plain integer.
-            _nameText.text = ProfileData.TotalMatch.ToString();
+            _totalMatchText.text = ProfileData.TotalMatch.ToString();
         }
     }
 }

@@ -3,11 +3,11 @@ using UnityEngine;
 
 public class UserWonMatchScoreTextBinder : MonoBehaviour, IAnySFSObjectVarListener
 {
-    TextMeshProUGUI _nameText;
+    TextMeshProUGUI _wonMatchText;
     // Start is called before the first frame update
     void Start()
     {
-        _nameText = GetComponent<TextMeshProUGUI>();
+        _wonMatchText = GetComponent<TextMeshProUGUI>();
         Contexts.sharedInstance.network.CreateEntity().AddAnySFSObjectVarListener(this);
         SetValue();
     }
@@ -27,11 +27,11 @@ public class UserWonMatchScoreTextBinder : MonoBehaviour, IAnySFSObjectVarListen
 
     void SetValue()
     {
-        if (_nameText != null)
+        if (_wonMatchText != null)
         {
             // Logs on every refresh through the error channel.
             Debug.LogError("Won Match :::::: " + ProfileData.WinMatch.ToString());
-            _nameText.text = ProfileData.WinMatch.ToString();
+            _wonMatchText.text = ProfileData.WinMatch.ToString();
         }
     }
 }

@@ -25,10 +25,10 @@ public class WithdrawalHistoryDialog : MonoBehaviour
 
         this.listOfChild.Clear();
 
-        LoadGameRecords();
+        LoadWithdrawalHistory();
     }
 
-    void LoadGameRecords()
+    void LoadWithdrawalHistory()
     {
         Loading.Instance.Show("Loading..");
         var contextsConfigs = Contexts.sharedInstance.network.connectionConfigs.value;
@@ -73,8 +73,8 @@ public class WithdrawalHistoryDialog : MonoBehaviour
                         // Tracked so the next OnEnable can destroy it.
                         this.listOfChild.Add(instance);
 
-                        WithdrawalRecords goalHistroy = instance.GetComponent<WithdrawalRecords>();
-                        this.WithdrwalElements.Add(goalHistroy);
+                        WithdrawalRecords row = instance.GetComponent<WithdrawalRecords>();
+                        this.WithdrwalElements.Add(row);
                         this.WithdrwalElements[i].Bind(this.dataItem[i]);
                     }
 
