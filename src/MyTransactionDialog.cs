@@ -40,7 +40,7 @@ public class MyTransactionDialog : MonoBehaviour
             // Hidden before the status check, so the overlay closes on every response.
             Loading.Instance.Hide();
 
-            if (response.status == 1)
+            if ((Status)response.status == Status.Success)
             {
                 TransactionRecord = response.data;
                 // Reverses in place, so the last item the server sends is listed first.

@@ -50,7 +50,7 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
 
             Loading.Instance.Hide();
 
-            if (response.status == 1)
+            if ((Status)response.status == Status.Success)
             {
                 Loading.Instance.Show();
                 LinkWothFirebase();
@@ -100,7 +100,7 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
 
             Loading.Instance.Hide();
 
-            if (response.status == 1)
+            if ((Status)response.status == Status.Success)
             {
                 AlertDialog.Instance.Show("Success", response.message, () =>
                 {

@@ -59,9 +59,9 @@ public class UpdateProfilePic : MonoBehaviour
         }).Then(response => {
            
 
-            if (response.status == 1)
+            if ((Status)response.status == Status.Success)
             {
-                if (response.status == 1)
+                if ((Status)response.status == Status.Success)
                 {
                     // On success the profile is reloaded so the new picture is shown.
                     NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.SyncProfileReload, null, "The Lobby");

@@ -41,7 +41,7 @@ public class WithdrawalHistoryDialog : MonoBehaviour
             EnableDebug = true
         }).Then(response => {
 
-            if (response.status == 1)
+            if ((Status)response.status == Status.Success)
             {
                 this.dataItem = response.data;
                 // Reversing the server order shows the most recent entries first, assuming the

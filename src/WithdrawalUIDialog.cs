@@ -24,7 +24,7 @@ public class WithdrawalUIDialog : MonoBehaviour
 
         // Both PAN and bank status must equal 3 to open withdrawal, and any other value sends the
         // user to verification.
-        if (ProfileData.PanStatus == 3 && ProfileData.BankStatus == 3)
+        if (ProfileData.PanStatus == (int)Utility.Verification.Verified && ProfileData.BankStatus == (int)Utility.Verification.Verified)
         {
             this.WithdrawalUI.SetActive(true);
         }
