@@ -50,12 +50,11 @@ public class LoginConnectionService
     public void Connect()
     {
         var connectionConfig = _contexts.network.connectionConfigs.value;
-        var x = connectionConfig.port;
         var cfg = new ConfigData
         {
             Host = connectionConfig.host,
             Zone = connectionConfig.zone,
-            Port = x,
+            Port = connectionConfig.port,
             Debug = true
         };
         sfs.Connect(cfg);
@@ -149,7 +148,7 @@ public class LoginConnectionService
         parameters.Add("os", SystemInfo.operatingSystem);
         parameters.Add("processorType", SystemInfo.processorType);
         parameters.Add("systemMemorySize", SystemInfo.systemMemorySize.ToString());
-        parameters.Add("app_version", 9.ToString());
+        parameters.Add("app_version", GameDefaults.VERSION.ToString());
         parameters.Add("userName", user.Name);
         trace("Login successful");
         trace("Username is: " + user.Name);

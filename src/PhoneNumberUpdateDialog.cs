@@ -33,7 +33,7 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
 
         var connection = Contexts.sharedInstance.network.connectionConfigs.value;
 
-        var hr = new RequestHelper
+        var request = new RequestHelper
         {
             Uri = connection.apiUrl + "check_number",
             SimpleForm = new Dictionary<string, string>()
@@ -44,13 +44,13 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
             EnableDebug = true
         };
 
-        RestClient.Post<BaseResponse<string>>(hr)
+        RestClient.Post<BaseResponse<string>>(request)
         .Then((BaseResponse<string> response) =>
         {
 
             Loading.Instance.Hide();
 
-            if (response.status == 1)
+            if ((Status)response.status == Status.Success)
             {
                 Loading.Instance.Show();
                 LinkWothFirebase();
@@ -82,7 +82,7 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
 
         var connection = Contexts.sharedInstance.network.connectionConfigs.value;
 
-        var hr = new RequestHelper
+        var request = new RequestHelper
         {
             Uri = connection.apiUrl + "number_update",
             SimpleForm = new Dictionary<string, string>()
@@ -93,14 +93,14 @@ public class PhoneNumberUpdateDialog : MonoBehaviour
             EnableDebug = true
         };
 
-        RestClient.Post<BaseResponse<string>>(hr)
+        RestClient.Post<BaseResponse<string>>(request)
         .Then((BaseResponse<string> response) =>
         {
             NetworkEntityService.Singleton.CreateObjectMessageEntity(CommandType.SyncProfileReload, roomName: RoomType.TheLobby.GetName());
 
             Loading.Instance.Hide();
 
-            if (response.status == 1)
+            if ((Status)response.status == Status.Success)
             {
                 AlertDialog.Instance.Show("Success", response.message, () =>
                 {
