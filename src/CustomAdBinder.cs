@@ -27,7 +27,7 @@ public class CustomAdBinder : MonoBehaviour
         adTxt.SetActive(true);
         RestClient.Get<BaseResponse<customAdResponce>>(Contexts.sharedInstance.network.connectionConfigs.value.apiUrl + "setting/custom_ads").Then((BaseResponse<customAdResponce> response) =>
         {
-            if (response.status == 1)
+            if ((Status)response.status == Status.Success)
             {
                 GameDefaults.CustomAdUrl = response.data.image_url;
                 GameDefaults.CustomAdRedirectLink = response.data.url;

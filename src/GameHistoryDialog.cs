@@ -44,7 +44,7 @@ public class GameHistoryDialog : MonoBehaviour
         }).Then(response =>
         {
             // On a status other than 1 the rows keep whatever they showed last time.
-            if (response.status == 1)
+            if ((Status)response.status == Status.Success)
             {
                 Loading.Instance.Hide();
                 dataitem = response.data;

@@ -39,7 +39,7 @@ public class GameHistoryDialogofPoker : MonoBehaviour
             EnableDebug = true
         }).Then(response =>
         {
-            if (response.status == 1)
+            if ((Status)response.status == Status.Success)
             {
                 Loading.Instance.Hide();
                 dataitem = response.data;

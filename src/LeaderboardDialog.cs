@@ -50,7 +50,7 @@ public class LeaderboardDialog : MonoBehaviour
             EnableDebug = true
         }).Then(response =>
         {
-            if (response.status == 1)
+            if ((Status)response.status == Status.Success)
             {
                 dataItem = response.data;
                 noDataMessage.SetActive(dataItem.Count == 0);

@@ -66,7 +66,7 @@ public class NotificationScreen : MonoBehaviour
                 Contexts.sharedInstance.network.connectionConfigs.value.apiUrl + "offer/offer_history")
             .Then(response =>
             {
-                if (response.status == 1)
+                if ((Status)response.status == Status.Success)
                 {
                     // A successful fetch also asks the server for a profile resync, which
                     // refreshes the unread count and wallet binders listening for "sync_profile".

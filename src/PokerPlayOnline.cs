@@ -72,7 +72,7 @@ public class PokerPlayOnline : MonoBehaviour
             .Then(response =>
             {
                 // On any other status the list stays empty and OnAmountSelect is not called.
-                if (response.status == 1)
+                if ((Status)response.status == Status.Success)
                 {   
                     lstOfCreateRoomDetail = response.data;
                     OnAmountSelect();
@@ -184,7 +184,7 @@ public class PokerPlayOnline : MonoBehaviour
         RestClient.Post<BaseResponse<PrivateRoomCreateData>>(requestHelper)
             .Then(response =>
             {
-                if (response.status == 1)
+                if ((Status)response.status == Status.Success)
                 {
                     Loading.Instance.Hide();
                     JoinOwnRoomUI.SetActive(true);

@@ -54,7 +54,7 @@ public class ReferralDialog : MonoBehaviour
         RestClient.Post<BaseResponse<List<ReferralData>>>(requestHelper)
             .Then(response =>
             {
-                if (response.status == 1)
+                if ((Status)response.status == Status.Success)
                 {
                     Loading.Instance.Hide();
                     dataitem = response.data;

@@ -85,7 +85,7 @@ public class RummyUIPlayWithFriends : MonoBehaviour
         var Req = RestClient.Post<BaseResponse<PrivateRoomCreateData>>(requestHelper)
             .Then(response =>
             {
-                if (response.status == 1)
+                if ((Status)response.status == Status.Success)
                 { 
                    JoinOwnRoomUI.SetActive(true);
                    JoinOwnRoomDialog.Instance.SetRummyData(response.data);

@@ -65,7 +65,7 @@ public class TournamentItem : MonoBehaviour
             RestClient.Post<BaseResponse<string>>(requestHelper)
                 .Then(response =>
                 {
-                    if (response.status == 1)
+                    if ((Status)response.status == Status.Success)
                     {
                         startTournament();
                     }

@@ -68,7 +68,7 @@ public class TournamentJoinDialog : MonoBehaviour
         RestClient.Get<BaseResponse<List<TournamentData>>>(requestHelper)
             .Then(response =>
             {
-                if (response.status == 1)
+                if ((Status)response.status == Status.Success)
                 {
                     dataItem = response.data;
                     // The server order is reversed before display.

@@ -91,7 +91,7 @@ public class UIPlayWithFriends : MonoBehaviour
 				{
 				// Status 1 means the table exists; anything else shows the server message in place
 				// of opening the join dialog.
-				if (response.status == 1)
+				if ((Status)response.status == Status.Success)
 				{
                     JoinOwnRoomUI.SetActive(true);
                     JoinOwnRoomDialog.Instance.SetData(response.data, gametype);
