@@ -77,8 +77,8 @@ public class GameHistoryDialog : MonoBehaviour
                         child.transform.SetParent(RecordParent);
                         child.transform.localScale = Vector3.one;
                         child.SetActive(true);
-                        var records = child.GetComponent<GRecords>();
-                        RecordsElement.Add(records);
+                        var row = child.GetComponent<GRecords>();
+                        RecordsElement.Add(row);
                         SetGameData(RecordsElement[index], dataitem[index]);
                     }
                     // Hides rows left over from an earlier, longer load.

@@ -71,8 +71,8 @@ public class GameHistoryDialogofTournament : MonoBehaviour
                         child.transform.SetParent(RecordParent);
                         child.transform.localScale = Vector3.one;
                         child.SetActive(true);
-                        var con = child.GetComponent<GRecords>();
-                        RecordsElement.Add(con);
+                        var row = child.GetComponent<GRecords>();
+                        RecordsElement.Add(row);
                         SetGameData(RecordsElement[index], dataitem[index]);
                     }
                     // Hides rows left over from an earlier, longer load.
