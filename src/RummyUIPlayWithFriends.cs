@@ -108,18 +108,18 @@ public class RummyUIPlayWithFriends : MonoBehaviour
     public void OnJoinRoomClick()
     {
 
-        string text = privateCodeInput.text.Trim();
-        if (string.IsNullOrWhiteSpace(text))
+        string code = privateCodeInput.text.Trim();
+        if (string.IsNullOrWhiteSpace(code))
         {
             Toast.Instance.ShowError("Enter private code!!");
             return;
         }
-        UnityEngine.Debug.LogError("Rummy private room join :: "+ text +" :: "+_selectedEntryAmount);
-        if (int.TryParse(text, out int privateCode))
+        UnityEngine.Debug.LogError("Rummy private room join :: "+ code +" :: "+_selectedEntryAmount);
+        if (int.TryParse(code, out int privateCode))
         {
             // The joiner sends the amount currently selected in the dropdown, not the fee the
             // table was created with.
-            GameData.PlayWithFriend(text, 2, _selectedEntryAmount);
+            GameData.PlayWithFriend(code, 2, _selectedEntryAmount);
             StartRummy();
         }
         else
